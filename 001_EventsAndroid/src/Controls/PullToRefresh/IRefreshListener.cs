@@ -1,0 +1,12 @@
+namespace Events.Android.Controls.PullToRefresh
+{
+	/// <summary>
+	/// DoRefresh starts a refresh and RefreshFinished ends it.
+	/// </summary>
+	public interface IRefreshListener
+	{
+		void DoRefresh();
+		void RefreshFinished();
+	}
+
+}

@@ -1,0 +1,16 @@
+using System;
+using Cirrious.MvvmCross.ViewModels;
+
+namespace Events.AppStartDelegates.Configurations
+{
+    public interface IAppStartConfiguration 
+    {
+        [Obsolete]
+        String UrlLauncher { get; }
+
+        IMvxBundle Bundle { get; } 
+
+        [Obsolete]
+        Boolean FromNotification { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Events.Components
+{
+    public interface IComponentWithCustomIcon
+    {
+        string DisplayIcon { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Events.Components
+{
+    [Component( "Networking" )]
+    public sealed class NetworkingComponent : MyOfficeComponent
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Events.DataBindings
+{
+	public interface IApplicationCloser
+	{
+		void RequestClose ();
+	}
+}

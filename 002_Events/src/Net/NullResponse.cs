@@ -1,0 +1,11 @@
+using Cirrious.MvvmCross.Plugins.Network.Rest;
+
+namespace Events.Net
+{
+    public class NullResponse : MvxRestResponse
+    {
+        public NullResponse ()
+        {
+        }
+    }
+}

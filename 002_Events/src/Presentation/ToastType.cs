@@ -1,0 +1,12 @@
+namespace Events.Presentation
+{
+    /// <summary>
+    /// Visual kind of a toast message.
+    /// </summary>
+    public enum ToastType
+    {
+        Info,
+        Warning,
+        Confirmation
+    }
+}

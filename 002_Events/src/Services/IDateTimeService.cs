@@ -1,0 +1,17 @@
+using System;
+
+using Cirrious.CrossCore;
+
+namespace Events.Services
+{
+    public interface IDateTimeService
+    {
+        DateTime UtcNow { get; }
+
+        DateTime Now { get; }
+
+        TimeSpan TimeZoneOffset { get; }
+
+        void Reset();
+    }
+}

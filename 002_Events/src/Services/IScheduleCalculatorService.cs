@@ -1,0 +1,11 @@
+namespace Events.Services
+{
+    public interface IScheduleCalculatorService
+    {
+        Schedule Schedule { get; }
+
+        void Reset();
+
+        void Precalculate();
+    }
+}

@@ -1,0 +1,11 @@
+namespace Events.Services.Notifications
+{
+    /// <summary>
+    /// Scope of a notification.
+    /// </summary>
+    public enum NotificationType
+    {
+        Conference,
+        Report
+    }
+}

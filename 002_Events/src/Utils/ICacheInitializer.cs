@@ -1,0 +1,10 @@
+namespace Events.Utils
+{
+    /// <summary>
+    /// Prepares the cache.
+    /// </summary>
+    public interface ICacheInitializer
+    {
+        void InitializeCache();
+    }
+}

@@ -1,0 +1,14 @@
+namespace Events.ViewModels
+{
+    /// <summary>
+    /// What led to the networking login.
+    /// </summary>
+    public enum NetworkingLoginAction
+    {
+        Undefined,
+        Start,
+        Autologin,
+        MeetingStatus
+    }
+
+}

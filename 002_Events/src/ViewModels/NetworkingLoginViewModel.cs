@@ -1,0 +1,25 @@
+using Cirrious.MvvmCross.ViewModels;
+using Events.Logging;
+using Events.PlatformBridge;
+
+namespace Events.ViewModels
+{
+    public sealed class NetworkingLoginViewModel : UniversalWebViewModel
+    {
+        public NetworkingLoginViewModel(IConferenceManager conferenceManager, IConfirmationService confirmationService, ILogger logger)
+            : base(conferenceManager, confirmationService, logger)
+        {
+            
+        }
+
+        protected override void OnBackPressed()
+        {
+            var bundle = new MvxBundle();
+            // This presentation flag sends back to the main menu and clears the screens stacked
+            // above it; the menu gets no parameters.
+            bundle.Data.Add("CLEAR_TOP", bool.TrueString);
+
+            ShowViewModel<MainMenuViewModel>((IMvxBundle)null, bundle);
+        }
+    }
+}
