@@ -7,6 +7,81 @@ namespace Com.Telmeria
 	{
 		public sealed partial class String : global::Java.Lang.Object
 		{
+			static IntPtr hs__data_not_found_msg_jfieldId;
+			static IntPtr hs__default_notification_content_title_jfieldId;
+			static IntPtr hs__email_required_hint_jfieldId;
+			static IntPtr hs__faq_header_jfieldId;
+			static IntPtr hs__faqs_search_footer_jfieldId;
+			static IntPtr hs__feedback_button_jfieldId;
+			static IntPtr hs__file_not_found_msg_jfieldId;
+			static IntPtr hs__file_type_audio_jfieldId;
+			static IntPtr hs__file_type_csv_jfieldId;
+			static IntPtr hs__file_type_ms_office_jfieldId;
+			static IntPtr hs__file_type_pdf_jfieldId;
+			static IntPtr hs__file_type_rtf_jfieldId;
+			static IntPtr hs__file_type_text_jfieldId;
+			static IntPtr hs__file_type_unknown_jfieldId;
+			static IntPtr hs__file_type_video_jfieldId;
+			static IntPtr hs__help_header_jfieldId;
+			static IntPtr hs__invalid_description_error_jfieldId;
+			static IntPtr hs__invalid_email_error_jfieldId;
+			static IntPtr hs__mark_helpful_toast_jfieldId;
+			static IntPtr hs__mark_unhelpful_toast_jfieldId;
+			static IntPtr hs__network_error_msg_jfieldId;
+			static IntPtr hs__network_unavailable_msg_jfieldId;
+			static IntPtr hs__new_conversation_header_jfieldId;
+			static IntPtr hs__question_header_jfieldId;
+			static IntPtr hs__rate_button_jfieldId;
+			static IntPtr hs__review_accepted_message_jfieldId;
+			static IntPtr hs__review_close_button_jfieldId;
+			static IntPtr hs__review_message_jfieldId;
+			static IntPtr hs__review_request_message_jfieldId;
+			static IntPtr hs__review_title_jfieldId;
+			static IntPtr hs__screen_type_jfieldId;
+			static IntPtr hs__screenshot_add_jfieldId;
+			static IntPtr hs__screenshot_cloud_attach_error_jfieldId;
+			static IntPtr hs__screenshot_limit_error_jfieldId;
+			static IntPtr hs__screenshot_remove_jfieldId;
+			static IntPtr hs__screenshot_sent_msg_jfieldId;
+			static IntPtr hs__screenshot_upload_error_msg_jfieldId;
+			static IntPtr hs__search_hint_jfieldId;
+			static IntPtr hs__search_result_title_jfieldId;
+			static IntPtr hs__send_anyway_jfieldId;
+			static IntPtr hs__send_msg_btn_jfieldId;
+			static IntPtr hs__sending_fail_msg_jfieldId;
+			static IntPtr hs__sending_msg_jfieldId;
+			static IntPtr hs__username_blank_error_jfieldId;
+			internal static IntPtr java_class_handle;
+			static IntPtr id_ctor;
+
+			internal String (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+
+			[global::Android.Runtime.Register (".ctor", "()V", "")]
+			public String ()
+				: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+			{
+				if (Handle != IntPtr.Zero)
+					return;
+
+				try {
+					if (GetType () != typeof (String)) {
+						SetHandle (
+								JNIEnv.StartCreateInstance (GetType (), "()V"),
+								JniHandleOwnership.TransferLocalRef);
+						JNIEnv.FinishCreateInstance (Handle, "()V");
+						return;
+					}
+
+					if (id_ctor == IntPtr.Zero)
+						id_ctor = JNIEnv.GetMethodID (class_ref, "<init>", "()V");
+					SetHandle (
+							JNIEnv.StartCreateInstance (class_ref, id_ctor),
+							JniHandleOwnership.TransferLocalRef);
+					JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor);
+				} finally {
+				}
+			}
+
 			/// <summary>
 			/// Each property reads or writes the int static field of the same name on the Java
 			/// class com/telmeria/D$string, whose value is a resource ID, not the text itself. The

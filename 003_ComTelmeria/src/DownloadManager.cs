@@ -81,6 +81,21 @@ namespace Com.Telmeria
 		static IntPtr id_resumeDownload_Lcom_telmeria_DownloadTask_Ljava_net_URL_I;
 		static IntPtr id_startDownload_Lorg_json_JSONObject_ILjava_lang_String_Ljava_lang_String_I;
 
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria']/class[@name='DownloadManager']/method[@name='handleState' and count(parameter)=3 and parameter[1][@type='com.telmeria.DownloadTask'] and parameter[2][@type='int'] and parameter[3][@type='int']]"
+		[global::Android.Runtime.RegisterAttribute ("handleState", "(Lcom/telmeria/DownloadTask;II)V", "GetHandleState_Lcom_telmeria_DownloadTask_IIHandler")]
+		public virtual unsafe void HandleState (global::Com.Telmeria.DownloadTask p0, int p1, int p2)
+		{
+			if (id_handleState_Lcom_telmeria_DownloadTask_II == IntPtr.Zero)
+				id_handleState_Lcom_telmeria_DownloadTask_II = JNIEnv.GetMethodID (class_ref, "handleState", "(Lcom/telmeria/DownloadTask;II)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_handleState_Lcom_telmeria_DownloadTask_II, new JValue (p0), new JValue (p1), new JValue (p2));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "handleState", "(Lcom/telmeria/DownloadTask;II)V"), new JValue (p0), new JValue (p1), new JValue (p2));
+			} finally {
+			}
+		}
+
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria']/class[@name='DownloadManager']/method[@name='getInstance' and count(parameter)=0]"
 		public unsafe static global::Com.Telmeria.DownloadManager Instance {
 			[global::Android.Runtime.RegisterAttribute ("getInstance", "()Lcom/telmeria/DownloadManager;", "GetGetInstanceHandler")]

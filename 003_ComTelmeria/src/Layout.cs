@@ -92,6 +92,20 @@ namespace Com.Telmeria {
 				} finally {
 				}
 			}
+
+			internal static IntPtr class_ref {
+				get {
+					return JNIEnv.FindClass ("com/telmeria/D$layout", ref java_class_handle);
+				}
+			}
+
+			protected override IntPtr ThresholdClass {
+				get { return class_ref; }
+			}
+
+			protected override Type ThresholdType {
+				get { return typeof (Layout); }
+			}
 		}
 	}
 }

@@ -59,6 +59,17 @@ namespace Com.Telmeria
 			}
 		}
 
+		[global::Android.Runtime.RegisterAttribute ("setDelegate", "(Lcom/telmeria/Telmeria$TelmeriaDelegate;)V", "")]
+		public static void setDelegate (global::Com.Telmeria.Telmeria.ITelmeriaDelegate p0)
+		{
+			if (id_setDelegate_Lcom_telmeria_Telmeria_TelmeriaDelegate_ == IntPtr.Zero)
+				id_setDelegate_Lcom_telmeria_Telmeria_TelmeriaDelegate_ = JNIEnv.GetStaticMethodID (class_ref, "setDelegate", "(Lcom/telmeria/Telmeria$TelmeriaDelegate;)V");
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_setDelegate_Lcom_telmeria_Telmeria_TelmeriaDelegate_, new JValue (p0));
+			} finally {
+			}
+		}
+
 		static IntPtr id_getNotificationCount;
 		public static global::Java.Lang.Integer notificationCount {
 			[global::Android.Runtime.RegisterAttribute ("getNotificationCount", "()Ljava/lang/Integer;", "GetGetNotificationCountHandler")]
@@ -95,6 +106,94 @@ namespace Com.Telmeria
 		static IntPtr id_leaveBreadCrumb_Ljava_lang_String_;
 		static IntPtr id_login_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_;
 
+		[global::Android.Runtime.RegisterAttribute ("getNotificationCount", "(Landroid/os/Handler;Landroid/os/Handler;)V", "")]
+		public static void getNotificationCount (global::Android.OS.Handler p0, global::Android.OS.Handler p1)
+		{
+			if (id_getNotificationCount_Landroid_os_Handler_Landroid_os_Handler_ == IntPtr.Zero)
+				id_getNotificationCount_Landroid_os_Handler_Landroid_os_Handler_ = JNIEnv.GetStaticMethodID (class_ref, "getNotificationCount", "(Landroid/os/Handler;Landroid/os/Handler;)V");
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_getNotificationCount_Landroid_os_Handler_Landroid_os_Handler_, new JValue (p0), new JValue (p1));
+			} finally {
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("handlePush", "(Landroid/content/Context;Landroid/content/Intent;)V", "")]
+		public static void handlePush (global::Android.Content.Context p0, global::Android.Content.Intent p1)
+		{
+			if (id_handlePush_Landroid_content_Context_Landroid_content_Intent_ == IntPtr.Zero)
+				id_handlePush_Landroid_content_Context_Landroid_content_Intent_ = JNIEnv.GetStaticMethodID (class_ref, "handlePush", "(Landroid/content/Context;Landroid/content/Intent;)V");
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_handlePush_Landroid_content_Context_Landroid_content_Intent_, new JValue (p0), new JValue (p1));
+			} finally {
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("install", "(Landroid/app/Application;Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;)V", "")]
+		public static void install (global::Android.App.Application p0, string p1, string p2, string p3)
+		{
+			if (id_install_Landroid_app_Application_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_ == IntPtr.Zero)
+				id_install_Landroid_app_Application_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "install", "(Landroid/app/Application;Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;)V");
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			IntPtr native_p2 = JNIEnv.NewString (p2);
+			IntPtr native_p3 = JNIEnv.NewString (p3);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_install_Landroid_app_Application_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_, new JValue (p0), new JValue (native_p1), new JValue (native_p2), new JValue (native_p3));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+				JNIEnv.DeleteLocalRef (native_p2);
+				JNIEnv.DeleteLocalRef (native_p3);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("install", "(Landroid/app/Application;Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;Ljava/util/HashMap;)V", "")]
+		public static void install (global::Android.App.Application p0, string p1, string p2, string p3, global::System.Collections.IDictionary p4)
+		{
+			if (id_install_Landroid_app_Application_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_Ljava_util_HashMap_ == IntPtr.Zero)
+				id_install_Landroid_app_Application_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_Ljava_util_HashMap_ = JNIEnv.GetStaticMethodID (class_ref, "install", "(Landroid/app/Application;Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;Ljava/util/HashMap;)V");
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			IntPtr native_p2 = JNIEnv.NewString (p2);
+			IntPtr native_p3 = JNIEnv.NewString (p3);
+			IntPtr native_p4 = global::Android.Runtime.JavaDictionary.ToLocalJniHandle (p4);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_install_Landroid_app_Application_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_Ljava_util_HashMap_, new JValue (p0), new JValue (native_p1), new JValue (native_p2), new JValue (native_p3), new JValue (native_p4));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+				JNIEnv.DeleteLocalRef (native_p2);
+				JNIEnv.DeleteLocalRef (native_p3);
+				JNIEnv.DeleteLocalRef (native_p4);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("leaveBreadCrumb", "(Ljava/lang/String;)V", "")]
+		public static void leaveBreadCrumb (string p0)
+		{
+			if (id_leaveBreadCrumb_Ljava_lang_String_ == IntPtr.Zero)
+				id_leaveBreadCrumb_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "leaveBreadCrumb", "(Ljava/lang/String;)V");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_leaveBreadCrumb_Ljava_lang_String_, new JValue (native_p0));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("login", "(Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;)V", "")]
+		public static void login (string p0, string p1, string p2)
+		{
+			if (id_login_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_ == IntPtr.Zero)
+				id_login_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "login", "(Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;)V");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			IntPtr native_p2 = JNIEnv.NewString (p2);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_login_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_, new JValue (native_p0), new JValue (native_p1), new JValue (native_p2));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+				JNIEnv.DeleteLocalRef (native_p1);
+				JNIEnv.DeleteLocalRef (native_p2);
+			}
+		}
+
 		static IntPtr id_logout;
 		[global::Android.Runtime.RegisterAttribute ("logout", "()V", "")]
 		public static void logout ()
@@ -123,6 +222,189 @@ namespace Com.Telmeria
 		static IntPtr id_showFAQs_Landroid_app_Activity_Ljava_util_HashMap_;
 		static IntPtr id_showSingleFAQ_Landroid_app_Activity_Ljava_lang_String_;
 		static IntPtr id_showSingleFAQ_Landroid_app_Activity_Ljava_lang_String_Ljava_util_HashMap_;
+
+		[global::Android.Runtime.RegisterAttribute ("registerDeviceToken", "(Landroid/content/Context;Ljava/lang/String;)V", "")]
+		public static void registerDeviceToken (global::Android.Content.Context p0, string p1)
+		{
+			if (id_registerDeviceToken_Landroid_content_Context_Ljava_lang_String_ == IntPtr.Zero)
+				id_registerDeviceToken_Landroid_content_Context_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "registerDeviceToken", "(Landroid/content/Context;Ljava/lang/String;)V");
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_registerDeviceToken_Landroid_content_Context_Ljava_lang_String_, new JValue (p0), new JValue (native_p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("setMetadataCallback", "(Lcom/telmeria/HSCallable;)V", "")]
+		public static void setMetadataCallback (global::Java.Lang.Object p0)
+		{
+			if (id_setMetadataCallback_Lcom_telmeria_HSCallable_ == IntPtr.Zero)
+				id_setMetadataCallback_Lcom_telmeria_HSCallable_ = JNIEnv.GetStaticMethodID (class_ref, "setMetadataCallback", "(Lcom/telmeria/HSCallable;)V");
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_setMetadataCallback_Lcom_telmeria_HSCallable_, new JValue (p0));
+			} finally {
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("setNameAndEmail", "(Ljava/lang/String;Ljava/lang/String;)V", "")]
+		public static void setNameAndEmail (string p0, string p1)
+		{
+			if (id_setNameAndEmail_Ljava_lang_String_Ljava_lang_String_ == IntPtr.Zero)
+				id_setNameAndEmail_Ljava_lang_String_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "setNameAndEmail", "(Ljava/lang/String;Ljava/lang/String;)V");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_setNameAndEmail_Ljava_lang_String_Ljava_lang_String_, new JValue (native_p0), new JValue (native_p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+				JNIEnv.DeleteLocalRef (native_p1);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("setSDKLanguage", "(Ljava/lang/String;)V", "")]
+		public static void setSDKLanguage (string p0)
+		{
+			if (id_setSDKLanguage_Ljava_lang_String_ == IntPtr.Zero)
+				id_setSDKLanguage_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "setSDKLanguage", "(Ljava/lang/String;)V");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_setSDKLanguage_Ljava_lang_String_, new JValue (native_p0));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("setUserIdentifier", "(Ljava/lang/String;)V", "")]
+		public static void setUserIdentifier (string p0)
+		{
+			if (id_setUserIdentifier_Ljava_lang_String_ == IntPtr.Zero)
+				id_setUserIdentifier_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "setUserIdentifier", "(Ljava/lang/String;)V");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_setUserIdentifier_Ljava_lang_String_, new JValue (native_p0));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showAlertToRateApp", "(Ljava/lang/String;Lcom/telmeria/HSAlertToRateAppListener;)V", "")]
+		public static void showAlertToRateApp (string p0, global::Java.Lang.Object p1)
+		{
+			if (id_showAlertToRateApp_Ljava_lang_String_Lcom_telmeria_HSAlertToRateAppListener_ == IntPtr.Zero)
+				id_showAlertToRateApp_Ljava_lang_String_Lcom_telmeria_HSAlertToRateAppListener_ = JNIEnv.GetStaticMethodID (class_ref, "showAlertToRateApp", "(Ljava/lang/String;Lcom/telmeria/HSAlertToRateAppListener;)V");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showAlertToRateApp_Ljava_lang_String_Lcom_telmeria_HSAlertToRateAppListener_, new JValue (native_p0), new JValue (p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showConversation", "(Landroid/app/Activity;)V", "")]
+		public static void showConversation (global::Android.App.Activity p0)
+		{
+			if (id_showConversation_Landroid_app_Activity_ == IntPtr.Zero)
+				id_showConversation_Landroid_app_Activity_ = JNIEnv.GetStaticMethodID (class_ref, "showConversation", "(Landroid/app/Activity;)V");
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showConversation_Landroid_app_Activity_, new JValue (p0));
+			} finally {
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showConversation", "(Landroid/app/Activity;Ljava/util/HashMap;)V", "")]
+		public static void showConversation (global::Android.App.Activity p0, global::System.Collections.IDictionary p1)
+		{
+			if (id_showConversation_Landroid_app_Activity_Ljava_util_HashMap_ == IntPtr.Zero)
+				id_showConversation_Landroid_app_Activity_Ljava_util_HashMap_ = JNIEnv.GetStaticMethodID (class_ref, "showConversation", "(Landroid/app/Activity;Ljava/util/HashMap;)V");
+			IntPtr native_p1 = global::Android.Runtime.JavaDictionary.ToLocalJniHandle (p1);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showConversation_Landroid_app_Activity_Ljava_util_HashMap_, new JValue (p0), new JValue (native_p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showFAQSection", "(Landroid/app/Activity;Ljava/lang/String;)V", "")]
+		public static void showFAQSection (global::Android.App.Activity p0, string p1)
+		{
+			if (id_showFAQSection_Landroid_app_Activity_Ljava_lang_String_ == IntPtr.Zero)
+				id_showFAQSection_Landroid_app_Activity_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "showFAQSection", "(Landroid/app/Activity;Ljava/lang/String;)V");
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showFAQSection_Landroid_app_Activity_Ljava_lang_String_, new JValue (p0), new JValue (native_p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showFAQSection", "(Landroid/app/Activity;Ljava/lang/String;Ljava/util/HashMap;)V", "")]
+		public static void showFAQSection (global::Android.App.Activity p0, string p1, global::System.Collections.IDictionary p2)
+		{
+			if (id_showFAQSection_Landroid_app_Activity_Ljava_lang_String_Ljava_util_HashMap_ == IntPtr.Zero)
+				id_showFAQSection_Landroid_app_Activity_Ljava_lang_String_Ljava_util_HashMap_ = JNIEnv.GetStaticMethodID (class_ref, "showFAQSection", "(Landroid/app/Activity;Ljava/lang/String;Ljava/util/HashMap;)V");
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			IntPtr native_p2 = global::Android.Runtime.JavaDictionary.ToLocalJniHandle (p2);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showFAQSection_Landroid_app_Activity_Ljava_lang_String_Ljava_util_HashMap_, new JValue (p0), new JValue (native_p1), new JValue (native_p2));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+				JNIEnv.DeleteLocalRef (native_p2);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showFAQs", "(Landroid/app/Activity;)V", "")]
+		public static void showFAQs (global::Android.App.Activity p0)
+		{
+			if (id_showFAQs_Landroid_app_Activity_ == IntPtr.Zero)
+				id_showFAQs_Landroid_app_Activity_ = JNIEnv.GetStaticMethodID (class_ref, "showFAQs", "(Landroid/app/Activity;)V");
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showFAQs_Landroid_app_Activity_, new JValue (p0));
+			} finally {
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showFAQs", "(Landroid/app/Activity;Ljava/util/HashMap;)V", "")]
+		public static void showFAQs (global::Android.App.Activity p0, global::System.Collections.IDictionary p1)
+		{
+			if (id_showFAQs_Landroid_app_Activity_Ljava_util_HashMap_ == IntPtr.Zero)
+				id_showFAQs_Landroid_app_Activity_Ljava_util_HashMap_ = JNIEnv.GetStaticMethodID (class_ref, "showFAQs", "(Landroid/app/Activity;Ljava/util/HashMap;)V");
+			IntPtr native_p1 = global::Android.Runtime.JavaDictionary.ToLocalJniHandle (p1);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showFAQs_Landroid_app_Activity_Ljava_util_HashMap_, new JValue (p0), new JValue (native_p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showSingleFAQ", "(Landroid/app/Activity;Ljava/lang/String;)V", "")]
+		public static void showSingleFAQ (global::Android.App.Activity p0, string p1)
+		{
+			if (id_showSingleFAQ_Landroid_app_Activity_Ljava_lang_String_ == IntPtr.Zero)
+				id_showSingleFAQ_Landroid_app_Activity_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "showSingleFAQ", "(Landroid/app/Activity;Ljava/lang/String;)V");
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showSingleFAQ_Landroid_app_Activity_Ljava_lang_String_, new JValue (p0), new JValue (native_p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showSingleFAQ", "(Landroid/app/Activity;Ljava/lang/String;Ljava/util/HashMap;)V", "")]
+		public static void showSingleFAQ (global::Android.App.Activity p0, string p1, global::System.Collections.IDictionary p2)
+		{
+			if (id_showSingleFAQ_Landroid_app_Activity_Ljava_lang_String_Ljava_util_HashMap_ == IntPtr.Zero)
+				id_showSingleFAQ_Landroid_app_Activity_Ljava_lang_String_Ljava_util_HashMap_ = JNIEnv.GetStaticMethodID (class_ref, "showSingleFAQ", "(Landroid/app/Activity;Ljava/lang/String;Ljava/util/HashMap;)V");
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			IntPtr native_p2 = global::Android.Runtime.JavaDictionary.ToLocalJniHandle (p2);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showSingleFAQ_Landroid_app_Activity_Ljava_lang_String_Ljava_util_HashMap_, new JValue (p0), new JValue (native_p1), new JValue (native_p2));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+				JNIEnv.DeleteLocalRef (native_p2);
+			}
+		}
+
 		// Metadata.xml XPath class reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.TelmeriaDelegate']"
 		[global::Android.Runtime.Register ("com/telmeria/Telmeria$TelmeriaDelegate", "", "Com.Telmeria.Telmeria/ITelmeriaDelegateInvoker")]
 		public interface ITelmeriaDelegate : global::Android.Runtime.IJavaObject {
@@ -250,6 +532,12 @@ namespace Com.Telmeria
 			#pragma warning restore 0169
 
 			IntPtr id_didReceiveNotification_I;
+			public void didReceiveNotification (int p0)
+			{
+				if (id_didReceiveNotification_I == IntPtr.Zero)
+					id_didReceiveNotification_I = JNIEnv.GetMethodID (class_ref, "didReceiveNotification", "(I)V");
+				JNIEnv.CallVoidMethod  (base.Handle, id_didReceiveNotification_I, new JValue (p0));
+			}
 
 			static Delegate cb_displayAttachmentFile_Ljava_io_File_;
 			#pragma warning disable 0169
@@ -271,6 +559,12 @@ namespace Com.Telmeria
 			#pragma warning restore 0169
 
 			IntPtr id_displayAttachmentFile_Ljava_io_File_;
+			public void displayAttachmentFile (global::Java.IO.File p0)
+			{
+				if (id_displayAttachmentFile_Ljava_io_File_ == IntPtr.Zero)
+					id_displayAttachmentFile_Ljava_io_File_ = JNIEnv.GetMethodID (class_ref, "displayAttachmentFile", "(Ljava/io/File;)V");
+				JNIEnv.CallVoidMethod  (base.Handle, id_displayAttachmentFile_Ljava_io_File_, new JValue (p0));
+			}
 
 			static Delegate cb_telmeriaSessionBegan;
 			#pragma warning disable 0169
@@ -345,6 +639,17 @@ namespace Com.Telmeria
 			#pragma warning restore 0169
 
 			IntPtr id_newConversationStarted_Ljava_lang_String_;
+			public void newConversationStarted (string p0)
+			{
+				if (id_newConversationStarted_Ljava_lang_String_ == IntPtr.Zero)
+					id_newConversationStarted_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "newConversationStarted", "(Ljava/lang/String;)V");
+				IntPtr native_p0 = JNIEnv.NewString (p0);
+				try {
+					JNIEnv.CallVoidMethod  (base.Handle, id_newConversationStarted_Ljava_lang_String_, new JValue (native_p0));
+				} finally {
+					JNIEnv.DeleteLocalRef (native_p0);
+				}
+			}
 
 			static Delegate cb_userCompletedCustomerSatisfactionSurvey_ILjava_lang_String_;
 			#pragma warning disable 0169
@@ -364,6 +669,17 @@ namespace Com.Telmeria
 			#pragma warning restore 0169
 
 			IntPtr id_userCompletedCustomerSatisfactionSurvey_ILjava_lang_String_;
+			public void userCompletedCustomerSatisfactionSurvey (int p0, string p1)
+			{
+				if (id_userCompletedCustomerSatisfactionSurvey_ILjava_lang_String_ == IntPtr.Zero)
+					id_userCompletedCustomerSatisfactionSurvey_ILjava_lang_String_ = JNIEnv.GetMethodID (class_ref, "userCompletedCustomerSatisfactionSurvey", "(ILjava/lang/String;)V");
+				IntPtr native_p1 = JNIEnv.NewString (p1);
+				try {
+					JNIEnv.CallVoidMethod  (base.Handle, id_userCompletedCustomerSatisfactionSurvey_ILjava_lang_String_, new JValue (p0), new JValue (native_p1));
+				} finally {
+					JNIEnv.DeleteLocalRef (native_p1);
+				}
+			}
 
 			static Delegate cb_userRepliedToConversation_Ljava_lang_String_;
 			#pragma warning disable 0169
@@ -383,6 +699,17 @@ namespace Com.Telmeria
 			#pragma warning restore 0169
 
 			IntPtr id_userRepliedToConversation_Ljava_lang_String_;
+			public void userRepliedToConversation (string p0)
+			{
+				if (id_userRepliedToConversation_Ljava_lang_String_ == IntPtr.Zero)
+					id_userRepliedToConversation_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "userRepliedToConversation", "(Ljava/lang/String;)V");
+				IntPtr native_p0 = JNIEnv.NewString (p0);
+				try {
+					JNIEnv.CallVoidMethod  (base.Handle, id_userRepliedToConversation_Ljava_lang_String_, new JValue (native_p0));
+				} finally {
+					JNIEnv.DeleteLocalRef (native_p0);
+				}
+			}
 
 		}
 

@@ -31,6 +31,15 @@ namespace Net.Braremex.Htmlspanner {
 				} finally {
 				}
 			}
+			[Register ("setBoldItalicTypeface", "(Landroid/graphics/Typeface;)V", "GetSetBoldItalicTypeface_Landroid_graphics_Typeface_Handler")]
+			set {
+				if (id_setBoldItalicTypeface_Landroid_graphics_Typeface_ == IntPtr.Zero)
+					id_setBoldItalicTypeface_Landroid_graphics_Typeface_ = JNIEnv.GetMethodID (class_ref, "setBoldItalicTypeface", "(Landroid/graphics/Typeface;)V");
+				if (((object) this).GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_setBoldItalicTypeface_Landroid_graphics_Typeface_, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setBoldItalicTypeface", "(Landroid/graphics/Typeface;)V"), new JValue (value));
+			}
 		}
 
 		/// <summary>
@@ -101,6 +110,15 @@ namespace Net.Braremex.Htmlspanner {
 				} finally {
 				}
 			}
+			[Register ("setBoldTypeface", "(Landroid/graphics/Typeface;)V", "GetSetBoldTypeface_Landroid_graphics_Typeface_Handler")]
+			set {
+				if (id_setBoldTypeface_Landroid_graphics_Typeface_ == IntPtr.Zero)
+					id_setBoldTypeface_Landroid_graphics_Typeface_ = JNIEnv.GetMethodID (class_ref, "setBoldTypeface", "(Landroid/graphics/Typeface;)V");
+				if (((object) this).GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_setBoldTypeface_Landroid_graphics_Typeface_, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setBoldTypeface", "(Landroid/graphics/Typeface;)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_getBoldTypeface;
@@ -153,6 +171,15 @@ namespace Net.Braremex.Htmlspanner {
 						return global::Java.Lang.Object.GetObject<global::Android.Graphics.Typeface> (JNIEnv.CallNonvirtualObjectMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getDefaultTypeface", "()Landroid/graphics/Typeface;")), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
+			}
+			[Register ("setDefaultTypeface", "(Landroid/graphics/Typeface;)V", "GetSetDefaultTypeface_Landroid_graphics_Typeface_Handler")]
+			set {
+				if (id_setDefaultTypeface_Landroid_graphics_Typeface_ == IntPtr.Zero)
+					id_setDefaultTypeface_Landroid_graphics_Typeface_ = JNIEnv.GetMethodID (class_ref, "setDefaultTypeface", "(Landroid/graphics/Typeface;)V");
+				if (((object) this).GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_setDefaultTypeface_Landroid_graphics_Typeface_, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDefaultTypeface", "(Landroid/graphics/Typeface;)V"), new JValue (value));
 			}
 		}
 
@@ -273,6 +300,15 @@ namespace Net.Braremex.Htmlspanner {
 						return global::Java.Lang.Object.GetObject<global::Android.Graphics.Typeface> (JNIEnv.CallNonvirtualObjectMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getItalicTypeface", "()Landroid/graphics/Typeface;")), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
+			}
+			[Register ("setItalicTypeface", "(Landroid/graphics/Typeface;)V", "GetSetItalicTypeface_Landroid_graphics_Typeface_Handler")]
+			set {
+				if (id_setItalicTypeface_Landroid_graphics_Typeface_ == IntPtr.Zero)
+					id_setItalicTypeface_Landroid_graphics_Typeface_ = JNIEnv.GetMethodID (class_ref, "setItalicTypeface", "(Landroid/graphics/Typeface;)V");
+				if (((object) this).GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_setItalicTypeface_Landroid_graphics_Typeface_, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setItalicTypeface", "(Landroid/graphics/Typeface;)V"), new JValue (value));
 			}
 		}
 

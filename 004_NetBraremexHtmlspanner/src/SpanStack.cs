@@ -173,5 +173,28 @@ namespace Net.Braremex.Htmlspanner
 		}
 #pragma warning restore 0169
 
-	}
+			[Register ("pushSpan", "(Ljava/lang/Object;II)V", "GetPushSpan_Ljava_lang_Object_IIHandler")]
+		public virtual void PushSpan (global::Java.Lang.Object p0, int p1, int p2)
+		{
+			if (id_pushSpan_Ljava_lang_Object_II == IntPtr.Zero)
+				id_pushSpan_Ljava_lang_Object_II = JNIEnv.GetMethodID (class_ref, "pushSpan", "(Ljava/lang/Object;II)V");
+			JNIEnv.CallVoidMethod (Handle, id_pushSpan_Ljava_lang_Object_II, new JValue (p0), new JValue (p1), new JValue (p2));
+		}
+
+		[Register ("pushSpan", "(Lnet/braremex/htmlspanner/SpanCallback;)V", "GetPushSpan_Lnet_braremex_htmlspanner_SpanCallback_Handler")]
+		public virtual void PushSpan (global::Net.Braremex.Htmlspanner.ISpanCallback p0)
+		{
+			if (id_pushSpan_Lnet_braremex_htmlspanner_SpanCallback_ == IntPtr.Zero)
+				id_pushSpan_Lnet_braremex_htmlspanner_SpanCallback_ = JNIEnv.GetMethodID (class_ref, "pushSpan", "(Lnet/braremex/htmlspanner/SpanCallback;)V");
+			JNIEnv.CallVoidMethod (Handle, id_pushSpan_Lnet_braremex_htmlspanner_SpanCallback_, new JValue (p0));
+		}
+
+		[Register ("registerCompiledRule", "(Lnet/braremex/htmlspanner/css/CompiledRule;)V", "GetRegisterCompiledRule_Lnet_braremex_htmlspanner_css_CompiledRule_Handler")]
+		public virtual void RegisterCompiledRule (global::Net.Braremex.Htmlspanner.Css.CompiledRule p0)
+		{
+			if (id_registerCompiledRule_Lnet_braremex_htmlspanner_css_CompiledRule_ == IntPtr.Zero)
+				id_registerCompiledRule_Lnet_braremex_htmlspanner_css_CompiledRule_ = JNIEnv.GetMethodID (class_ref, "registerCompiledRule", "(Lnet/braremex/htmlspanner/css/CompiledRule;)V");
+			JNIEnv.CallVoidMethod (Handle, id_registerCompiledRule_Lnet_braremex_htmlspanner_css_CompiledRule_, new JValue (p0));
+		}
+}
 }

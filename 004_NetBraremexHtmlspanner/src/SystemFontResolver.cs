@@ -298,5 +298,31 @@ namespace Net.Braremex.Htmlspanner {
 			IntPtr __ret = JNIEnv.ToLocalJniHandle (__this.ResolveFont (p0));
 			return __ret;
 		}
-	}
+	
+		[Register ("getFont", "(Ljava/lang/String;)Lnet/braremex/htmlspanner/FontFamily;", "GetGetFont_Ljava_lang_String_Handler")]
+		public virtual global::Net.Braremex.Htmlspanner.FontFamily GetFont (string p0)
+		{
+			if (id_getFont_Ljava_lang_String_ == IntPtr.Zero)
+				id_getFont_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "getFont", "(Ljava/lang/String;)Lnet/braremex/htmlspanner/FontFamily;");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				return global::Java.Lang.Object.GetObject<global::Net.Braremex.Htmlspanner.FontFamily> (JNIEnv.CallObjectMethod (Handle, id_getFont_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
+
+		[Register ("resolveFont", "(Ljava/lang/String;)Lnet/braremex/htmlspanner/FontFamily;", "GetResolveFont_Ljava_lang_String_Handler")]
+		protected virtual global::Net.Braremex.Htmlspanner.FontFamily ResolveFont (string p0)
+		{
+			if (id_resolveFont_Ljava_lang_String_ == IntPtr.Zero)
+				id_resolveFont_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "resolveFont", "(Ljava/lang/String;)Lnet/braremex/htmlspanner/FontFamily;");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				return global::Java.Lang.Object.GetObject<global::Net.Braremex.Htmlspanner.FontFamily> (JNIEnv.CallObjectMethod (Handle, id_resolveFont_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
+}
 }

@@ -158,6 +158,27 @@ namespace Net.Braremex.Htmlspanner {
 			HtmlSpanner p0 = global::Java.Lang.Object.GetObject<HtmlSpanner> (native_p0, JniHandleOwnership.DoNotTransfer);
 			__this.SetSpanner (p0);
 		}
+
+		[Register ("appendNewLine", "(Landroid/text/SpannableStringBuilder;)Z", "GetAppendNewLine_Landroid_text_SpannableStringBuilder_Handler")]
+		protected virtual bool AppendNewLine (SpannableStringBuilder p0)
+		{
+			if (id_appendNewLine_Landroid_text_SpannableStringBuilder_ == IntPtr.Zero)
+				id_appendNewLine_Landroid_text_SpannableStringBuilder_ = JNIEnv.GetMethodID (class_ref, "appendNewLine", "(Landroid/text/SpannableStringBuilder;)Z");
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallBooleanMethod (Handle, id_appendNewLine_Landroid_text_SpannableStringBuilder_, new JValue (p0));
+			return JNIEnv.CallNonvirtualBooleanMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "appendNewLine", "(Landroid/text/SpannableStringBuilder;)Z"), new JValue (p0));
+		}
+
+		[Register ("setSpanner", "(Lnet/braremex/htmlspanner/HtmlSpanner;)V", "GetSetSpanner_Lnet_braremex_htmlspanner_HtmlSpanner_Handler")]
+		public virtual void SetSpanner (HtmlSpanner p0)
+		{
+			if (id_setSpanner_Lnet_braremex_htmlspanner_HtmlSpanner_ == IntPtr.Zero)
+				id_setSpanner_Lnet_braremex_htmlspanner_HtmlSpanner_ = JNIEnv.GetMethodID (class_ref, "setSpanner", "(Lnet/braremex/htmlspanner/HtmlSpanner;)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_setSpanner_Lnet_braremex_htmlspanner_HtmlSpanner_, new JValue (p0));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSpanner", "(Lnet/braremex/htmlspanner/HtmlSpanner;)V"), new JValue (p0));
+		}
 	}
 
 	/// <summary>

@@ -421,6 +421,20 @@ namespace Com.Telmeria.App {
 #pragma warning restore 0169
 
 			static IntPtr id_setIcon_Landroid_graphics_drawable_Drawable_;
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria.app']/class[@name='ActionBarHelperBase.HomeView']/method[@name='setIcon' and count(parameter)=1 and parameter[1][@type='android.graphics.drawable.Drawable']]"
+			[Register ("setIcon", "(Landroid/graphics/drawable/Drawable;)V", "GetSetIcon_Landroid_graphics_drawable_Drawable_Handler")]
+			public virtual unsafe void SetIcon (global::Android.Graphics.Drawables.Drawable p0)
+			{
+				if (id_setIcon_Landroid_graphics_drawable_Drawable_ == IntPtr.Zero)
+					id_setIcon_Landroid_graphics_drawable_Drawable_ = JNIEnv.GetMethodID (class_ref, "setIcon", "(Landroid/graphics/drawable/Drawable;)V");
+				try {
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setIcon_Landroid_graphics_drawable_Drawable_, new JValue (p0));
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setIcon", "(Landroid/graphics/drawable/Drawable;)V"), new JValue (p0));
+				} finally {
+				}
+			}
 
 		}
 

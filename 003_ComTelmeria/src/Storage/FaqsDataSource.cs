@@ -97,6 +97,20 @@ namespace Com.Telmeria.Storage {
 		static IntPtr id_addFaq_Lcom_telmeria_Faq_;
 		static IntPtr id_addFaqsUnsafe_Landroid_database_sqlite_SQLiteDatabase_Ljava_lang_String_Lorg_json_JSONArray_;
 #pragma warning restore 0649
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria.storage']/class[@name='FaqsDataSource']/method[@name='addFaq' and count(parameter)=1 and parameter[1][@type='com.telmeria.Faq']]"
+		[global::Android.Runtime.RegisterAttribute ("addFaq", "(Lcom/telmeria/Faq;)V", "GetAddFaq_Lcom_telmeria_Faq_Handler")]
+		public virtual unsafe void AddFaq (global::Com.Telmeria.Faq p0)
+		{
+			if (id_addFaq_Lcom_telmeria_Faq_ == IntPtr.Zero)
+				id_addFaq_Lcom_telmeria_Faq_ = JNIEnv.GetMethodID (class_ref, "addFaq", "(Lcom/telmeria/Faq;)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_addFaq_Lcom_telmeria_Faq_, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "addFaq", "(Lcom/telmeria/Faq;)V"), new JValue (p0));
+			} finally {
+			}
+		}
 
 		static Delegate cb_close;
 #pragma warning disable 0169
@@ -156,6 +170,22 @@ namespace Com.Telmeria.Storage {
 #pragma warning restore 0169
 
 		static IntPtr id_getFaq_Ljava_lang_String_;
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria.storage']/class[@name='FaqsDataSource']/method[@name='getFaq' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
+		[global::Android.Runtime.RegisterAttribute ("getFaq", "(Ljava/lang/String;)Lcom/telmeria/Faq;", "GetGetFaq_Ljava_lang_String_Handler")]
+		public virtual unsafe global::Com.Telmeria.Faq GetFaq (string p0)
+		{
+			if (id_getFaq_Ljava_lang_String_ == IntPtr.Zero)
+				id_getFaq_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "getFaq", "(Ljava/lang/String;)Lcom/telmeria/Faq;");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				if (GetType () == ThresholdType)
+					return global::Java.Lang.Object.GetObject<global::Com.Telmeria.Faq> (JNIEnv.CallObjectMethod  (Handle, id_getFaq_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+				else
+					return global::Java.Lang.Object.GetObject<global::Com.Telmeria.Faq> (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getFaq", "(Ljava/lang/String;)Lcom/telmeria/Faq;"), new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
 
 		static Delegate cb_getFaqsDataForSection_Ljava_lang_String_;
 #pragma warning disable 0169
@@ -178,6 +208,22 @@ namespace Com.Telmeria.Storage {
 #pragma warning restore 0169
 
 		static IntPtr id_getFaqsDataForSection_Ljava_lang_String_;
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria.storage']/class[@name='FaqsDataSource']/method[@name='getFaqsDataForSection' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
+		[global::Android.Runtime.RegisterAttribute ("getFaqsDataForSection", "(Ljava/lang/String;)Ljava/util/List;", "GetGetFaqsDataForSection_Ljava_lang_String_Handler")]
+		public virtual unsafe global::System.Collections.Generic.IList<global::Com.Telmeria.Faq> GetFaqsDataForSection (string p0)
+		{
+			if (id_getFaqsDataForSection_Ljava_lang_String_ == IntPtr.Zero)
+				id_getFaqsDataForSection_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "getFaqsDataForSection", "(Ljava/lang/String;)Ljava/util/List;");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				if (GetType () == ThresholdType)
+					return JavaList<global::Com.Telmeria.Faq>.FromJniHandle (JNIEnv.CallObjectMethod  (Handle, id_getFaqsDataForSection_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+				else
+					return JavaList<global::Com.Telmeria.Faq>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getFaqsDataForSection", "(Ljava/lang/String;)Ljava/util/List;"), new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
 
 		static Delegate cb_getFaqsForSection_Ljava_lang_String_;
 #pragma warning disable 0169
@@ -198,6 +244,22 @@ namespace Com.Telmeria.Storage {
 #pragma warning restore 0169
 
 		static IntPtr id_getFaqsForSection_Ljava_lang_String_;
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria.storage']/class[@name='FaqsDataSource']/method[@name='getFaqsForSection' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
+		[global::Android.Runtime.RegisterAttribute ("getFaqsForSection", "(Ljava/lang/String;)Ljava/util/List;", "GetGetFaqsForSection_Ljava_lang_String_Handler")]
+		public virtual unsafe global::System.Collections.Generic.IList<global::Com.Telmeria.Faq> GetFaqsForSection (string p0)
+		{
+			if (id_getFaqsForSection_Ljava_lang_String_ == IntPtr.Zero)
+				id_getFaqsForSection_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "getFaqsForSection", "(Ljava/lang/String;)Ljava/util/List;");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				if (GetType () == ThresholdType)
+					return JavaList<global::Com.Telmeria.Faq>.FromJniHandle (JNIEnv.CallObjectMethod  (Handle, id_getFaqsForSection_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+				else
+					return JavaList<global::Com.Telmeria.Faq>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getFaqsForSection", "(Ljava/lang/String;)Ljava/util/List;"), new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
 
 		static Delegate cb_read;
 #pragma warning disable 0169
@@ -255,6 +317,22 @@ namespace Com.Telmeria.Storage {
 #pragma warning restore 0169
 
 		static IntPtr id_setIsHelpful_Ljava_lang_String_Ljava_lang_Boolean_;
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria.storage']/class[@name='FaqsDataSource']/method[@name='setIsHelpful' and count(parameter)=2 and parameter[1][@type='java.lang.String'] and parameter[2][@type='java.lang.Boolean']]"
+		[global::Android.Runtime.RegisterAttribute ("setIsHelpful", "(Ljava/lang/String;Ljava/lang/Boolean;)I", "GetSetIsHelpful_Ljava_lang_String_Ljava_lang_Boolean_Handler")]
+		public virtual unsafe int SetIsHelpful (string p0, global::Java.Lang.Boolean p1)
+		{
+			if (id_setIsHelpful_Ljava_lang_String_Ljava_lang_Boolean_ == IntPtr.Zero)
+				id_setIsHelpful_Ljava_lang_String_Ljava_lang_Boolean_ = JNIEnv.GetMethodID (class_ref, "setIsHelpful", "(Ljava/lang/String;Ljava/lang/Boolean;)I");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				if (GetType () == ThresholdType)
+					return JNIEnv.CallIntMethod  (Handle, id_setIsHelpful_Ljava_lang_String_Ljava_lang_Boolean_, new JValue (native_p0), new JValue (p1));
+				else
+					return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setIsHelpful", "(Ljava/lang/String;Ljava/lang/Boolean;)I"), new JValue (native_p0), new JValue (p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
 
 		static Delegate cb_write;
 #pragma warning disable 0169

@@ -171,5 +171,60 @@ namespace Com.Telmeria.Storage {
 		IntPtr id_getFaqsDataForSection_Ljava_lang_String_;
 		IntPtr id_getFaqsForSection_Ljava_lang_String_;
 		IntPtr id_setIsHelpful_Ljava_lang_String_Ljava_lang_Boolean_;
+
+		public unsafe void AddFaq (global::Com.Telmeria.Faq p0)
+		{
+			if (id_addFaq_Lcom_telmeria_Faq_ == IntPtr.Zero)
+				id_addFaq_Lcom_telmeria_Faq_ = JNIEnv.GetMethodID (class_ref, "addFaq", "(Lcom/telmeria/Faq;)V");
+			JNIEnv.CallVoidMethod (Handle, id_addFaq_Lcom_telmeria_Faq_, new JValue (p0));
+		}
+
+		public unsafe global::Com.Telmeria.Faq GetFaq (string p0)
+		{
+			if (id_getFaq_Ljava_lang_String_ == IntPtr.Zero)
+				id_getFaq_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "getFaq", "(Ljava/lang/String;)Lcom/telmeria/Faq;");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				return global::Java.Lang.Object.GetObject<global::Com.Telmeria.Faq> (JNIEnv.CallObjectMethod (Handle, id_getFaq_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
+
+		public unsafe global::System.Collections.Generic.IList<global::Com.Telmeria.Faq> GetFaqsDataForSection (string p0)
+		{
+			if (id_getFaqsDataForSection_Ljava_lang_String_ == IntPtr.Zero)
+				id_getFaqsDataForSection_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "getFaqsDataForSection", "(Ljava/lang/String;)Ljava/util/List;");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				return JavaList<global::Com.Telmeria.Faq>.FromJniHandle (JNIEnv.CallObjectMethod (Handle, id_getFaqsDataForSection_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
+
+		public unsafe global::System.Collections.Generic.IList<global::Com.Telmeria.Faq> GetFaqsForSection (string p0)
+		{
+			if (id_getFaqsForSection_Ljava_lang_String_ == IntPtr.Zero)
+				id_getFaqsForSection_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "getFaqsForSection", "(Ljava/lang/String;)Ljava/util/List;");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				return JavaList<global::Com.Telmeria.Faq>.FromJniHandle (JNIEnv.CallObjectMethod (Handle, id_getFaqsForSection_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
+
+		public unsafe int SetIsHelpful (string p0, global::Java.Lang.Boolean p1)
+		{
+			if (id_setIsHelpful_Ljava_lang_String_Ljava_lang_Boolean_ == IntPtr.Zero)
+				id_setIsHelpful_Ljava_lang_String_Ljava_lang_Boolean_ = JNIEnv.GetMethodID (class_ref, "setIsHelpful", "(Ljava/lang/String;Ljava/lang/Boolean;)I");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				return JNIEnv.CallIntMethod (Handle, id_setIsHelpful_Ljava_lang_String_Ljava_lang_Boolean_, new JValue (native_p0), new JValue (p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
 	}
 }

@@ -138,6 +138,17 @@ namespace Com.Telmeria.Storage {
 #pragma warning restore 0169
 
 		IntPtr id_getSection_Ljava_lang_String_;
+		public unsafe global::Com.Telmeria.Section GetSection (string p0)
+		{
+			if (id_getSection_Ljava_lang_String_ == IntPtr.Zero)
+				id_getSection_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "getSection", "(Ljava/lang/String;)Lcom/telmeria/Section;");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				return global::Java.Lang.Object.GetObject<global::Com.Telmeria.Section> (JNIEnv.CallObjectMethod (Handle, id_getSection_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
 
 		static Delegate cb_storeSections_Lorg_json_JSONArray_;
 #pragma warning disable 0169
@@ -159,5 +170,11 @@ namespace Com.Telmeria.Storage {
 #pragma warning restore 0169
 
 		IntPtr id_storeSections_Lorg_json_JSONArray_;
+		public unsafe void StoreSections (global::Org.Json.JSONArray p0)
+		{
+			if (id_storeSections_Lorg_json_JSONArray_ == IntPtr.Zero)
+				id_storeSections_Lorg_json_JSONArray_ = JNIEnv.GetMethodID (class_ref, "storeSections", "(Lorg/json/JSONArray;)V");
+			JNIEnv.CallVoidMethod (Handle, id_storeSections_Lorg_json_JSONArray_, new JValue (p0));
+		}
 	}
 }

@@ -67,6 +67,20 @@ namespace Com.Telmeria.View
 #pragma warning restore 0169
 
 		static IntPtr id_onClick_Landroid_view_View_;
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria.view']/class[@name='ScreenshotPreviewView']/method[@name='onClick']"
+		[Register ("onClick", "(Landroid/view/View;)V", "GetOnClick_Landroid_view_View_Handler")]
+		public virtual unsafe void OnClick (global::Android.Views.View p0)
+		{
+			if (id_onClick_Landroid_view_View_ == IntPtr.Zero)
+				id_onClick_Landroid_view_View_ = JNIEnv.GetMethodID (class_ref, "onClick", "(Landroid/view/View;)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_onClick_Landroid_view_View_, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "onClick", "(Landroid/view/View;)V"), new JValue (p0));
+			} finally {
+			}
+		}
 
 
 		static Delegate cb_setScreenshotPreview_Ljava_lang_String_;
@@ -87,6 +101,22 @@ namespace Com.Telmeria.View
 #pragma warning restore 0169
 
 		static IntPtr id_setScreenshotPreview_Ljava_lang_String_;
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria.view']/class[@name='ScreenshotPreviewView']/method[@name='setScreenshotPreview']"
+		[Register ("setScreenshotPreview", "(Ljava/lang/String;)V", "GetSetScreenshotPreview_Ljava_lang_String_Handler")]
+		public virtual unsafe void SetScreenshotPreview (string p0)
+		{
+			if (id_setScreenshotPreview_Ljava_lang_String_ == IntPtr.Zero)
+				id_setScreenshotPreview_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setScreenshotPreview", "(Ljava/lang/String;)V");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setScreenshotPreview_Ljava_lang_String_, new JValue (native_p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setScreenshotPreview", "(Ljava/lang/String;)V"), new JValue (native_p0));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
 
 
 		static Delegate cb_setScreenshotPreviewInterface_Lcom_telmeria_view_ScreenshotPreviewView_ScreenshotPreviewInterface_;
@@ -107,6 +137,20 @@ namespace Com.Telmeria.View
 #pragma warning restore 0169
 
 		static IntPtr id_setScreenshotPreviewInterface_Lcom_telmeria_view_ScreenshotPreviewView_ScreenshotPreviewInterface_;
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria.view']/class[@name='ScreenshotPreviewView']/method[@name='setScreenshotPreviewInterface']"
+		[Register ("setScreenshotPreviewInterface", "(Lcom/telmeria/view/ScreenshotPreviewView$ScreenshotPreviewInterface;)V", "GetSetScreenshotPreviewInterface_Lcom_telmeria_view_ScreenshotPreviewView_ScreenshotPreviewInterface_Handler")]
+		public virtual unsafe void SetScreenshotPreviewInterface (global::Com.Telmeria.View.ScreenshotPreviewView.IScreenshotPreviewInterface p0)
+		{
+			if (id_setScreenshotPreviewInterface_Lcom_telmeria_view_ScreenshotPreviewView_ScreenshotPreviewInterface_ == IntPtr.Zero)
+				id_setScreenshotPreviewInterface_Lcom_telmeria_view_ScreenshotPreviewView_ScreenshotPreviewInterface_ = JNIEnv.GetMethodID (class_ref, "setScreenshotPreviewInterface", "(Lcom/telmeria/view/ScreenshotPreviewView$ScreenshotPreviewInterface;)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setScreenshotPreviewInterface_Lcom_telmeria_view_ScreenshotPreviewView_ScreenshotPreviewInterface_, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setScreenshotPreviewInterface", "(Lcom/telmeria/view/ScreenshotPreviewView$ScreenshotPreviewInterface;)V"), new JValue (p0));
+			} finally {
+			}
+		}
 
 
 		static Delegate cb_setSendButtonText_I;
@@ -129,6 +173,20 @@ namespace Com.Telmeria.View
 #pragma warning restore 0169
 
 		static IntPtr id_setSendButtonText_I;
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria.view']/class[@name='ScreenshotPreviewView']/method[@name='setSendButtonText']"
+		[Register ("setSendButtonText", "(I)V", "GetSetSendButtonText_IHandler")]
+		public virtual unsafe void SetSendButtonText (int p0)
+		{
+			if (id_setSendButtonText_I == IntPtr.Zero)
+				id_setSendButtonText_I = JNIEnv.GetMethodID (class_ref, "setSendButtonText", "(I)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setSendButtonText_I, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSendButtonText", "(I)V"), new JValue (p0));
+			} finally {
+			}
+		}
 
 
 		#region Interfaces
@@ -257,6 +315,17 @@ namespace Com.Telmeria.View
 #pragma warning restore 0169
 
 			IntPtr id_sendScreenshotResult_Ljava_lang_String_;
+			public void SendScreenshotResult (string p0)
+			{
+				if (id_sendScreenshotResult_Ljava_lang_String_ == IntPtr.Zero)
+					id_sendScreenshotResult_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "sendScreenshotResult", "(Ljava/lang/String;)V");
+				IntPtr native_p0 = JNIEnv.NewString (p0);
+				try {
+					JNIEnv.CallVoidMethod (Handle, id_sendScreenshotResult_Ljava_lang_String_, new JValue (native_p0));
+				} finally {
+					JNIEnv.DeleteLocalRef (native_p0);
+				}
+			}
 		}
 		#endregion
 	}

@@ -162,6 +162,50 @@ namespace Net.Braremex.Htmlspanner.Handlers {
 		static Delegate cb_setTypeFace_Landroid_graphics_Typeface_;
 		static IntPtr id_setTypeFace_Landroid_graphics_Typeface_;
 
+		[Register ("setTableWidth", "(I)V", "GetSetTableWidth_IHandler")]
+		public virtual void SetTableWidth (int p0)
+		{
+			if (id_setTableWidth_I == IntPtr.Zero)
+				id_setTableWidth_I = JNIEnv.GetMethodID (class_ref, "setTableWidth", "(I)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_setTableWidth_I, new JValue (p0));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTableWidth", "(I)V"), new JValue (p0));
+		}
+
+		[Register ("setTextColor", "(I)V", "GetSetTextColor_IHandler")]
+		public virtual void SetTextColor (int p0)
+		{
+			if (id_setTextColor_I == IntPtr.Zero)
+				id_setTextColor_I = JNIEnv.GetMethodID (class_ref, "setTextColor", "(I)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_setTextColor_I, new JValue (p0));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTextColor", "(I)V"), new JValue (p0));
+		}
+
+		[Register ("setTextSize", "(F)V", "GetSetTextSize_FHandler")]
+		public virtual void SetTextSize (float p0)
+		{
+			if (id_setTextSize_F == IntPtr.Zero)
+				id_setTextSize_F = JNIEnv.GetMethodID (class_ref, "setTextSize", "(F)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_setTextSize_F, new JValue (p0));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTextSize", "(F)V"), new JValue (p0));
+		}
+
+		[Register ("setTypeFace", "(Landroid/graphics/Typeface;)V", "GetSetTypeFace_Landroid_graphics_Typeface_Handler")]
+		public virtual void SetTypeFace (global::Android.Graphics.Typeface p0)
+		{
+			if (id_setTypeFace_Landroid_graphics_Typeface_ == IntPtr.Zero)
+				id_setTypeFace_Landroid_graphics_Typeface_ = JNIEnv.GetMethodID (class_ref, "setTypeFace", "(Landroid/graphics/Typeface;)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_setTypeFace_Landroid_graphics_Typeface_, new JValue (p0));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTypeFace", "(Landroid/graphics/Typeface;)V"), new JValue (p0));
+		}
+
 		// Metadata.xml XPath class reference: path="/api/package[@name='net.braremex.htmlspanner.handlers']/class[@name='TableHandler.Table']"
 		[global::Android.Runtime.Register ("net/braremex/htmlspanner/handlers/TableHandler$Table", DoNotGenerateAcw=true)]
 		public partial class Table : global::Java.Lang.Object {
@@ -329,6 +373,14 @@ namespace Net.Braremex.Htmlspanner.Handlers {
 			static IntPtr id_isDrawBorder;
 			static IntPtr id_getRows;
 			static IntPtr id_addCell_Landroid_text_Spanned_;
+
+			[Register ("addCell", "(Landroid/text/Spanned;)V", "GetAddCell_Landroid_text_Spanned_Handler")]
+			public virtual void AddCell (global::Android.Text.ISpanned p0)
+			{
+				if (id_addCell_Landroid_text_Spanned_ == IntPtr.Zero)
+					id_addCell_Landroid_text_Spanned_ = JNIEnv.GetMethodID (class_ref, "addCell", "(Landroid/text/Spanned;)V");
+				JNIEnv.CallVoidMethod (Handle, id_addCell_Landroid_text_Spanned_, new JValue (p0));
+			}
 			static IntPtr id_addRow;
 
 			/// <summary>
@@ -475,6 +527,39 @@ namespace Net.Braremex.Htmlspanner.Handlers {
 			static IntPtr id_draw_Landroid_graphics_Canvas_;
 			static IntPtr id_setAlpha_I;
 			static IntPtr id_setColorFilter_Landroid_graphics_ColorFilter_;
+
+			[Register ("draw", "(Landroid/graphics/Canvas;)V", "GetDraw_Landroid_graphics_Canvas_Handler")]
+			public override void Draw (global::Android.Graphics.Canvas p0)
+			{
+				if (id_draw_Landroid_graphics_Canvas_ == IntPtr.Zero)
+					id_draw_Landroid_graphics_Canvas_ = JNIEnv.GetMethodID (class_ref, "draw", "(Landroid/graphics/Canvas;)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_draw_Landroid_graphics_Canvas_, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "draw", "(Landroid/graphics/Canvas;)V"), new JValue (p0));
+			}
+
+			[Register ("setAlpha", "(I)V", "GetSetAlpha_IHandler")]
+			public override void SetAlpha (int p0)
+			{
+				if (id_setAlpha_I == IntPtr.Zero)
+					id_setAlpha_I = JNIEnv.GetMethodID (class_ref, "setAlpha", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setAlpha_I, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setAlpha", "(I)V"), new JValue (p0));
+			}
+
+			[Register ("setColorFilter", "(Landroid/graphics/ColorFilter;)V", "GetSetColorFilter_Landroid_graphics_ColorFilter_Handler")]
+			public override void SetColorFilter (global::Android.Graphics.ColorFilter p0)
+			{
+				if (id_setColorFilter_Landroid_graphics_ColorFilter_ == IntPtr.Zero)
+					id_setColorFilter_Landroid_graphics_ColorFilter_ = JNIEnv.GetMethodID (class_ref, "setColorFilter", "(Landroid/graphics/ColorFilter;)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setColorFilter_Landroid_graphics_ColorFilter_, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setColorFilter", "(Landroid/graphics/ColorFilter;)V"), new JValue (p0));
+			}
 
 			/// <summary>
 			/// Wrappers for row drawables come only from existing Java handles; no constructor that

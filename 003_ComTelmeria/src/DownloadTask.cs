@@ -1,0 +1,27 @@
+using System;
+using Android.Runtime;
+
+namespace Com.Telmeria
+{
+	// Metadata.xml XPath class reference: path="/api/package[@name='com.telmeria']/class[@name='DownloadTask']"
+	[global::Android.Runtime.Register ("com/telmeria/DownloadTask", DoNotGenerateAcw=true)]
+	public partial class DownloadTask : global::Java.Lang.Object
+	{
+		internal static IntPtr java_class_handle;
+		internal static IntPtr class_ref {
+			get {
+				return JNIEnv.FindClass ("com/telmeria/DownloadTask", ref java_class_handle);
+			}
+		}
+
+		protected override IntPtr ThresholdClass {
+			get { return class_ref; }
+		}
+
+		protected override global::System.Type ThresholdType {
+			get { return typeof (DownloadTask); }
+		}
+
+		protected DownloadTask (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+	}
+}
