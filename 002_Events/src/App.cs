@@ -9,7 +9,6 @@ using MvvmCross.Plugins.Messenger;
 using MvvmCross.Plugins.Network;
 using Microsoft.WindowsAzure.MobileServices.SQLiteStore;
 using ICSharpCode.SharpZipLib;
-using Events.Core.Analytics;
 using System;
 
 namespace Events
@@ -78,8 +77,8 @@ namespace Events
 
             // A type is registered once for each attribute group it matches; attributes whose
             // application kind does not match the current kind are ignored.
-            pairs.Where(t => t.Attributes.Any(a => a.Lazy && a.Scope == IOC.Scope.Default && a.IsSupportsApplicationKind(appKind))).Select(t => t.Pair).RegisterAsLazySingleton();
-            pairs.Where(t => t.Attributes.Any(a => !a.Lazy && a.Scope == IOC.Scope.Default && a.IsSupportsApplicationKind(appKind))).Select(t => t.Pair).RegisterAsSingleton();
+            pairs.Where(t => t.Attributes.Any(a => a.Lazy && a.Scope != IOC.Scope.Prototype && a.IsSupportsApplicationKind(appKind))).Select(t => t.Pair).RegisterAsLazySingleton();
+            pairs.Where(t => t.Attributes.Any(a => !a.Lazy && a.Scope != IOC.Scope.Prototype && a.IsSupportsApplicationKind(appKind))).Select(t => t.Pair).RegisterAsSingleton();
             // Prototype scope yields a new instance on every resolve, regardless of the Lazy flag.
             pairs.Where(t => t.Attributes.Any(a => a.Scope == IOC.Scope.Prototype && a.IsSupportsApplicationKind(appKind))).Select(t => t.Pair).RegisterAsDynamic();
         }
@@ -96,9 +95,9 @@ namespace Events
             Mvx.LazyConstructAndRegisterSingleton<Services.MobileServiceSync.IMobileServiceSyncClient, Services.MobileServiceSync.MobileServiceSyncClient>();
             // The three sync service interfaces resolve to the single sync client, so they share
             // one instance and its state.
-            Mvx.LazyConstructAndRegisterSingleton<Services.MobileServiceSync.IQuestionsSyncService>(() => Mvx.Resolve<Services.MobileServiceSync.IMobileServiceSyncClient>());
-            Mvx.LazyConstructAndRegisterSingleton<Services.MobileServiceSync.IFavoriteEventsSyncService>(() => Mvx.Resolve<Services.MobileServiceSync.IMobileServiceSyncClient>());
-            Mvx.LazyConstructAndRegisterSingleton<Services.MobileServiceSync.IUserEventsSyncService>(() => Mvx.Resolve<Services.MobileServiceSync.IMobileServiceSyncClient>());
+            Mvx.LazyConstructAndRegisterSingleton<Services.MobileServiceSync.IQuestionsSyncService>(() => (Services.MobileServiceSync.IQuestionsSyncService)Mvx.Resolve<Services.MobileServiceSync.IMobileServiceSyncClient>());
+            Mvx.LazyConstructAndRegisterSingleton<Services.MobileServiceSync.IFavoriteEventsSyncService>(() => (Services.MobileServiceSync.IFavoriteEventsSyncService)Mvx.Resolve<Services.MobileServiceSync.IMobileServiceSyncClient>());
+            Mvx.LazyConstructAndRegisterSingleton<Services.MobileServiceSync.IUserEventsSyncService>(() => (Services.MobileServiceSync.IUserEventsSyncService)Mvx.Resolve<Services.MobileServiceSync.IMobileServiceSyncClient>());
             Mvx.LazyConstructAndRegisterSingleton<Services.Update.IConferenceLoaderTaskExecutor, Services.Update.ConferenceLoaderTaskExecutor>();
             Mvx.LazyConstructAndRegisterSingleton<DAL.Merger.IMergerFactory, DAL.Merger.MergerFactory>();
             Mvx.LazyConstructAndRegisterSingleton<IDeviceIdService, DeviceIdService>();

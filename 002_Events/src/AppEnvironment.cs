@@ -1,6 +1,5 @@
 using Events.AppSettings;
 using Events.AppSettings.Configuration;
-using Events.Utils.Extensions;
 
 namespace Events
 {

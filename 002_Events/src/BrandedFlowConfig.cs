@@ -1,6 +1,6 @@
 using System;
-using Cirrious.CrossCore;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.Platform;
+using MvvmCross.Core.ViewModels;
 using Events.AppStartDelegates.Configurations;
 
 namespace Events

@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Events.IOC;
 using Events.DAL.Accessors.Interface;
 using Events.AppSettings;
 using Events.Utils;
 using Events.Services.ServerConfig;
 using MvvmCross.Platform;
+using MvvmCross.Plugins.Network.Rest;
 
 namespace Events
 {
@@ -91,6 +93,27 @@ namespace Events
 				// conference.
 				return appSettings.IsPreviewMode? PreviewContentDir : PublishedContentDir;
 			}
+		}
+
+		/// <summary>
+		/// The root of the conference's server API, ending with a slash; null while the conference
+		/// is not downloaded.
+		/// </summary>
+		public string BaseUrl { get { return ServerSettings?.BaseUri.AbsoluteUri; } }
+
+		/// <summary>
+		/// Signs the request as the conference's user, the way NetworkingUpdateLoader does; without
+		/// a user PIN the request is left as it is.
+		/// </summary>
+		public void ApplyCredentialsTo(MvxRestRequest request)
+		{
+			string pinCode = _conference.User?.Pincode;
+			if (string.IsNullOrEmpty(pinCode))
+			{
+				return;
+			}
+			request.Headers["Authorization"] = $"PIN {pinCode.Split('-').Last()}/{ConferenceId}";
+			request.Headers["Cookie"] = $"eventId={ConferenceId};";
 		}
 
 

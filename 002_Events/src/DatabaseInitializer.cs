@@ -1,10 +1,7 @@
-using Events.Contracts.Models;
 using Events.DAL;
 using Events.DAL.Migrations;
-using Events.Domain.Content;
 using Events.Extensions;
 using Events.Utils;
-using Events.Utils.Extensions;
 using Events.Conference;
 using MvvmCross.Plugins.Sqlite;
 using SQLite;
@@ -14,9 +11,7 @@ using System.Linq;
 using System.Reflection;
 using Events.Domain;
 using System.Collections.Concurrent;
-using Events.Domain.Abstracts;
 using MvvmCross.Platform;
-using Events.ContentExtractors;
 using Events.PlatformBridge;
 
 namespace Events

@@ -260,7 +260,7 @@ namespace Events
             var viewModelParameters = UniversalWebViewModel.CreateViewModelParametersBundle(
                 new NetworkingUriComposer(conference).MyOfficeProfile(conference.Id),
                 Strings.Title_EditProfile,
-                closeImageType: WebViewImageType.Back);
+                defaultLeftImageType: WebViewImageType.Back);
 
             ShowViewModel<UniversalWebViewModel>(viewModelParameters);
         }

@@ -1550,5 +1550,65 @@ namespace Events {
                 return ResourceManager.GetString("SendContacts_HintError", resourceCulture);
             }
         }
+        
+        public static string AlreadyConnected {
+            get {
+                return ResourceManager.GetString("AlreadyConnected", resourceCulture);
+            }
+        }
+        
+        public static string NotYetConnected {
+            get {
+                return ResourceManager.GetString("NotYetConnected", resourceCulture);
+            }
+        }
+        
+        public static string Global_DataWasNotUpdated_Message {
+            get {
+                return ResourceManager.GetString("Global_DataWasNotUpdated_Message", resourceCulture);
+            }
+        }
+        
+        public static string PreviewTool_Wrong_PinCode {
+            get {
+                return ResourceManager.GetString("PreviewTool_Wrong_PinCode", resourceCulture);
+            }
+        }
+        
+        public static string PreviewTool_Cant_Open_PinCode {
+            get {
+                return ResourceManager.GetString("PreviewTool_Cant_Open_PinCode", resourceCulture);
+            }
+        }
+        
+        public static string PreviewTool_Scan {
+            get {
+                return ResourceManager.GetString("PreviewTool_Scan", resourceCulture);
+            }
+        }
+        
+        public static string Alert_Attention {
+            get {
+                return ResourceManager.GetString("Alert_Attention", resourceCulture);
+            }
+        }
+        
+        public static string Alert_Error {
+            get {
+                return ResourceManager.GetString("Alert_Error", resourceCulture);
+            }
+        }
+        
+        public static string ErrorPreview {
+            get {
+                return ResourceManager.GetString("ErrorPreview", resourceCulture);
+            }
+        }
+        
+        public static string Error_IncorrectPin {
+            get {
+                return ResourceManager.GetString("Error_IncorrectPin", resourceCulture);
+            }
+        }
     }
 }

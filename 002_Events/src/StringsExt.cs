@@ -10,6 +10,22 @@ namespace Events
 
     public static class StringsExt
     {
+        /// <summary>
+        /// The text must be an absolute URI.
+        /// </summary>
+        public static Uri ToUri(this string src)
+        {
+            return new Uri(src);
+        }
+
+        /// <summary>
+        /// Ordinal comparison; a null src throws.
+        /// </summary>
+        public static bool IsEqual(this string src, string other)
+        {
+            return src.Equals(other);
+        }
+
         public static string Capitalize(this string src)
         {
             if (string.IsNullOrEmpty(src))

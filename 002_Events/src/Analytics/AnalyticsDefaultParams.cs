@@ -2,7 +2,6 @@ using System;
 
 namespace Events.Analytics
 {
-    using SM = Events.SMTexts;
 
     /// <summary>
     /// These are fixed analytics labels; changing any of them breaks continuity with data already

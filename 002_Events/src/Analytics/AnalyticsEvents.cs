@@ -1,4 +1,3 @@
-using Events.Core.Analytics;
 
 namespace Events.Analytics
 {

@@ -7,7 +7,6 @@ using MvvmCross.Platform;
 using Events.Utils;
 using Events.Data.DTO;
 using Events.AppSettings;
-using Events.ServerSettings.Data.DTO;
 using Events;
 using Events.PlatformBridge;
 

@@ -1,5 +1,5 @@
-using Cirrious.CrossCore.Plugins;
-using Cirrious.MvvmCross.Community.Plugins.Sqlite;
+using MvvmCross.Platform.Plugins;
+using MvvmCross.Plugins.Sqlite;
 
 namespace Events.Bootstrap
 {

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Events.AppSettings;
 using Events.Components.Impl;
-using Events.Components.Impl.CE;
 using Events.Conference;
-using Events.DAL.Service;
 using Events.Extensions;
 
 namespace Events.Components

@@ -1,5 +1,5 @@
 using System;
-using Cirrious.CrossCore.UI;
+using MvvmCross.Platform.UI;
 using Events.Utils;
 using System.Xml.Linq;
 

@@ -1,9 +1,10 @@
 using System;
-using Cirrious.MvvmCross.ViewModels;
+using Events.Data.Domain.Json;
+using MvvmCross.Core.ViewModels;
 
 namespace Events.Components
 {
-	public interface IUIComponent: IComponent
+	public interface UIComponent: IComponent
 	{
 		Type ViewModelType{ get; }
 
@@ -11,8 +12,10 @@ namespace Events.Components
 
 		String SegmentImageName{ get; }
 
-		Boolean IsValid();
-
 		String Icon{ get; }
+
+		Acl Acl{ get; }
+
+		void InitComponent(int conferenceId);
 	}
 }

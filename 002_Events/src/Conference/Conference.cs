@@ -5,7 +5,6 @@ using Events.Components;
 using Events.Components.Impl;
 using Events.DAL;
 using Events.DAL.Accessors;
-using Events.DAL.Accessors.Implementation;
 using Events.EVResource;
 using Events.PlatformBridge;
 using Events.Services.Login;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Events.Utils;
-using Events.Data.Administration;
 using Events.Data.Domain;
 
 namespace Events.Domain

@@ -56,6 +56,11 @@ namespace Events.EVResource
                 get { return _bundleProvider.CheckExists(_name); }
             }
 
+            void IResource.Delete()
+            {
+                throw new NotSupportedException("Items of the app bundle are read-only.");
+            }
+
             public override string ToString()
             {
                 return string.Format("[BundleResource: Path={0}]", _name);

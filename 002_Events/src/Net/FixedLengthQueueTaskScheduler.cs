@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 
 namespace Events.Net
 {
-	using Events.Core.PCL40.Support.Threading;
 	/// <summary>
 	/// Provides a task scheduler that ensures a maximum concurrency level while
 	/// running on top of the ThreadPool and with a fixed length queue.

@@ -1,4 +1,4 @@
-using Cirrious.MvvmCross.Plugins.Network.Rest;
+using MvvmCross.Plugins.Network.Rest;
 
 namespace Events.Net
 {

@@ -1,6 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
-using Cirrious.MvvmCross.Plugins.Network.Rest;
+using MvvmCross.Plugins.Network.Rest;
 
 namespace Events.Net
 {

@@ -1,6 +1,6 @@
 using System;
 
-using Cirrious.CrossCore;
+using MvvmCross.Platform;
 
 namespace Events.Services
 {

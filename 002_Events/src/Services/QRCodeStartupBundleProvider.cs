@@ -9,11 +9,11 @@ namespace Events.Services
     /// <summary>
     /// Startup bundle provider that reads the bundle as JSON from a scanned QR code.
     /// </summary>
-    internal sealed class QRCodeStartupBundleProvider : IConferenceStartupBundleProvider
+    internal sealed class PreviewByQRCodeProvider : IConferenceStartupBundleProvider
     {
         private readonly IQRScanner _scanner;
 
-        public QRCodeStartupBundleProvider(IQRScanner scanner)
+        public PreviewByQRCodeProvider(IQRScanner scanner)
         {
             _scanner = scanner;
         }

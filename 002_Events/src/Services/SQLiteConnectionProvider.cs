@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Events.IOC;
-using Events.Norm;
-using Events.Norm.Impl;
 using Events.PlatformBridge;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.Sqlite;

@@ -22,14 +22,14 @@ namespace Events.Utils
 
         public int ConferenceId
         {
-            get { return _prefs.GetPreference (KeyCurrentOpenedConferenceId, NoConferenceValue); }
+            get { return (int)_prefs.GetPreference (KeyCurrentOpenedConferenceId, NoConferenceValue); }
             // Storing -1 here is the same as calling Clear.
             set { _prefs.PutPreference (KeyCurrentOpenedConferenceId, value); }
         }
 
         public bool IsOpened
         {
-            get { return _prefs.GetPreference (KeyCurrentOpenedConferenceId, NoConferenceValue) != NoConferenceValue; }
+            get { return (int)_prefs.GetPreference (KeyCurrentOpenedConferenceId, NoConferenceValue) != NoConferenceValue; }
         }
 
         public void Clear ()

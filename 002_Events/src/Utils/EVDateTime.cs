@@ -1,5 +1,5 @@
 using System;
-using Cirrious.CrossCore;
+using MvvmCross.Platform;
 using Events.Services;
 
 namespace Events.Utils

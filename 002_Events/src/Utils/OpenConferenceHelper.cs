@@ -161,12 +161,27 @@ namespace Events.Utils
             {
                 cancellation.Register(() => timeoutCancellation.Cancel());
 
-                var conference = await _conferenceLoader.DownloadStartupInfoAsync(startupBundle, timeoutCancellation.Token);
-                // IsDownloaded is false while initialization runs and becomes true only after it
-                // succeeds, so an interrupted run is not taken as a complete download.
-                _conferenceAccessor.UpdateIsDownloaded(conferenceEntity.Id, false);
-                await _conferenceInitializer.Initialize(conference).ConfigureAwait(false);
-                _conferenceAccessor.UpdateIsDownloaded(conferenceEntity.Id, true);
+                // The record comes first, since the conference's server settings are read from it.
+                // It is removed again when the run fails, so an interrupted run is not taken as a
+                // complete download.
+                _conferenceAccessor.AddOrReplaceConference(conferenceEntity);
+                try
+                {
+                    var conference = Conference.Conference.GetById(startupBundle.ConferenceId);
+                    _conferenceManager.OpenConference(conference);
+                    await _conferenceInitializer.Initialize(conference).ConfigureAwait(false);
+                    // Downloads and applies the content, the conference settings among it.
+                    await _conferenceLoader.LoadAsync(conference, timeoutCancellation.Token).ConfigureAwait(false);
+                }
+                catch (Exception)
+                {
+                    _conferenceAccessor.DeleteConference(conferenceEntity);
+                    if (_conferenceManager.IsConferenceOpened)
+                    {
+                        _conferenceManager.CloseConference();
+                    }
+                    throw;
+                }
 
                 await EnsureScheduleCalculatedAsync().ConfigureAwait(false);
                 CheckForUpdatesAsync();
@@ -224,8 +239,8 @@ namespace Events.Utils
         public async Task<ConferenceEntity> OpenConference(
             ConferenceStartupBundle startupBundle,
             ConferenceDescriptionEntity description,
-            bool forceUpdate,
-            CancellationToken cancellation)
+            bool forceUpdate = false,
+            CancellationToken cancellation = default(CancellationToken))
         {
             var conferenceEntity = description != null
                 ? CreateConferenceEntity(startupBundle, description)

@@ -64,7 +64,7 @@ namespace Events.Utils
             return self;
         }
 
-        public static string UrlFromUri(Uri uri)
+        public static string UrlFromUri(this Uri uri)
         {
             string url = null;
             if (null != uri)
@@ -74,7 +74,7 @@ namespace Events.Utils
             return url;
         }
 
-        public static Uri UriFromUrl(string url)
+        public static Uri UriFromUrl(this string url)
         {
             Uri uri = null;
             if (url != null)

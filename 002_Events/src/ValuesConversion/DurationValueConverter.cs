@@ -4,7 +4,7 @@ using MvvmCross.Platform.Converters;
 
 namespace Events.ValuesConversion
 {
-    using Strings = Events.SMTexts.Strings;
+    using Strings = Events.Strings;
 
     [ValueConverter("Duration")]
     public sealed class DurationValueConverter :

@@ -14,7 +14,6 @@ namespace Events.ViewModels
 	using MvvmCross.Core.ViewModels;
     using MvvmCross.Platform;
 	using MvvmCross.Plugins.File;
-    using Tasks;
 
     public class AttachmentViewModel : DocumentViewModel
     {
@@ -70,7 +69,7 @@ namespace Events.ViewModels
                 var conferenceManager = Mvx.Resolve<IConferenceManager>();
                 var color = conferenceManager.CurrentConference.Settings.ConferenceColor;
                 // Needs an absolute address; a relative UrlPath makes the Uri constructor throw.
-                var param = UniversalWebViewModel.CreateViewModelParametersBundle(WebViewResource.FromUri(new Uri(_model.UrlPath, UriKind.Absolute)), _model.Name, color, false, false, imageType : WebViewImageType.Back, markAsRead: true, originalHtml: _model.Name);
+                var param = UniversalWebViewModel.CreateViewModelParametersBundle(WebViewResource.FromUri(new Uri(_model.UrlPath, UriKind.Absolute)), _model.Name, color, false, false, defaultLeftImageType: WebViewImageType.Back);
                 this.ShowViewModel<UniversalWebViewModel>(param);
             }
             else

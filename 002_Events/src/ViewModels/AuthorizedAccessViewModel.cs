@@ -214,16 +214,22 @@ namespace Events.ViewModels
 
 		private async void ScanQR()
 		{
-			var result = await _qrScanner.GetQRResult();
-
-			if (result.ResultState == ResultState.Success)
+			ScanResult result;
+			try
 			{
-			    var pin = result.Result;
-                // The scanned code is opened without a token, so a later submit or CancelLoading
-                // cannot stop this load.
-                CancelLoading();
-			    await OpenPinCodeAsync(pin);
+				result = await _qrScanner.ScanAsync(ScanParams.Default);
 			}
+			catch (OperationCanceledException)
+			{
+				// The scanner reports a cancelled scan this way.
+				return;
+			}
+
+			var pin = result.Value;
+			// The scanned code is opened without a token, so a later submit or CancelLoading
+			// cannot stop this load.
+			CancelLoading();
+			await OpenPinCodeAsync(pin);
 		}
 
 		private async Task OpenPinCodeAsync(string pinCode, CancellationToken cancellationToken = default(CancellationToken))
@@ -234,7 +240,7 @@ namespace Events.ViewModels
 
                 ConferenceDescriptionEntity description;
 
-				description = await _authAccessApi.RequestConferenceDescription(pinCode, cancellationToken).ConfigureAwait(false);
+				description = await _authAccessApi.RequestConferenceByPinCodeAsync(pinCode, cancellationToken).ConfigureAwait(false);
 				OpeningStage = OpenConferenceStage.DownloadingConference;
 
 				// Raised after the code is accepted and before the download starts.
@@ -276,7 +282,8 @@ namespace Events.ViewModels
                 ServerMode = _appSettings.ServerMode
             };
               
-            var conference = await Utils.OpenConferenceHelper.Create().OpenConference(bundle, RecentEvent);
+            // Without a description the stored record of the recent conference is used.
+            var conference = await Utils.OpenConferenceHelper.Create().OpenConference(bundle, null);
 		}
 
         private Task<ConferenceEntity> OpenConferenceAsync(ConferenceDescriptionEntity description, CancellationToken cancellationToken)

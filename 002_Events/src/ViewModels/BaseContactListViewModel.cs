@@ -215,7 +215,7 @@ namespace Events.ViewModels
         {
             // The list counts as empty only when it is idle with no search term, so an empty
             // search result is not shown as an empty list.
-            get { return !IsLoading && String.IsNullOrEmpty(SearchTerm) && _searchController.SearchState == SearchState.NotSearching && base.IsEmpty; }
+            get { return !IsLoading && String.IsNullOrEmpty(SearchTerm) && _searchController.SearchState == CollectionSearchControllerState.Idle && base.IsEmpty; }
         }
 
         public string ConferenceColor { get { return _conference.Settings.ConferenceColor; } }

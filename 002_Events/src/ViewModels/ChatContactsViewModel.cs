@@ -318,8 +318,8 @@ namespace Events.ViewModels
             IUserInfo user = _conferenceManager.CurrentConference.User;
             IChatClient client = _chatService.GetChatClient(user.ChatUsername);
 
-            IReadOnlyList<IUser> users = await client.GetUsersAsync().ConfigureAwait(false);
-            IReadOnlyDictionary<string, ChatMessage> messages = await client.GetLastMessagesAsync(FallbackChatGroupId).ConfigureAwait(false);
+            IReadOnlyList<IUser> users = await client.GetContacts().ConfigureAwait(false);
+            IReadOnlyDictionary<string, ChatMessage> messages = await MvvmCross.Platform.Mvx.Resolve<IChatHistoryAccessor>().GetLastMessagesGroupedByDialogs(_chatService.GetUserIdentifier(user.ChatUsername)).ConfigureAwait(false);
 
             var entries = new List<ChatContactListEntry>();
 
@@ -337,11 +337,12 @@ namespace Events.ViewModels
 
             // Looks up attendees for every chat user, blocked ones included. The dictionary is
             // only added to, never cleared, so thumbnails from earlier loads stay available.
-            IList<Attendee> attendees = await _attendeesAccessor.GetAttendeesByChatIdsAsync(_conferenceManager.CurrentConference.Id, users.Select(c => c.Identifier)).ConfigureAwait(false);
+            var chatIds = users.Select(c => c.Identifier).ToList();
+            IList<Attendee> attendees = await _attendeesAccessor.GetAttendeesAsync(_conferenceManager.CurrentConference.Id, a => chatIds.Contains(a.ChatIdentifier)).ConfigureAwait(false);
 
             foreach (Attendee attendee in attendees)
             {
-                _attendeeByChatId[attendee.ChatId] = attendee;
+                _attendeeByChatId[attendee.ChatIdentifier] = attendee;
             }
 
             foreach (ChatContactListEntry entry in entries)
@@ -369,8 +370,7 @@ namespace Events.ViewModels
             {
                 // Builds a new collection instead of clearing the old one, so the Contacts setter
                 // raises change notifications for the derived flags as well.
-                Contacts = new AsyncObservableCollection<ChatContactListEntry>();
-                Contacts.AddRange(entries);
+                Contacts = new AsyncObservableCollection<ChatContactListEntry>(entries);
 
                 IsLoading = false;
             });

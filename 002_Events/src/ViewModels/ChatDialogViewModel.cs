@@ -113,9 +113,9 @@ namespace Events.ViewModels
 
 			// Weak subscriptions let the view model be collected while the long-lived chat client
 			// still exists, without explicit unsubscription.
-			WeakEventManager.SetAnyHandler(this, chatClient, (s, e) => s.OnMessageReceived += e, (s, e) => s.OnMessageReceived -= e, (t, s, args) => t.OnClientMessageReceived(s, args));
-			WeakEventManager.SetAnyHandler(this, chatClient, (s, e) => s.OnMessageSent += e, (s, e) => s.OnMessageSent -= e, (t, s, e) => t.OnClientMessageSent(s, e));
-			WeakEventManager.SetAnyHandler(this, chatClient, (s, e) => s.OnContactListChanged += e, (s, e) => s.OnContactListChanged -= e, (t, s, args) => t.OnContactListChanged (s, args));
+			WeakEventManager.SetAnyHandler<ChatDialogViewModel, IChatClient, MessageEventArgs>(this, chatClient, (s, e) => s.OnMessageReceived += e, (s, e) => s.OnMessageReceived -= e, (t, s, args) => t.OnClientMessageReceived(s, args));
+			WeakEventManager.SetAnyHandler<ChatDialogViewModel, IChatClient, MessageEventArgs>(this, chatClient, (s, e) => s.OnMessageSent += e, (s, e) => s.OnMessageSent -= e, (t, s, e) => t.OnClientMessageSent(s, e));
+			WeakEventManager.SetAnyHandler<ChatDialogViewModel, IChatClient, ContactListChangedEventArgs>(this, chatClient, (s, e) => s.OnContactListChanged += e, (s, e) => s.OnContactListChanged -= e, (t, s, args) => t.OnContactListChanged (s, args));
 		}
 
 		public override void Start()
@@ -123,7 +123,7 @@ namespace Events.ViewModels
 			base.Start();
 			// The alert response source is shared by all screens; responses are filtered by
 			// _viewModelIdentifier in OnAlertResponseReceived.
-			WeakEventManager.SetAnyHandler(this, 
+			WeakEventManager.SetAnyHandler<ChatDialogViewModel, IAlertServiceResponseSource, AlertServiceResponseEventArgs>(this, 
 				_alertResponseSource,
 				(s, e) => s.AlertResponseReceived += e,
 				(s, e) => s.AlertResponseReceived -= e,
@@ -493,7 +493,7 @@ namespace Events.ViewModels
 		{
 			try
 			{
-				await CurrentChatClient.BlockAsync(_recepientIdentifier).ConfigureAwait (false);
+				await CurrentChatClient.RefuseContact(_recepientIdentifier).ConfigureAwait (false);
 			}
 			catch (Exception)
 			{

@@ -5,7 +5,6 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Windows.Input;
 using Events.Analytics;
-using Events.Chat.ViewModels;
 using Events.Domain.Entities;
 using Events.Utils;
 using MvvmCross.Core.Platform;
@@ -22,7 +21,6 @@ using Events.Components;
 using Events.Components.Util;
 using Events.Logging;
 using MvvmCross.Platform;
-using Events.Services.WebView;
 
 namespace Events.ViewModels
 {
@@ -686,8 +684,7 @@ namespace Events.ViewModels
             var webViewResource = new NetworkingUriComposer(conference).AttendeeNewMeeting(conference.Id, invitedAttendeeId);
             return UniversalWebViewModel.CreateViewModelParametersBundle(webViewResource,
                 string.Empty,
-                imageType: WebViewImageType.Back,
-                showDoneButton: true);
+                defaultLeftImageType: WebViewImageType.Back);
         }
 
         private IMvxBundle CreateMeetingBundle(IConference conference, int meetingId)
@@ -697,8 +694,7 @@ namespace Events.ViewModels
             
             return UniversalWebViewModel.CreateViewModelParametersBundle(webViewResource, 
                 Strings.Title_meeting, 
-                imageType: WebViewImageType.Back,
-                showDoneButton: true);
+                defaultLeftImageType: WebViewImageType.Back);
         }
 
         #endregion

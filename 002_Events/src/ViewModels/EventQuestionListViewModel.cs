@@ -26,7 +26,7 @@ namespace Events.ViewModels
     using Events.Services.Login;
     using Events.Services.Localization;
 
-    using Strings = Events.Helpers.Strings;
+    using Strings = Events.Strings;
 
     public sealed class EventQuestionListViewModel : BaseListViewModel<EventQuestionViewModel>
     {
@@ -341,7 +341,7 @@ namespace Events.ViewModels
                     {
                         if (!await SyncData())
                         {
-                            _alertService.Show(String.Empty, Helpers.Strings.Global_DataWasNotUpdated_Message);
+                            _alertService.Show(String.Empty, Strings.Global_DataWasNotUpdated_Message);
                         }
                     }
 
@@ -605,10 +605,10 @@ namespace Events.ViewModels
 			if (IsLoggedIn) 
 			{
 				var confirm = await _confirmationService.ShowConfirmationDialogAsync(
-					Events.Helpers.Strings.Auth_logoutConfirmTitle,
-					Events.Helpers.Strings.Auth_logoutConfirmMessage, 
-					Events.Helpers.Strings.Auth_logoutYes, 
-					Events.Helpers.Strings.Auth_logoutNo);
+					Events.Strings.Auth_logoutConfirmTitle,
+					Events.Strings.Auth_logoutConfirmMessage, 
+					Events.Strings.Auth_logoutYes, 
+					Events.Strings.Auth_logoutNo);
 				if (confirm == ConfirmationResult.Positive) 
 				{
 					LogOut ();	

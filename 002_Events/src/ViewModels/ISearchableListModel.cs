@@ -1,4 +1,3 @@
-using Events.ViewModels.MessageBox;
 
 namespace Events.ViewModels
 {

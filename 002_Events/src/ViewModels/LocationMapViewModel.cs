@@ -1,5 +1,4 @@
 using Events.Domain.Entities;
-using Events.Widgets;
 
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;

@@ -70,8 +70,7 @@ namespace Events.ViewModels
 			var conference = Conference.Conference.GetById(conferenceId);
 
 			var bundle = UniversalWebViewModel
-				.CreateViewModelParametersBundle(resourceFactory(conference), Strings.Title_firstLogin, 
-				                                 hideNotNeededCookies: true);
+				.CreateViewModelParametersBundle(resourceFactory(conference), Strings.Title_firstLogin);
 			ShowViewModel<UniversalWebViewModel>(bundle);
 		}
 

@@ -4,16 +4,13 @@ using System.Windows.Input;
 using Events.Components.Diagnostics;
 using Events.Components.Util;
 using Events.Conference;
-using Events.DAL.Cloud;
 using Events.Plugins.QrScanner;
 using Events.PlatformBridge;
 using Events.Services.Login;
 using Events.Utils.Messaging;
-using Events.Plugins.Chat;
 using Events.Components.Impl;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Messenger;
-using Events.Plugins.Performance;
 using Events.Utils;
 
 namespace Events.ViewModels

@@ -1,18 +1,20 @@
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.Core.ViewModels;
 using Events.Logging;
 using Events.PlatformBridge;
+using Events.AppSettings;
+using Events.Services.Localization;
 
 namespace Events.ViewModels
 {
     public sealed class NetworkingLoginViewModel : UniversalWebViewModel
     {
-        public NetworkingLoginViewModel(IConferenceManager conferenceManager, IConfirmationService confirmationService, ILogger logger)
-            : base(conferenceManager, confirmationService, logger)
+        public NetworkingLoginViewModel(IConferenceManager conferenceManager, IConfirmationService confirmationService, ILogger logger, IAppSettings appSettings, ICultureInfoProvider cultureInfoProvider)
+            : base(conferenceManager, confirmationService, logger, appSettings, cultureInfoProvider)
         {
-            
+            SystemCommand = new MvxCommand(OnBackPressed);
         }
 
-        protected override void OnBackPressed()
+        private void OnBackPressed()
         {
             var bundle = new MvxBundle();
             // This presentation flag sends back to the main menu and clears the screens stacked

@@ -1,6 +1,6 @@
 using Events.Domain.Entities;
 
-using ScheduleEventType = Events.Domain.Entities.ScheduleEventType;
+using ScheduleEventType = Events.ViewModels.ScheduleEventType;
 using Events.Conference;
 
 namespace Events.ViewModels

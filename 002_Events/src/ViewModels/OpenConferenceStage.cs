@@ -6,5 +6,14 @@ namespace Events.ViewModels {
         Idle,
         Scanning,
         Opening,
+        /// <summary>
+        /// The finer stages the start screens show: no work, camera, reading a PIN, asking the
+        /// server for access, downloading.
+        /// </summary>
+        None,
+        OpenScanner,
+        ParsingPin,
+        ConferencingAccess,
+        DownloadingConference,
     }
 }

@@ -7,18 +7,14 @@ using Events.Data.DTO;
 using Events.Data.Domain.Entities;
 using Events.DAL;
 using Events.DAL.Accessors.Interface;
-using Events.DAL.Service;
 using Events.Domain;
 using Events.Domain.Entities;
-using Events.Domain.Service;
 using Events.Extensions;
 using Events.Logging;
 using Events.Navigation;
 using Events.PlatformBridge;
-using Events.UnitOfWork;
 using MvvmCross.Core.ViewModels;
 using Events.Components.Impl;
-using Events.Domain.UnitOfWork.Components;
 using Events.Services.Login;
 using MvvmCross.Core.Platform;
 using Events.Analytics;
@@ -281,15 +277,10 @@ namespace Events.ViewModels
             var url = RegistrationLink;
            
             var parameters = UniversalWebViewModel.CreateViewModelParametersBundle(
-                res: WebViewResource.FromUri(new UriBuilder(url).Uri),
+                resource: WebViewResource.FromUri(new UriBuilder(url).Uri),
                 title: Strings.Title_conferenceRegistration, 
-                searchText: null, 
-                showSearch: false, 
-                showBackPage: true, 
-                color: ConferenceColorHexString, 
-                backImageType: WebViewImageType.Back, 
-                disposeCacheOnStart: true, 
-                componentKey: "Registration");
+                tintColor: ConferenceColorHexString, 
+                defaultLeftImageType: WebViewImageType.Back);
 
             // Registration opens modally over this screen.
             var presentationAttributes = PresentationFactory.CreateModal();

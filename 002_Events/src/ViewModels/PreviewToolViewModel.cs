@@ -17,10 +17,8 @@ namespace Events.ViewModels
 
     using DAL;
     using DAL.Accessors.Interface;
-    using DAL.Preview;
 
     using Data.DTO;
-    using Data.Providers;
 
     using Logging;
 
@@ -30,7 +28,6 @@ namespace Events.ViewModels
 
     using Services;
     using Services.Login;
-    using Services.PinCode;
     using Services.Update;
 
     using Utils;

@@ -11,6 +11,12 @@ namespace Events.ViewModels
         LeftSelected,
         RightSelected,
         Left,
-        Right
+        Right,
+        /// <summary>
+        /// The middle segments, and the unselected forms SegmentItemViewModel gives.
+        /// </summary>
+        Middle,
+        LeftSelect,
+        MiddleSelect
     }
 }

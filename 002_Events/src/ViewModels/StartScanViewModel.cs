@@ -2,20 +2,20 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.Core.ViewModels;
 using Events.Components;
 using Events.Data.DTO;
 using Events.DAL;
-using Events.DAL.Accessors.Implementation;
 using Events.DAL.Accessors.Interface;
 using Events.Logging;
 using Events.PlatformBridge;
 using Events.Services;
 using Events.Services.Login;
 using Events.Services.Preload;
-using Events.Services.QR;
+using Events.Services.ServerConfig;
+using Events.Plugins.QrScanner;
 using Events.Utils;
-using Cirrious.CrossCore;
+using MvvmCross.Platform;
 using Events.ViewModels;
 
 namespace Events.ViewModels
@@ -24,7 +24,7 @@ namespace Events.ViewModels
     /// <summary>
     /// Start screen that opens a conference by QR scan, by PIN, or by reopening the last one.
     /// </summary>
-    public sealed class StartScanViewModel : BaseViewModel
+    public sealed class StartScanViewModel : BaseViewModel, INamedViewModel
     {
         private readonly IPreviewConferenceService _conferenceService;
         private readonly IConferenceAccessor _conferenceAccessor;
@@ -182,6 +182,22 @@ namespace Events.ViewModels
             }
         }
 
+        public string LastOpenedHint { get { return Strings.ScanQR_lastOpened; } }
+
+        public override string ScreenName { get { return "ID screen"; } }
+
+        string INamedViewModel.Title { get { return string.Empty; } }
+
+        public string UserPolicyText { get { return Strings.ScanQR_UsePolicy; } }
+
+        public string OptionSeparatorText { get { return Strings.ScanQR_OptionSeparator; } }
+
+        public string OpenPinCodeButtonText { get { return Strings.ScanQR_PinOpen; } }
+
+        public string StartButtonText { get { return Strings.ScanQR_BtnScan; } }
+
+        public string PageTitle { get { return Strings.ScanQR_title; } }
+
         #endregion
 
         #region Methods
@@ -256,7 +272,7 @@ namespace Events.ViewModels
 
             try
             {
-                var uri = new Uri(startupBundle.Url);
+                var uri = _previewResolver.ResolveUri(startupBundle);
                 await OpenConferenceByUri(uri, startupBundle).ConfigureAwait(false);
             }
             catch (Exception ex)
@@ -282,7 +298,7 @@ namespace Events.ViewModels
             try
             {
                 OpeningStage = OpenConferenceStage.ParsingPin;
-                var resolver = new PreviewByPinCodeProvider(PinCode);
+                var resolver = new PreviewByPinCodeProvider(ServerSettings.DefaultSettings.BaseUri, PinCode);
                 startupBundle = await Mvx.Resolve<IStartupManager>()
                     .ResolveConferenceBundleAsync(resolver, _logger, _componentManager)
                     .ConfigureAwait(false);
@@ -296,10 +312,10 @@ namespace Events.ViewModels
             }
 
             // Unlike the scan path, an Empty bundle is not treated as a cancel here; it goes
-            // straight to Uri parsing.
+            // straight to resolving its Uri.
             try
             {
-                var uri = new Uri(startupBundle.Url);
+                var uri = _previewResolver.ResolveUri(startupBundle);
                 await OpenConferenceByUri(uri, startupBundle).ConfigureAwait(false);
             }
             catch (Exception ex)
@@ -312,10 +328,10 @@ namespace Events.ViewModels
         private async Task OpenConferenceByUri(Uri uri, ConferenceStartupBundle startupBundle)
         {
             _logger.Verbose("Open conference from: {0}", uri);
-            // The description is stored, with true as the flag, before the conference is opened,
-            // so it stays saved even if opening fails below.
+            // The description is stored before the conference is opened, so it stays saved even if
+            // opening fails below.
             var conferenceDescription = await _conferenceService.GetConferenceAsync(uri.AbsoluteUri).ConfigureAwait(false);
-            _conferenceAccessor.PutConferenceDescription(conferenceDescription, true);
+            _conferenceAccessor.AddOrReplaceDescription(conferenceDescription);
 
             try
             {
@@ -369,7 +385,7 @@ namespace Events.ViewModels
 
             try
             {
-                var uri = new Uri(startupBundle.Url);
+                var uri = _previewResolver.ResolveUri(startupBundle);
                 await OpenConferenceByUri(uri, startupBundle);
             }
             catch (Exception ex)

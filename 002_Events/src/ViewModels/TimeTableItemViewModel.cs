@@ -601,7 +601,7 @@ namespace Events.ViewModels
         private void ShowSelf()
         {
             var requestedBy = new MvxRequestedBy(MvxRequestedByType.Bookmark);
-            var parameters = new Parameters<int>(_source.Id); 
+            var parameters = new { eventId = _source.Id };
             ShowViewModel<TimeTableItemViewModel>(parameters, requestedBy: requestedBy);
             _analyticsService.TrackSessionDetailsViewedEvent(String.Empty, _source.Title);
         }
@@ -611,7 +611,7 @@ namespace Events.ViewModels
             _analyticsService.TrackQuestionsViewedEvent(String.Empty, _source.Title );
 
             var bundle = new MvxBundle();
-            bundle.Write(new Parameters<int>(_source.Id));
+            bundle.Write(new { eventId = _source.Id });
 
             // LoadQuestionsCount runs again when the questions screen returns, so edits made there
             // are counted.

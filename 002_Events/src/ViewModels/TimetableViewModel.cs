@@ -338,7 +338,7 @@ namespace Events.ViewModels
 		{
 			base.OnCultureChanged(culture);
 
-			var updateService = MvvmCross.Platform.Mvx.Resolve<Events.Services.Update.IUpdateService>();
+			var updateService = MvvmCross.Platform.Mvx.Resolve<Events.IUpdateService>();
 			await updateService.CancelUpdatesIfNeededAsync().ConfigureAwait(false);
 			updateService.CheckForUpdatesAsync();
 		}

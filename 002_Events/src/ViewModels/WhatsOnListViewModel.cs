@@ -8,6 +8,7 @@ using Events.Utils;
 using Events.Utils.Messaging;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.Messenger;
+using MvvmCross.Platform.UI;
 
 namespace Events.ViewModels
 {

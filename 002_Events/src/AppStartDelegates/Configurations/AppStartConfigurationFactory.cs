@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using Cirrious.MvvmCross.ViewModels;
-using Cirrious.CrossCore;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Platform;
 
 namespace Events.AppStartDelegates.Configurations
 {

@@ -7,9 +7,6 @@ using MvvmCross.Platform.Core;
 using MvvmCross.Platform.IoC;
 using MvvmCross.Plugins.Messenger;
 using System.Xml.Serialization;
-using Events.Core.Component;
-using Events.Core.Messages.UI;
-using Events.Core.ViewModel;
 
 namespace Events.Components.Impl
 {

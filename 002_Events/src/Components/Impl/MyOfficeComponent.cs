@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using Events.Config;
 using MvvmCross.Core.ViewModels;
 
 namespace Events.Components.Impl

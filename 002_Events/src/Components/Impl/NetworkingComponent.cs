@@ -1,5 +1,4 @@
 using Events.Components.Util;
-using Events.External;
 using Events.Utils;
 using Events.ViewModels;
 using MvvmCross.Core.ViewModels;

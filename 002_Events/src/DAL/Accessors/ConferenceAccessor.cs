@@ -7,7 +7,6 @@ using Events.DAL.Accessors.Interface;
 using Events.DAL.Repository;
 using Events.Data.DTO;
 using Events.Domain.Entities;
-using Events.Exceptions.Download;
 using Events.IOC;
 using Events.PlatformBridge;
 using Events.Services.Update;

@@ -24,7 +24,7 @@ namespace Events.DAL.Accessors
 		/// </summary>
 		protected E InvokeInSessionScope<E>(Func<IRepository<T>, E> scopeAction)
 		{
-			using (var context = _repositoryFactory.NewUnitOfWork(autoDetectChange: true))
+			using (var context = _repositoryFactory.NewUnitOfWork(createTransaction: true))
 			{
 				using (var repository = _repositoryFactory.NewRepository<T>(context))
 				{
@@ -35,7 +35,7 @@ namespace Events.DAL.Accessors
 
 		protected void InvokeInSessionScope(Action<IRepository<T>> scopeAction)
 		{
-			using (var context = _repositoryFactory.NewUnitOfWork(autoDetectChange: true))
+			using (var context = _repositoryFactory.NewUnitOfWork(createTransaction: true))
 			{
 				using (var repository = _repositoryFactory.NewRepository<T>(context))
 				{

@@ -26,7 +26,7 @@ namespace Events.DAL.Accessors
 		/// </summary>
 		public List<LocationEntity> FindAllWithSession(BaseEventEntity entity)
 		{
-			using (IUnitOfWork unitOfWork = _repositoryFactory.NewUnitOfWork(readOnly: true))
+			using (IUnitOfWork unitOfWork = _repositoryFactory.NewUnitOfWork(createTransaction: false))
 			using (IRepository<LocationEntity> repository = _repositoryFactory.NewRepository<LocationEntity>(unitOfWork))
 			using (IRepository<SessionToLocationRelation> relationRepository = _repositoryFactory.NewRepository<SessionToLocationRelation>(unitOfWork))
 			{
@@ -44,7 +44,7 @@ namespace Events.DAL.Accessors
 
 		public IList<LocationEntity> GetAllUsedLocations()
 		{
-			using (IUnitOfWork unitOfWork = _repositoryFactory.NewUnitOfWork(readOnly: true))
+			using (IUnitOfWork unitOfWork = _repositoryFactory.NewUnitOfWork(createTransaction: false))
 			using (IRepository<LocationEntity> repository = _repositoryFactory.NewRepository<LocationEntity>(unitOfWork))
 			using (IRepository<SessionToLocationRelation> sessionToLocationRepository = _repositoryFactory.NewRepository<SessionToLocationRelation>(unitOfWork))
 			using (IRepository<TrackToLocationRelation> trackToLocationRepository = _repositoryFactory.NewRepository<TrackToLocationRelation>(unitOfWork))

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Events.DAL.Supplements;
 using Events.DAL.Repository;
 using Events.DAL.Accessors.Interface;
 using Events.Domain.Entities;
@@ -24,7 +23,7 @@ namespace Events.DAL.Accessors
 
 		private void InitializeTable()
 		{
-			using (var context = _factory.NewUnitOfWork(autoDetectChange: true))
+			using (var context = _factory.NewUnitOfWork(createTransaction: true))
 			{
 				using (var repository = _factory.NewRepository<PendingRating>(context))
 				{
@@ -37,7 +36,7 @@ namespace Events.DAL.Accessors
 
 		List<PendingRating> IPendingRatingAccessor.GetAll()
 		{
-			using (var context = _factory.NewUnitOfWork(autoDetectChange: true))
+			using (var context = _factory.NewUnitOfWork(createTransaction: true))
 			{
 				using (var repository = _factory.NewRepository<PendingRating>(context))
 				{
@@ -48,7 +47,7 @@ namespace Events.DAL.Accessors
 
 		void IPendingRatingAccessor.Add(PendingRating entity)
 		{
-			using (var context = _factory.NewUnitOfWork(autoDetectChange: true))
+			using (var context = _factory.NewUnitOfWork(createTransaction: true))
 			{
 				using (var repository = _factory.NewRepository<PendingRating>(context))
 				{
@@ -76,7 +75,7 @@ namespace Events.DAL.Accessors
 
 		bool IPendingRatingAccessor.Any()
 		{
-			using (var context = _factory.NewUnitOfWork(autoDetectChange: true))
+			using (var context = _factory.NewUnitOfWork(createTransaction: true))
 			{
 				using (var repository = _factory.NewRepository<PendingRating>(context))
 				{
@@ -87,7 +86,7 @@ namespace Events.DAL.Accessors
 
 		void IPendingRatingAccessor.Delete(PendingRating entity)
 		{
-			using (var context = _factory.NewUnitOfWork(autoDetectChange: true))
+			using (var context = _factory.NewUnitOfWork(createTransaction: true))
 			{
 				using (var repository = _factory.NewRepository<PendingRating>(context))
 				{

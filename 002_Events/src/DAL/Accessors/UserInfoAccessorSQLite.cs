@@ -9,7 +9,6 @@ using Events.IOC;
 using Events.PlatformBridge;
 using Events.Services;
 using Events.Services.Login;
-using Events.Services.QA;
 using MvvmCross.Platform;
 using Newtonsoft.Json.Linq;
 using SQLite;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Events.ApiModels;
 using Events.DAL.Repository;
 using Events.Domain.Entities;
 using MvvmCross.Platform;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Events.DAL.UnitOfWork;
 using Events.Domain.Entities;
 using MvvmCross.Platform;
 using SQLite;

@@ -1,6 +1,5 @@
 using System;
 
-using Events.DAL.UnitOfWork;
 using Events.Domain.Entities;
 using Events.IOC;
 

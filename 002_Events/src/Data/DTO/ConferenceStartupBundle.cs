@@ -14,6 +14,11 @@ namespace Events.Data.DTO
         {
         }
 
+        /// <summary>
+        /// Stands for "no conference", e.g. a cancelled scan; callers compare with it by reference.
+        /// </summary>
+        public static readonly ConferenceStartupBundle Empty = new ConferenceStartupBundle();
+
         public int? Server { get; set; }
 
         public bool? IsPreview { get; set; }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Events.DAL.Service;
 using Events.Data.Process;
 using Events.Domain.Entities;
 

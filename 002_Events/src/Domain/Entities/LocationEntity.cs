@@ -6,7 +6,6 @@ namespace Events.Domain.Entities
 {
     using System;
 
-    using Events.Domain.Common;
 
     using Newtonsoft.Json;
 

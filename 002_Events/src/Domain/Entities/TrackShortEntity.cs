@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Events.Data;
 using Events.Data.Domain;
 using Events.Domain.Entities;
 using Events.Utils;

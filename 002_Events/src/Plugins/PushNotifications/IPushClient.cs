@@ -11,6 +11,6 @@ namespace Events.Plugins.PushNotifications
         /// <summary>
         /// The tags given here become the set the backend registers for this device.
         /// </summary>
-        Task CreateRegistrationAsync(IPushDeviceToken deviceToken, IEnumerable<string> tags);
+        Task RegisterForPushAsync(IPushDeviceToken deviceToken, IEnumerable<PushTag> tags);
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Events.Plugins.PushNotifications.Impl;
 
 namespace Events.Plugins.PushNotifications
 {

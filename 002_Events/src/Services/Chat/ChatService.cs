@@ -39,7 +39,7 @@ namespace Events.Services.Chat
             _reachability = reachability;
             _logger = logger;
 
-            this.SetAnyHandler(_reachability, (s, e) => s.ReachabilityChanged += e, (s, e) => s.ReachabilityChanged -= e,
+            this.SetAnyHandler<ChatService, INetworkReachability, NetworkReachabilityStatusChangedEventArgs>(_reachability, (s, e) => s.ReachabilityChanged += e, (s, e) => s.ReachabilityChanged -= e,
                 (t, s, e) => t.OnReachabilityChanged(s, e));
         }
 
@@ -125,7 +125,7 @@ namespace Events.Services.Chat
 
         private async void OnReachabilityChanged(object sender, NetworkReachabilityStatusChangedEventArgs e)
         {
-            if (e.Status == NetworkReachabilityStatus.Reachable)
+            if (e.Status == NetworkStatus.Reachable)
             {
                 // ConcurrentDictionary allows enumeration while accounts are added or removed, so
                 // this loop does not throw if the set changes.

@@ -3,8 +3,6 @@ using MvvmCross.Platform;
 using Newtonsoft.Json.Linq;
 using Events.Analytics;
 using Events.AppSettings;
-using Events.Chat;
-using Events.Chat.Exceptions;
 using Events.Conference;
 using Events.Services.MobileServiceSync;
 using Events.DAL;
@@ -13,11 +11,9 @@ using Events.Data.Domain.Json;
 using MvvmCross.Platform.Exceptions;
 using Events.IOC;
 using Events.Utils;
-using Events.DAL.Exceptions;
 using Events.Domain.Entities;
 using Events.Utils.Messaging;
 using MvvmCross.Plugins.Messenger;
-using Events.Domain.Exceptions;
 using MvvmCross.Core.Platform;
 using MvvmCross.Platform.Platform;
 using Events.Utils.Threading;
@@ -246,7 +242,7 @@ namespace Events.Services.Login
             
 
             // temp fix for appstart from login
-            PreferenceStore userPreferences = Conference.Conference.GetById(conferenceId).PreferencesStore;
+            PlatformBridge.IPreferences userPreferences = Conference.Conference.GetById(conferenceId).PreferencesStore;
             // After a successful sign-in the app no longer starts on the login screen.
             userPreferences.PutPreference("appstart#shouldStartFromLogin", false);
 

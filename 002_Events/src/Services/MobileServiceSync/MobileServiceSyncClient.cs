@@ -1,8 +1,5 @@
 using Events.AppSettings;
-using Events.Core.Platform;
-using Events.DataAccess.Migration;
 using Events.Domain.Entities;
-using Events.Domain.ModelExtensions;
 using Events.Logging;
 using Events.Net.Reachability;
 using Events.PlatformBridge;
@@ -181,9 +178,9 @@ namespace Events.Services.MobileServiceSync
                 // Only this device's likes that have not been deleted count. This matches the soft
                 // delete in DeleteQuestionLikeAsync.
                 return await FetchFirstQuestionLike(l =>
-                        l.QuestionId == question.QuestionId &&
-                        l.EventId == question.EventId &&
-                        l.ConferenceId == question.ConferenceId &&
+                        l.QuestionId == question.Id &&
+                        l.EventId == question.SessionId &&
+                        l.ConferenceId == question.EventId &&
                         l.ApplicationId == _deviceIdService.DeviceId &&
                         !l.Deleted).ConfigureAwait(false);
             }
@@ -298,7 +295,7 @@ namespace Events.Services.MobileServiceSync
                 return await FetchFirstSessionFavorite(f =>
                     f.ConferenceId == conferenceId &&
                     f.ApplicationId == _deviceIdService.DeviceId &&
-                    f.SessionId == sessionId &&
+                    f.EventId == sessionId &&
                     f.UserId == null).ConfigureAwait(false);
             }
         }
@@ -321,17 +318,15 @@ namespace Events.Services.MobileServiceSync
             using (await _userEventsAsyncLock.LockAsync().ConfigureAwait(false))
             {
                 UserEventsTrackerPolicy policy;
-                // Copies the policy under the lock so RefreshHandler runs outside it, while
+                // Copies the policy under the lock so TrackUserEvent runs outside it, while
                 // SetTrackerPolicy may swap the policy concurrently.
                 lock (_userEventsTrackerPolicyLock) policy = _userEventsTrackerPolicy;
-                // The policy is evaluated before the event is stored. The refresh it asks for runs
-                // only after the insert and push.
-                bool mustRefresh = policy.RefreshHandler(userEvent);
 
                 _logger.Debug("Saving user event {0}", userEvent);
 
-                var userEventsTable = _client.GetSyncTable<UserEvent>();
-                await userEventsTable.InsertAsync(userEvent).ConfigureAwait(false);
+                // The policy stores the event in the sync table of its kind, or declines it.
+                if (!await policy.TrackUserEvent(_client, userEvent).ConfigureAwait(false))
+                    return;
 
                 // Attempts an immediate push. Offline, the operation stays queued for the
                 // scheduler.
@@ -341,13 +336,6 @@ namespace Events.Services.MobileServiceSync
                 // lack of a connection.
                 if (_client.SyncContext.PendingOperations > 0)
                     _logger.Debug("Event {0} will be pushed as soon as a connection is available.", userEvent);
-
-                if (mustRefresh)
-                {
-                    _logger.Debug("Triggering refresh login procedure as required by policy");
-                    var loginService = Mvx.Resolve<ILoginService>();
-                    loginService.RefreshLogin();
-                }
             }
         }
 

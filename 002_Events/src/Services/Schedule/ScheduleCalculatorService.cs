@@ -23,7 +23,6 @@ namespace Events.Services.Schedule
     using Events.DAL.Accessors;
     using Events.Domain.Entities;
     using Events.IOC;
-    using Events.IOC.Impl;
     using Events.PlatformBridge;
     using Events.Services.l10n;
     using Events.Services.Login;

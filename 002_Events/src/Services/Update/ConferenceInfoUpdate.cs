@@ -12,7 +12,7 @@ namespace Events.Services.Update
 	/// Update read from ConferenceInfo.json; it only stores the data version, not any database
 	/// rows.
 	/// </summary>
-	[Update(fileName: "ConferenceInfo.json", onStart: false)]
+	[Update("ConferenceInfo.json")]
 	internal sealed class ConferenceInfoUpdate : IUpdate
 	{
 		public const string GlobalVersionKey = "ConferenceInfoUpdate#version";

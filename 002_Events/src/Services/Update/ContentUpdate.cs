@@ -141,8 +141,8 @@ namespace Events.Services.Update
         }
 
         /// <summary>
-        /// Queues speaker thumbnails and images and session thumbnails and large images, none using
-        /// the DNS retry mechanism.
+        /// Queues speaker thumbnails and images and session thumbnails and large images, none
+        /// forced.
         /// </summary>
         public ResourceLoader GetResourceLoader(ConferenceContext context, Uri baseUpdateUri)
         {
@@ -151,9 +151,9 @@ namespace Events.Services.Update
             resourceLoader.AddResourceTask(_content.Speakers.Select(s => s.Thumbnail), ResourceType.ThumbnailImage, false);
             resourceLoader.AddResourceTask(_content.Speakers.Select(s => s.Image), ResourceType.Image, false);
             resourceLoader.AddResourceTask(_content.Sessions.Select(s => s.ThumbnailFile),
-                                           ResourceType.SessionThumbnailImage, useRetryDnsMechanism: false);
+                                           ResourceType.SessionThumbnailImage, false);
             resourceLoader.AddResourceTask(_content.Sessions.Select(s => s.ImageFile),
-                                           ResourceType.SessionLargeImage, useRetryDnsMechanism: false);
+                                           ResourceType.SessionLargeImage, false);
 
             return resourceLoader;
         }

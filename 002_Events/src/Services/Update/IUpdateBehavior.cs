@@ -22,6 +22,11 @@ namespace Events.Services.Update
         void ApplyUpdate();
 
         /// <summary>
+        /// Stops a LoadUpdateAsync that is running.
+        /// </summary>
+        void CancelUpdate();
+
+        /// <summary>
         /// Marks updates that are required.
         /// </summary>
         bool Mandatory { get; }

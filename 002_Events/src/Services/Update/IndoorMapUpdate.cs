@@ -6,16 +6,13 @@ using Events.DAL;
 using Events.DAL.Accessors.Interface;
 using Events.DAL.Repository;
 using Events.Domain.Entities;
-using Events.Exceptions;
 using Events.Logging;
 
 using Newtonsoft.Json;
 using Events.DAL.Merger;
 using MvvmCross.Platform;
-using Events.Logging.Loggers;
 using Events.Utils;
 using MvvmCross.Plugins.File;
-using Events.Utils.Forks;
 
 namespace Events.Services.Update
 {

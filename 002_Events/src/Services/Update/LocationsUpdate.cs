@@ -11,9 +11,9 @@ using Newtonsoft.Json;
 namespace Events.Services.Update
 {
 	/// <summary>
-	/// Update read from Places.json; onStart false keeps it out of the start-up updates.
+	/// Update read from Places.json.
 	/// </summary>
-	[Update(fileName: "Places.json", onStart: false)]
+	[Update("Places.json")]
 	internal sealed class LocationsUpdate : IUpdate
 	{
         private const string LTAG = "LocationsUpdate";

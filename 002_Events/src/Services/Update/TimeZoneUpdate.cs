@@ -7,7 +7,6 @@ namespace Events.Services.Update
     using MvvmCross.Platform;
 
     using DAL;
-    using DAL.Domain;
     using DAL.Repository;
 
     using PlatformBridge;

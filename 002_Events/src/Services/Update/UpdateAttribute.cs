@@ -1,8 +1,6 @@
 using System;
-using Events.Data.Domain.Updates;
 using Events.Data.Domain;
 using MvvmCross.Platform;
-using Events.Exceptions;
 
 namespace Events.Services.Update
 {

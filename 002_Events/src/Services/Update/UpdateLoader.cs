@@ -3,7 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.Network.Rest;
-using Events.Data.Domain.Updates;
 using Events.Net;
 using Events.Utils;
 

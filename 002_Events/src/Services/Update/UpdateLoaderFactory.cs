@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using MvvmCross.Platform;
-using Events.Data.Domain.Updates;
-using Events.Exceptions;
 
 namespace Events.Services.Update
 {

@@ -1,5 +1,4 @@
 using System.Threading;
-using Events.Data.Domain.Updates;
 using Events.DAL.Repository;
 using Events.IOC;
 using Events.Logging;

@@ -41,7 +41,7 @@ namespace Events.Services.VirtualFileSystem
 			// don't reach the caller.
 			return new DirectoryInfo
 			{
-				Attributes = di.Attributes,
+				Attributes = (ICSharpCode.SharpZipLib.VirtualFileSystem.FileAttributes)di.Attributes,
 				CreationTime = di.CreationTime,
 				Exists = di.Exists,
 				LastAccessTime = di.LastAccessTime,
@@ -56,7 +56,7 @@ namespace Events.Services.VirtualFileSystem
 			// Same field-by-field copy as for directories, plus Length.
 			return new FileInfo
 			{
-				Attributes = fi.Attributes,
+				Attributes = (ICSharpCode.SharpZipLib.VirtualFileSystem.FileAttributes)fi.Attributes,
 				CreationTime = fi.CreationTime,
 				Exists = fi.Exists,
 				LastAccessTime = fi.LastAccessTime,
@@ -73,7 +73,7 @@ namespace Events.Services.VirtualFileSystem
 
 		public void SetAttributes(string name, ICSharpCode.SharpZipLib.VirtualFileSystem.FileAttributes attributes)
 		{
-			_fileStore.SetAttributes(name, attributes);
+			_fileStore.SetAttributes(name, (Plugins.FileStore.FileAttributes)attributes);
 		}
 
 		public void CreateDirectory(string directory)

@@ -252,7 +252,7 @@ namespace Events.Components.Twitter.ViewModel
 
             // An offline check before each fetch avoids starting a request that would only fail;
             // the refresh flag stays unset.
-            if (networkReachability.InternetConnectionStatus == NetworkReachabilityStatus.NotReachable)
+            if (networkReachability.InternetConnectionStatus == NetworkStatus.NotReachable)
             {
                 IsNetworkUnReachable = true;
                 Mvx.Resolve<IAlertService>().Show(Strings.Error, Strings.Network_unreachable_message);
@@ -290,7 +290,7 @@ namespace Events.Components.Twitter.ViewModel
         {
             var networkReachability = Mvx.Resolve<INetworkReachability>();
 
-            if (networkReachability.InternetConnectionStatus == NetworkReachabilityStatus.NotReachable)
+            if (networkReachability.InternetConnectionStatus == NetworkStatus.NotReachable)
             {
                 IsNetworkUnReachable = true;
                 // On iOS no alert is shown when a head refresh finds no connection; other
@@ -371,7 +371,7 @@ namespace Events.Components.Twitter.ViewModel
             }
             var networkReachability = Mvx.Resolve<INetworkReachability>();
 
-            if (networkReachability.InternetConnectionStatus == NetworkReachabilityStatus.NotReachable)
+            if (networkReachability.InternetConnectionStatus == NetworkStatus.NotReachable)
             {
                 IsNetworkUnReachable = true;
             }

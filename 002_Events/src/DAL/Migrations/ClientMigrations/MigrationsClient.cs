@@ -8,7 +8,7 @@ namespace Events.DAL.Migrations.ClientMigrations
   /// Drops the local user table; the ordering number decides when this runs relative to the other
   /// client migrations.
   /// </summary>
-  [ClientMigration(5)]
+  [ClientMigration(4)]
   class EV_7310_DropUsers : IMigration
   {
     public void Execute(SQLiteConnection connection)

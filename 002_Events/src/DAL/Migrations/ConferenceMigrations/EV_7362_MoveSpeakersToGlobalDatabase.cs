@@ -1,4 +1,3 @@
-using Events.Data.Domain.Attributes;
 using Events.Domain.Entities;
 using SQLite;
 

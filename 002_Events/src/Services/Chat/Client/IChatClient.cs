@@ -12,7 +12,7 @@ namespace Events.Services.Chat.Client
     public interface IChatClient
     {
         Task<IReadOnlyList<IUser>> GetContacts();
-        Task AddContact(string identifier, string name);
+        Task AddContact(string identifier, string name = null);
         Task AcceptContact(string identifier, string name);
         Task RefuseContact(string identifier);
         Task RemoveContact(string identifier);

@@ -129,5 +129,12 @@ namespace Events.Services.Update.Behavior
 
         public bool Mandatory => true;
 
+        /// <summary>
+        /// The load runs on the caller's token alone, so there is nothing of its own to stop.
+        /// </summary>
+        public void CancelUpdate()
+        {
+        }
+
     }
 }

@@ -3,10 +3,8 @@ using System;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.File;
 
-using Events.Logging.Loggers;
 using Events.Services.Update;
 using Events.Utils;
-using Events.Utils.Forks;
 
 namespace Events.Services.Update.Behavior
 {

@@ -1,7 +1,6 @@
 using System;
 using Events.DAL.Repository;
 using Events.Logging;
-using Events.PlatformBridge.Localization;
 using Events.Utils;
 using MvvmCross.Plugins.File;
 

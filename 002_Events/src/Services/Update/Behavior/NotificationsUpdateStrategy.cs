@@ -5,7 +5,6 @@ using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using MvvmCross.Platform;
-using Events.Data.Domain.Updates;
 using Events.Services.Notifications;
 using Events.Utils;
 

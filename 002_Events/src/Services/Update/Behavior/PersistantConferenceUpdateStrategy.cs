@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using Events.Data.Domain.Updates;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.DownloadCache;
 using Events.DAL;

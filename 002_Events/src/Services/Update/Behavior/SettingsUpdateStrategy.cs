@@ -8,6 +8,7 @@ namespace Events.Services.Update.Behavior
 	using System.Threading;
 
 	using Events.Components.Impl;
+	using Events.Net;
 
 	using MvvmCross.Plugins.File;
 	using MvvmCross.Plugins.Network.Rest;
@@ -82,7 +83,7 @@ namespace Events.Services.Update.Behavior
 
 				try
 				{
-					await cacheLoader.PreFillFromWebUrl(uri).ConfigureAwait(false);
+					await cacheLoader.DownloadToCache(uri).ConfigureAwait(false);
 				}
 				catch (Exception ex)
 				{

@@ -10,11 +10,13 @@ namespace Events.Services.Update.Behavior
     internal sealed class SponsorsUpdateStrategy : IUpdateBehavior
     {
         private readonly ConferenceContext _context;
+        private readonly string _updateLocale;
         private CancellationTokenSource _cancellationSource = new CancellationTokenSource();
 
-        public SponsorsUpdateStrategy(ConferenceContext context)
+        public SponsorsUpdateStrategy(ConferenceContext context, string locale)
         {
             _context = context;
+            _updateLocale = locale;
         }
 
         public string VersionKey
@@ -24,10 +26,10 @@ namespace Events.Services.Update.Behavior
 
         bool IUpdateBehavior.ShouldUpdate
         {
-            get { return VersionsHelper.ShouldUpdate(VersionKey); }
+            get { return VersionsHelper.ShouldUpdate(VersionKey, _updateLocale); }
         }
 
-        async Task IUpdateBehavior.UpdateAsync(CancellationToken ct)
+        private async Task UpdateAsync(CancellationToken ct)
         {
             await LoadUpdateAsyncInternal(ct);
         }
@@ -46,7 +48,7 @@ namespace Events.Services.Update.Behavior
 
         void IUpdateBehavior.ApplyUpdate()
         {
-            VersionsHelper.EqualizeVersions(VersionKey);
+            VersionsHelper.EqualizeVersions(VersionKey, _updateLocale);
         }
 
         private async Task<bool> LoadUpdateAsyncInternal(CancellationToken ct)

@@ -4,7 +4,6 @@ using Events.IOC;
 using Events.PlatformBridge;
 using Events.Services.Localization;
 using Events.Services.Settings.Strategies;
-using Events.Services.Update.Strategies;
 using Events.Utils;
 
 namespace Events.Services.Update.Behavior

@@ -39,12 +39,11 @@ namespace Events.Services.Update.Behavior
             };
             _context.ApplyCredentialsTo(request);
 
-            // The user's ConferenceId is a string and int.Parse throws if it is not numeric.
-            var user = _loginService.GetUserInfo(_context.ConferenceId);
+            var user = _loginService.UserInfo(_context.ConferenceId);
             var responseContent = await _restClient.MakeDecodedRequestAsync<JObject>(request, cancellationToken).ConfigureAwait(false);
             _loadedContent = new LoadedContent
             {
-                ConferenceId = int.Parse(user.ConferenceId),
+                ConferenceId = user.ConferenceId,
                 AdditionalInfo = responseContent.Data
             };
             return true;
@@ -63,6 +62,13 @@ namespace Events.Services.Update.Behavior
         public bool ShouldUpdate => true;
 
         public bool Mandatory => false;
+
+        /// <summary>
+        /// The load runs on the caller's token alone, so there is nothing of its own to stop.
+        /// </summary>
+        public void CancelUpdate()
+        {
+        }
 
         /// <summary>
         /// Holds the permission id list read from the "permissions" JSON field.

@@ -15,7 +15,7 @@ using Sharp.Xmpp;
 using Sharp.Xmpp.Client;
 using Sharp.Xmpp.Im;
 
-using Resources = Events.Core.PCL.Properties.Resources;
+using Resources = Events.Strings;
 
 #endregion
 

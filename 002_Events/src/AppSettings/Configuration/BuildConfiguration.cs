@@ -1,0 +1,8 @@
+namespace Events.AppSettings.Configuration
+{
+    public enum BuildConfiguration
+    {
+        Debug,
+        Release,
+    }
+}

@@ -1,0 +1,17 @@
+namespace Events.Components.Impl
+{
+    /// <summary>
+    /// Kind of a navigation bar button; the lower-case names are those the JavaScript SDK sets.
+    /// </summary>
+    public enum NavbarButtonType
+    {
+        None = 0,
+        Icon = 1,
+        Image = 2,
+        ScheduleIcon = 3,
+        text = 4,
+
+        icon = Icon,
+        image = Image
+    }
+}

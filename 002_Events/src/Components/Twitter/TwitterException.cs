@@ -1,0 +1,12 @@
+using System;
+
+namespace Events.Components.Twitter
+{
+    public class TwitterException : Exception
+    {
+        public TwitterException(string message)
+            : base(message)
+        {
+        }
+    }
+}

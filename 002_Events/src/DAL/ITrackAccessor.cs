@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Events.Domain.Entities;
+
+namespace Events.DAL
+{
+    public interface ITrackAccessor
+    {
+        List<TrackEntity> AllFull();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Events.Navigation
+{
+    /// <summary>
+    /// A navigation step prepared ahead and run later.
+    /// </summary>
+    public interface INavigationAction
+    {
+        void Invoke();
+    }
+}

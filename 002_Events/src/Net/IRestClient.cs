@@ -1,0 +1,11 @@
+namespace Events.Net
+{
+    public interface IRestClient
+    {
+        /// <summary>
+        /// Sends a GET request to url and returns its response once the headers have arrived; the
+        /// body is read by IObservableRestResponse.Fetch.
+        /// </summary>
+        IObservableRestResponse FetchObservable(string url);
+    }
+}

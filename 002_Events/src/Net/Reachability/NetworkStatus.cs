@@ -1,0 +1,8 @@
+namespace Events.Net.Reachability
+{
+    public enum NetworkStatus
+    {
+        NotReachable,
+        Reachable,
+    }
+}

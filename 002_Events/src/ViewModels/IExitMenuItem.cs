@@ -1,0 +1,9 @@
+namespace Events.ViewModels
+{
+    /// <summary>
+    /// The menu item that closes the conference.
+    /// </summary>
+    public interface IExitMenuItem : IMenuItem
+    {
+    }
+}
