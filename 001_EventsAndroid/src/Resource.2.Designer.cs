@@ -1425,6 +1425,9 @@ namespace Events.Android
 			// aapt resource value: 0x7F0A0010
 			public const int is_tablet = 2131558416;
 			
+			// aapt resource value: 0x7F0D0011
+			public const int tablet = 2131558417;
+			
 			static Boolean()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -7,7 +7,6 @@ namespace Events.Android
 	///  or any of its context as it can cause your application workflow corruption. If you
 	///  need to update it, delete the whole file and do a build inside Xamarin Studio.
 	/// </summary>
-	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource
 	{
 		public partial class Color
@@ -540,6 +539,38 @@ namespace Events.Android
 			
 			public const int white_20pc = 2131362016;
 			
+			public const int activeColor = 2131362056;
+			
+			public const int background_selected_list_item = 2131362057;
+			
+			public const int canvas = 2131362058;
+			
+			public const int common_green = 2131362059;
+			
+			public const int common_pink = 2131362060;
+			
+			public const int common_yellow = 2131362061;
+			
+			public const int HashTagColor = 2131362062;
+			
+			public const int LinkColor = 2131362063;
+			
+			public const int meeting_status_canceled = 2131362064;
+			
+			public const int meeting_status_confirmed = 2131362065;
+			
+			public const int meeting_status_needConfirm = 2131362066;
+			
+			public const int meeting_status_pick = 2131362067;
+			
+			public const int meeting_status_pick_pressed = 2131362068;
+			
+			public const int meeting_status_waitConfirm = 2131362069;
+			
+			public const int primaryDark = 2131362070;
+			
+			public const int status_text_color = 2131362071;
+			
 			static Color()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1037,6 +1068,68 @@ namespace Events.Android
 			public const int welcome_chat_button_corner_radius = 2131230900;
 			
 			public const int wrap_content = 2131230962;
+			
+			public const int abc_action_bar_default_height_material_min = 2131230963;
+			
+			public const int choose_language_maranda_padding = 2131230964;
+			
+			public const int conference_card_date_width = 2131230965;
+			
+			public const int conference_card_date_width_collapsed = 2131230966;
+			
+			public const int conferenceItemBackgroundCorners = 2131230967;
+			
+			public const int conferences_list_item_corners_radius = 2131230968;
+			
+			public const int core_chat_dialog_header_height_collapsed = 2131230969;
+			
+			public const int core_chat_dialog_header_height_expanded = 2131230970;
+			
+			public const int favorite_location_label = 2131230971;
+			
+			public const int favorite_location_label_padding = 2131230972;
+			
+			public const int footer_icon_max_size = 2131230973;
+			
+			public const int map_marker_anchor_distance = 2131230974;
+			
+			public const int max_schedule_days_column_width = 2131230975;
+			
+			public const int menu_footer_icon_vert_margin = 2131230976;
+			
+			public const int menu_footer_item_vert_margin = 2131230977;
+			
+			public const int menu_list_header_inner_height = 2131230978;
+			
+			public const int menu_list_header_outer_height = 2131230979;
+			
+			public const int menu_list_item_height = 2131230980;
+			
+			public const int menu_list_item_horz_margin = 2131230981;
+			
+			public const int menu_list_item_vert_margin = 2131230982;
+			
+			public const int menu_logo_max_height = 2131230983;
+			
+			public const int mm_standard_height_primary = 2131230984;
+			
+			public const int schedule_event_1_minute_height = 2131230985;
+			
+			public const int session_calendar_corner_radius = 2131230986;
+			
+			public const int smallLogoHeight = 2131230987;
+			
+			public const int tabbed_bar_image_tab_width = 2131230988;
+			
+			public const int tabbed_bar_text_tab_width = 2131230989;
+			
+			public const int toolbar_height_shadow_height = 2131230990;
+			
+			public const int toolbar_height_with_logo = 2131230991;
+			
+			public const int toolbarMaxHeight = 2131230992;
+			
+			public const int toolbarMinHeight = 2131230993;
 			
 			static Dimension()
 			{

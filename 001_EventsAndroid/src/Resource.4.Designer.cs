@@ -1255,6 +1255,120 @@ namespace Events.Android {
 			/// <summary>Drawable whats_going_empty=0x7f02019d</summary>
 			public const int whats_going_empty = 2130837917;
 			
+			/// <summary>Drawable abc_btn_rating_star_off=0x7f02019f</summary>
+			public const int abc_btn_rating_star_off = 2130837919;
+			
+			/// <summary>Drawable abc_btn_rating_star_partial_on=0x7f0201a0</summary>
+			public const int abc_btn_rating_star_partial_on = 2130837920;
+			
+			/// <summary>Drawable alert_bg=0x7f0201a1</summary>
+			public const int alert_bg = 2130837921;
+			
+			/// <summary>Drawable btn_questions=0x7f0201a2</summary>
+			public const int btn_questions = 2130837922;
+			
+			/// <summary>Drawable btn_questions_present=0x7f0201a3</summary>
+			public const int btn_questions_present = 2130837923;
+			
+			/// <summary>Drawable button_rate_clear=0x7f0201a4</summary>
+			public const int button_rate_clear = 2130837924;
+			
+			/// <summary>Drawable button_rate_rated=0x7f0201a5</summary>
+			public const int button_rate_rated = 2130837925;
+			
+			/// <summary>Drawable d_favorite_star_disabled=0x7f0201a6</summary>
+			public const int d_favorite_star_disabled = 2130837926;
+			
+			/// <summary>Drawable d_favorite_star_enabled=0x7f0201a7</summary>
+			public const int d_favorite_star_enabled = 2130837927;
+			
+			/// <summary>Drawable ic_check_circle_white_24dp=0x7f0201a8</summary>
+			public const int ic_check_circle_white_24dp = 2130837928;
+			
+			/// <summary>Drawable ic_error_white_24dp=0x7f0201a9</summary>
+			public const int ic_error_white_24dp = 2130837929;
+			
+			/// <summary>Drawable ic_info_white_24dp=0x7f0201aa</summary>
+			public const int ic_info_white_24dp = 2130837930;
+			
+			/// <summary>Drawable ic_intersection=0x7f0201ab</summary>
+			public const int ic_intersection = 2130837931;
+			
+			/// <summary>Drawable ic_launcher=0x7f0201ac</summary>
+			public const int ic_launcher = 2130837932;
+			
+			/// <summary>Drawable ic_meeting_edit=0x7f0201ad</summary>
+			public const int ic_meeting_edit = 2130837933;
+			
+			/// <summary>Drawable ic_meeting_unknow=0x7f0201ae</summary>
+			public const int ic_meeting_unknow = 2130837934;
+			
+			/// <summary>Drawable ic_notification=0x7f0201af</summary>
+			public const int ic_notification = 2130837935;
+			
+			/// <summary>Drawable ic_right_triangle_up=0x7f0201b0</summary>
+			public const int ic_right_triangle_up = 2130837936;
+			
+			/// <summary>Drawable Icon=0x7f0201b1</summary>
+			public const int Icon = 2130837937;
+			
+			/// <summary>Drawable icon_check=0x7f0201b2</summary>
+			public const int icon_check = 2130837938;
+			
+			/// <summary>Drawable icon_filled_star_grey=0x7f0201b3</summary>
+			public const int icon_filled_star_grey = 2130837939;
+			
+			/// <summary>Drawable icon_green_check=0x7f0201b4</summary>
+			public const int icon_green_check = 2130837940;
+			
+			/// <summary>Drawable icon_information=0x7f0201b5</summary>
+			public const int icon_information = 2130837941;
+			
+			/// <summary>Drawable icon_unfilled_star_grey=0x7f0201b6</summary>
+			public const int icon_unfilled_star_grey = 2130837942;
+			
+			/// <summary>Drawable Mail_unchecked=0x7f0201b7</summary>
+			public const int Mail_unchecked = 2130837943;
+			
+			/// <summary>Drawable mm_selectable_background_light=0x7f0201b8</summary>
+			public const int mm_selectable_background_light = 2130837944;
+			
+			/// <summary>Drawable nav_drawer_shadow=0x7f0201b9</summary>
+			public const int nav_drawer_shadow = 2130837945;
+			
+			/// <summary>Drawable notification_icon=0x7f0201ba</summary>
+			public const int notification_icon = 2130837946;
+			
+			/// <summary>Drawable notification_small_icon=0x7f0201bb</summary>
+			public const int notification_small_icon = 2130837947;
+			
+			/// <summary>Drawable notify_icon=0x7f0201bc</summary>
+			public const int notify_icon = 2130837948;
+			
+			/// <summary>Drawable Phone_unchecked=0x7f0201bd</summary>
+			public const int Phone_unchecked = 2130837949;
+			
+			/// <summary>Drawable qr_code_scanner_tab=0x7f0201be</summary>
+			public const int qr_code_scanner_tab = 2130837950;
+			
+			/// <summary>Drawable qr_code_tab=0x7f0201bf</summary>
+			public const int qr_code_tab = 2130837951;
+			
+			/// <summary>Drawable rate_header=0x7f0201c0</summary>
+			public const int rate_header = 2130837952;
+			
+			/// <summary>Drawable rate_header_show_result=0x7f0201c1</summary>
+			public const int rate_header_show_result = 2130837953;
+			
+			/// <summary>Drawable report_rating_background=0x7f0201c2</summary>
+			public const int report_rating_background = 2130837954;
+			
+			/// <summary>Drawable report_rating_background_selected=0x7f0201c3</summary>
+			public const int report_rating_background_selected = 2130837955;
+			
+			/// <summary>Drawable SelectableItemBackground=0x7f0201c4</summary>
+			public const int SelectableItemBackground = 2130837956;
+			
 			static Drawable() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}

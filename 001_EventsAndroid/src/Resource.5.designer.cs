@@ -1539,6 +1539,537 @@ namespace Events.Android
 			// aapt resource value: 0x7f0b0031
 			public const int wrap_content = 2131427377;
 			
+			// aapt resource value: 0x7f0b01ff
+			public const int alert_title = 2131427839;
+			
+			// aapt resource value: 0x7f0b0200
+			public const int appBarLayout = 2131427840;
+			
+			// aapt resource value: 0x7f0b0201
+			public const int appLogoView = 2131427841;
+			
+			// aapt resource value: 0x7f0b0202
+			public const int btn_scan_qr = 2131427842;
+			
+			// aapt resource value: 0x7f0b0203
+			public const int btnMyQuestions = 2131427843;
+			
+			// aapt resource value: 0x7f0b0204
+			public const int btnSelectLanguage = 2131427844;
+			
+			// aapt resource value: 0x7f0b0205
+			public const int button_like = 2131427845;
+			
+			// aapt resource value: 0x7f0b0206
+			public const int button_options = 2131427846;
+			
+			// aapt resource value: 0x7f0b0207
+			public const int buttonSendForm = 2131427847;
+			
+			// aapt resource value: 0x7f0b0208
+			public const int call_row = 2131427848;
+			
+			// aapt resource value: 0x7f0b0209
+			public const int chat_dialog = 2131427849;
+			
+			// aapt resource value: 0x7f0b020a
+			public const int chat_dialog_layout = 2131427850;
+			
+			// aapt resource value: 0x7f0b020b
+			public const int choose_language_root = 2131427851;
+			
+			// aapt resource value: 0x7f0b020c
+			public const int circle = 2131427852;
+			
+			// aapt resource value: 0x7f0b020d
+			public const int clearInputImageView = 2131427853;
+			
+			// aapt resource value: 0x7f0b020e
+			public const int clickable_area = 2131427854;
+			
+			// aapt resource value: 0x7f0b020f
+			public const int collapsingToolbarLayout = 2131427855;
+			
+			// aapt resource value: 0x7f0b0210
+			public const int conferenceBackgroundView = 2131427856;
+			
+			// aapt resource value: 0x7f0b0211
+			public const int conferences_list = 2131427857;
+			
+			// aapt resource value: 0x7f0b0212
+			public const int connection_arrow = 2131427858;
+			
+			// aapt resource value: 0x7f0b0213
+			public const int connection_status = 2131427859;
+			
+			// aapt resource value: 0x7f0b0214
+			public const int connection_text = 2131427860;
+			
+			// aapt resource value: 0x7f0b0215
+			public const int contact_text_view = 2131427861;
+			
+			// aapt resource value: 0x7f0b0216
+			public const int contactInfoTextEdit = 2131427862;
+			
+			// aapt resource value: 0x7f0b0217
+			public const int contacts_info = 2131427863;
+			
+			// aapt resource value: 0x7f0b0218
+			public const int container = 2131427864;
+			
+			// aapt resource value: 0x7f0b0219
+			public const int content_frame = 2131427865;
+			
+			// aapt resource value: 0x7f0b021a
+			public const int content_web_view = 2131427866;
+			
+			// aapt resource value: 0x7f0b021b
+			public const int continue_reading_text = 2131427867;
+			
+			// aapt resource value: 0x7f0b021c
+			public const int conversation_row = 2131427868;
+			
+			// aapt resource value: 0x7f0b021d
+			public const int descriptionSpace = 2131427869;
+			
+			// aapt resource value: 0x7f0b021e
+			public const int details = 2131427870;
+			
+			// aapt resource value: 0x7f0b021f
+			public const int drawerLayout = 2131427871;
+			
+			// aapt resource value: 0x7f0b0220
+			public const int dummyLayout = 2131427872;
+			
+			// aapt resource value: 0x7f0b0221
+			public const int edit_pin = 2131427873;
+			
+			// aapt resource value: 0x7f0b0222
+			public const int edit_question = 2131427874;
+			
+			// aapt resource value: 0x7f0b0223
+			public const int editText = 2131427875;
+			
+			// aapt resource value: 0x7f0b0224
+			public const int emailEditText = 2131427876;
+			
+			// aapt resource value: 0x7f0b0225
+			public const int empty_view = 2131427877;
+			
+			// aapt resource value: 0x7f0b0226
+			public const int errorView = 2131427878;
+			
+			// aapt resource value: 0x7f0b0227
+			public const int EventView_ImageView = 2131427879;
+			
+			// aapt resource value: 0x7f0b0228
+			public const int EventView_Title = 2131427880;
+			
+			// aapt resource value: 0x7f0b0229
+			public const int faq_row = 2131427881;
+			
+			// aapt resource value: 0x7f0b022a
+			public const int fl_content = 2131427882;
+			
+			// aapt resource value: 0x7f0b022b
+			public const int footerImage = 2131427883;
+			
+			// aapt resource value: 0x7f0b022c
+			public const int fragment_holder = 2131427884;
+			
+			// aapt resource value: 0x7f0b022d
+			public const int fragment_whats_on_list_view_container_view = 2131427885;
+			
+			// aapt resource value: 0x7f0b022e
+			public const int FragmentHostLayout = 2131427886;
+			
+			// aapt resource value: 0x7f0b022f
+			public const int frame_container = 2131427887;
+			
+			// aapt resource value: 0x7f0b0230
+			public const int frameLayout = 2131427888;
+			
+			// aapt resource value: 0x7f0b0231
+			public const int fullNameTextView = 2131427889;
+			
+			// aapt resource value: 0x7f0b0232
+			public const int gallery_item_desc_background = 2131427890;
+			
+			// aapt resource value: 0x7f0b0233
+			public const int gallery_item_description = 2131427891;
+			
+			// aapt resource value: 0x7f0b0234
+			public const int gallery_item_image = 2131427892;
+			
+			// aapt resource value: 0x7f0b0235
+			public const int galleryPager = 2131427893;
+			
+			// aapt resource value: 0x7f0b0236
+			public const int galleryPagerIndicator = 2131427894;
+			
+			// aapt resource value: 0x7f0b0237
+			public const int gradient = 2131427895;
+			
+			// aapt resource value: 0x7f0b0238
+			public const int gridArrowBottomView = 2131427896;
+			
+			// aapt resource value: 0x7f0b0239
+			public const int gridArrowLeftView = 2131427897;
+			
+			// aapt resource value: 0x7f0b023a
+			public const int gridArrowRigthView = 2131427898;
+			
+			// aapt resource value: 0x7f0b023b
+			public const int gridRecicleView = 2131427899;
+			
+			// aapt resource value: 0x7f0b023c
+			public const int header_body = 2131427900;
+			
+			// aapt resource value: 0x7f0b023d
+			public const int horizontalScrollViewLocations = 2131427901;
+			
+			// aapt resource value: 0x7f0b023e
+			public const int host_fragments_activity_placeholder = 2131427902;
+			
+			// aapt resource value: 0x7f0b023f
+			public const int hyperlink_text = 2131427903;
+			
+			// aapt resource value: 0x7f0b0240
+			public const int image_star = 2131427904;
+			
+			// aapt resource value: 0x7f0b0241
+			public const int imageView2 = 2131427905;
+			
+			// aapt resource value: 0x7f0b0242
+			public const int imageview_event_picture = 2131427906;
+			
+			// aapt resource value: 0x7f0b0243
+			public const int info_icon_image_view = 2131427907;
+			
+			// aapt resource value: 0x7f0b0244
+			public const int input_field = 2131427908;
+			
+			// aapt resource value: 0x7f0b0245
+			public const int input_question_container = 2131427909;
+			
+			// aapt resource value: 0x7f0b0246
+			public const int item_background = 2131427910;
+			
+			// aapt resource value: 0x7f0b0247
+			public const int item_schedule_day_date = 2131427911;
+			
+			// aapt resource value: 0x7f0b0248
+			public const int item_schedule_day_name = 2131427912;
+			
+			// aapt resource value: 0x7f0b0249
+			public const int ivLanguage = 2131427913;
+			
+			// aapt resource value: 0x7f0b024a
+			public const int js_open_past_conf = 2131427914;
+			
+			// aapt resource value: 0x7f0b024b
+			public const int js_user_policy = 2131427915;
+			
+			// aapt resource value: 0x7f0b024c
+			public const int list_events = 2131427916;
+			
+			// aapt resource value: 0x7f0b024d
+			public const int list_view = 2131427917;
+			
+			// aapt resource value: 0x7f0b024e
+			public const int logo_image = 2131427918;
+			
+			// aapt resource value: 0x7f0b024f
+			public const int logoContainer = 2131427919;
+			
+			// aapt resource value: 0x7f0b0250
+			public const int lst_documentlist = 2131427920;
+			
+			// aapt resource value: 0x7f0b0251
+			public const int lvlanguages = 2131427921;
+			
+			// aapt resource value: 0x7f0b0252
+			public const int main_activity_content = 2131427922;
+			
+			// aapt resource value: 0x7f0b0253
+			public const int main_content = 2131427923;
+			
+			// aapt resource value: 0x7f0b0254
+			public const int mainFragmentContainer = 2131427924;
+			
+			// aapt resource value: 0x7f0b0255
+			public const int mainMenuContainer = 2131427925;
+			
+			// aapt resource value: 0x7f0b0256
+			public const int map_marker_icon = 2131427926;
+			
+			// aapt resource value: 0x7f0b0257
+			public const int map_marker_icon_background = 2131427927;
+			
+			// aapt resource value: 0x7f0b0258
+			public const int map_marker_title = 2131427928;
+			
+			// aapt resource value: 0x7f0b0259
+			public const int mol_back_button = 2131427929;
+			
+			// aapt resource value: 0x7f0b025a
+			public const int mol_back_button_image = 2131427930;
+			
+			// aapt resource value: 0x7f0b025b
+			public const int mol_chat_header = 2131427931;
+			
+			// aapt resource value: 0x7f0b025c
+			public const int mol_collapse_button = 2131427932;
+			
+			// aapt resource value: 0x7f0b025d
+			public const int mol_collapse_button_image = 2131427933;
+			
+			// aapt resource value: 0x7f0b025e
+			public const int mol_profile_header_companion_image = 2131427934;
+			
+			// aapt resource value: 0x7f0b025f
+			public const int mol_profile_header_companion_image_placeholder = 2131427935;
+			
+			// aapt resource value: 0x7f0b0260
+			public const int mol_profile_header_companion_name = 2131427936;
+			
+			// aapt resource value: 0x7f0b0261
+			public const int mol_profile_header_companion_name_placeholder = 2131427937;
+			
+			// aapt resource value: 0x7f0b0262
+			public const int mol_profile_header_message_preview = 2131427938;
+			
+			// aapt resource value: 0x7f0b0263
+			public const int mol_profile_header_right_button = 2131427939;
+			
+			// aapt resource value: 0x7f0b0264
+			public const int mol_profile_header_shadow = 2131427940;
+			
+			// aapt resource value: 0x7f0b0265
+			public const int mol_profile_header_white_background = 2131427941;
+			
+			// aapt resource value: 0x7f0b0266
+			public const int myProfileUpdateTextView = 2131427942;
+			
+			// aapt resource value: 0x7f0b0267
+			public const int navigation_drawer = 2131427943;
+			
+			// aapt resource value: 0x7f0b0268
+			public const int navigation_menu_list = 2131427944;
+			
+			// aapt resource value: 0x7f0b0269
+			public const int navigationHeader = 2131427945;
+			
+			// aapt resource value: 0x7f0b026a
+			public const int network_error_image = 2131427946;
+			
+			// aapt resource value: 0x7f0b026b
+			public const int open_in_google = 2131427947;
+			
+			// aapt resource value: 0x7f0b026c
+			public const int phoneLayout = 2131427948;
+			
+			// aapt resource value: 0x7f0b026d
+			public const int pinEditText = 2131427949;
+			
+			// aapt resource value: 0x7f0b026e
+			public const int place_for_image = 2131427950;
+			
+			// aapt resource value: 0x7f0b026f
+			public const int positionTextView = 2131427951;
+			
+			// aapt resource value: 0x7f0b0270
+			public const int progress_document = 2131427952;
+			
+			// aapt resource value: 0x7f0b0271
+			public const int progressBar = 2131427953;
+			
+			// aapt resource value: 0x7f0b0272
+			public const int progressHorizontalLoadProgressBar = 2131427954;
+			
+			// aapt resource value: 0x7f0b0273
+			public const int pullToRefreshList = 2131427955;
+			
+			// aapt resource value: 0x7f0b0274
+			public const int rate_title_view = 2131427956;
+			
+			// aapt resource value: 0x7f0b0275
+			public const int rate_wrapper = 2131427957;
+			
+			// aapt resource value: 0x7f0b0276
+			public const int recyclerView = 2131427958;
+			
+			// aapt resource value: 0x7f0b0277
+			public const int report_rating1 = 2131427959;
+			
+			// aapt resource value: 0x7f0b0278
+			public const int report_rating2 = 2131427960;
+			
+			// aapt resource value: 0x7f0b0279
+			public const int report_rating3 = 2131427961;
+			
+			// aapt resource value: 0x7f0b027a
+			public const int report_rating4 = 2131427962;
+			
+			// aapt resource value: 0x7f0b027b
+			public const int report_rating5 = 2131427963;
+			
+			// aapt resource value: 0x7f0b027c
+			public const int root_view = 2131427964;
+			
+			// aapt resource value: 0x7f0b027d
+			public const int scanpinview_background = 2131427965;
+			
+			// aapt resource value: 0x7f0b027e
+			public const int scanpinview_pin = 2131427966;
+			
+			// aapt resource value: 0x7f0b027f
+			public const int scanQrButton = 2131427967;
+			
+			// aapt resource value: 0x7f0b0280
+			public const int scroll_content = 2131427968;
+			
+			// aapt resource value: 0x7f0b0281
+			public const int scrollview = 2131427969;
+			
+			// aapt resource value: 0x7f0b0282
+			public const int segmented_view = 2131427970;
+			
+			// aapt resource value: 0x7f0b0283
+			public const int send_button = 2131427971;
+			
+			// aapt resource value: 0x7f0b0284
+			public const int sendImageView = 2131427972;
+			
+			// aapt resource value: 0x7f0b0285
+			public const int sendLayout = 2131427973;
+			
+			// aapt resource value: 0x7f0b0286
+			public const int sendTitleTextView = 2131427974;
+			
+			// aapt resource value: 0x7f0b0287
+			public const int session_list = 2131427975;
+			
+			// aapt resource value: 0x7f0b0288
+			public const int sharing_comment_text = 2131427976;
+			
+			// aapt resource value: 0x7f0b0289
+			public const int SideBar = 2131427977;
+			
+			// aapt resource value: 0x7f0b028a
+			public const int socialButtonsControl = 2131427978;
+			
+			// aapt resource value: 0x7f0b028b
+			public const int speaker_0_root = 2131427979;
+			
+			// aapt resource value: 0x7f0b028c
+			public const int speaker_1_root = 2131427980;
+			
+			// aapt resource value: 0x7f0b028d
+			public const int speaker_2_root = 2131427981;
+			
+			// aapt resource value: 0x7f0b028e
+			public const int speaker_3_root = 2131427982;
+			
+			// aapt resource value: 0x7f0b028f
+			public const int speaker_4_root = 2131427983;
+			
+			// aapt resource value: 0x7f0b0290
+			public const int submitButton = 2131427984;
+			
+			// aapt resource value: 0x7f0b0291
+			public const int svlanguages = 2131427985;
+			
+			// aapt resource value: 0x7f0b0292
+			public const int switcher = 2131427986;
+			
+			// aapt resource value: 0x7f0b0293
+			public const int tabLayoutDays = 2131427987;
+			
+			// aapt resource value: 0x7f0b0294
+			public const int text_event_icon = 2131427988;
+			
+			// aapt resource value: 0x7f0b0295
+			public const int text_event_partner = 2131427989;
+			
+			// aapt resource value: 0x7f0b0296
+			public const int text_event_time = 2131427990;
+			
+			// aapt resource value: 0x7f0b0297
+			public const int text_event_title = 2131427991;
+			
+			// aapt resource value: 0x7f0b0298
+			public const int text_view = 2131427992;
+			
+			// aapt resource value: 0x7f0b0299
+			public const int textViewLink = 2131427993;
+			
+			// aapt resource value: 0x7f0b029a
+			public const int time_table_arrow_bottom = 2131427994;
+			
+			// aapt resource value: 0x7f0b029b
+			public const int time_table_arrow_left = 2131427995;
+			
+			// aapt resource value: 0x7f0b029c
+			public const int time_table_arrow_right = 2131427996;
+			
+			// aapt resource value: 0x7f0b029d
+			public const int time_table_locations = 2131427997;
+			
+			// aapt resource value: 0x7f0b029e
+			public const int time_table_locations_scroller = 2131427998;
+			
+			// aapt resource value: 0x7f0b029f
+			public const int time_table_multi_layout_grid = 2131427999;
+			
+			// aapt resource value: 0x7f0b02a0
+			public const int timeTablbeBottomToolbar = 2131428000;
+			
+			// aapt resource value: 0x7f0b02a1
+			public const int title_progress_bar = 2131428001;
+			
+			// aapt resource value: 0x7f0b02a2
+			public const int titleLayout = 2131428002;
+			
+			// aapt resource value: 0x7f0b02a3
+			public const int toast_text = 2131428003;
+			
+			// aapt resource value: 0x7f0b02a4
+			public const int toolbar_actionbar_container = 2131428004;
+			
+			// aapt resource value: 0x7f0b02a5
+			public const int toolbar_layout = 2131428005;
+			
+			// aapt resource value: 0x7f0b02a6
+			public const int toolbarLayout = 2131428006;
+			
+			// aapt resource value: 0x7f0b02a7
+			public const int toolbarShadow = 2131428007;
+			
+			// aapt resource value: 0x7f0b02a8
+			public const int touch_view = 2131428008;
+			
+			// aapt resource value: 0x7f0b02a9
+			public const int tvChooseYourLanguage = 2131428009;
+			
+			// aapt resource value: 0x7f0b02aa
+			public const int tvEditLanguage = 2131428010;
+			
+			// aapt resource value: 0x7f0b02ab
+			public const int tvLanguage = 2131428011;
+			
+			// aapt resource value: 0x7f0b02ac
+			public const int universalWebViewNoInternetPlaceholder = 2131428012;
+			
+			// aapt resource value: 0x7f0b02ad
+			public const int web_content = 2131428013;
+			
+			// aapt resource value: 0x7f0b02ae
+			public const int web_toolbar = 2131428014;
+			
+			// aapt resource value: 0x7f0b02af
+			public const int welcome_image = 2131428015;
+			
 			static Id()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

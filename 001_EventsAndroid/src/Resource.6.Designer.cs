@@ -622,6 +622,282 @@ namespace Events.Android {
 			// aapt resource value: 0x7f0300cb
 			public const int ConferenceListItemImage = 2130903243;
 			
+			// aapt resource value: 0x7f0300cc
+			public const int authorized_access = 2130903244;
+			
+			// aapt resource value: 0x7f0300cd
+			public const int chat_contacts = 2130903245;
+			
+			// aapt resource value: 0x7f0300ce
+			public const int ConferencesListView = 2130903246;
+			
+			// aapt resource value: 0x7f0300cf
+			public const int contact_info_section = 2130903247;
+			
+			// aapt resource value: 0x7f0300d0
+			public const int contact_info_view_section = 2130903248;
+			
+			// aapt resource value: 0x7f0300d1
+			public const int ContactInfoLayout = 2130903249;
+			
+			// aapt resource value: 0x7f0300d2
+			public const int ContactView = 2130903250;
+			
+			// aapt resource value: 0x7f0300d3
+			public const int core_chat_dialog_header = 2130903251;
+			
+			// aapt resource value: 0x7f0300d4
+			public const int fragment_chat_dialog = 2130903252;
+			
+			// aapt resource value: 0x7f0300d5
+			public const int fragment_gallery = 2130903253;
+			
+			// aapt resource value: 0x7f0300d6
+			public const int fragment_indoor_map = 2130903254;
+			
+			// aapt resource value: 0x7f0300d7
+			public const int fragment_scanqr = 2130903255;
+			
+			// aapt resource value: 0x7f0300d8
+			public const int fragment_tweets = 2130903256;
+			
+			// aapt resource value: 0x7f0300d9
+			public const int fragment_whats_on_list = 2130903257;
+			
+			// aapt resource value: 0x7f0300da
+			public const int fragment_whats_on_notification_list = 2130903258;
+			
+			// aapt resource value: 0x7f0300db
+			public const int FragmentHost = 2130903259;
+			
+			// aapt resource value: 0x7f0300dc
+			public const int FrameLayout = 2130903260;
+			
+			// aapt resource value: 0x7f0300dd
+			public const int general_contact_info_layout = 2130903261;
+			
+			// aapt resource value: 0x7f0300de
+			public const int item_schedule_day = 2130903262;
+			
+			// aapt resource value: 0x7f0300df
+			public const int item_schedule_day_collapsed = 2130903263;
+			
+			// aapt resource value: 0x7f0300e0
+			public const int item_server_error_received = 2130903264;
+			
+			// aapt resource value: 0x7f0300e1
+			public const int item_service_information_received = 2130903265;
+			
+			// aapt resource value: 0x7f0300e2
+			public const int item_text_received = 2130903266;
+			
+			// aapt resource value: 0x7f0300e3
+			public const int item_text_sent = 2130903267;
+			
+			// aapt resource value: 0x7f0300e4
+			public const int layout_universal_web_view_fragment = 2130903268;
+			
+			// aapt resource value: 0x7f0300e5
+			public const int list_item_conference = 2130903269;
+			
+			// aapt resource value: 0x7f0300e6
+			public const int list_item_conferences_section = 2130903270;
+			
+			// aapt resource value: 0x7f0300e7
+			public const int ListRowDaySection = 2130903271;
+			
+			// aapt resource value: 0x7f0300e8
+			public const int ListRowFavoriteItem = 2130903272;
+			
+			// aapt resource value: 0x7f0300e9
+			public const int MapView = 2130903273;
+			
+			// aapt resource value: 0x7f0300ea
+			public const int master_navigation_menu_item = 2130903274;
+			
+			// aapt resource value: 0x7f0300eb
+			public const int MeetingLinkView = 2130903275;
+			
+			// aapt resource value: 0x7f0300ec
+			public const int MultiEventListView = 2130903276;
+			
+			// aapt resource value: 0x7f0300ed
+			public const int mvxsplashscreen = 2130903277;
+			
+			// aapt resource value: 0x7f0300ee
+			public const int MyOfficeView = 2130903278;
+			
+			// aapt resource value: 0x7f0300ef
+			public const int MyProfileView = 2130903279;
+			
+			// aapt resource value: 0x7f0300f0
+			public const int navigation_drawer_footer = 2130903280;
+			
+			// aapt resource value: 0x7f0300f1
+			public const int navigation_drawer_header = 2130903281;
+			
+			// aapt resource value: 0x7f0300f2
+			public const int navigation_drawer_layout = 2130903282;
+			
+			// aapt resource value: 0x7f0300f3
+			public const int newtimetablecontainerview = 2130903283;
+			
+			// aapt resource value: 0x7f0300f4
+			public const int notification_custom_toast_form = 2130903284;
+			
+			// aapt resource value: 0x7f0300f5
+			public const int open_link = 2130903285;
+			
+			// aapt resource value: 0x7f0300f6
+			public const int OpenConferenceView = 2130903286;
+			
+			// aapt resource value: 0x7f0300f7
+			public const int rate_dialog_form = 2130903287;
+			
+			// aapt resource value: 0x7f0300f8
+			public const int RecyclerConferenceItemView = 2130903288;
+			
+			// aapt resource value: 0x7f0300f9
+			public const int RecyclerSectionItemView = 2130903289;
+			
+			// aapt resource value: 0x7f0300fa
+			public const int ReportView = 2130903290;
+			
+			// aapt resource value: 0x7f0300fb
+			public const int scan_pin = 2130903291;
+			
+			// aapt resource value: 0x7f0300fc
+			public const int section_item = 2130903292;
+			
+			// aapt resource value: 0x7f0300fd
+			public const int segmented_view = 2130903293;
+			
+			// aapt resource value: 0x7f0300fe
+			public const int SendContactsView = 2130903294;
+			
+			// aapt resource value: 0x7f0300ff
+			public const int ShareContactsView = 2130903295;
+			
+			// aapt resource value: 0x7f030100
+			public const int SignUpView = 2130903296;
+			
+			// aapt resource value: 0x7f030101
+			public const int timetable_item_advertisement = 2130903297;
+			
+			// aapt resource value: 0x7f030102
+			public const int timetable_item_common = 2130903298;
+			
+			// aapt resource value: 0x7f030103
+			public const int timetable_item_day = 2130903299;
+			
+			// aapt resource value: 0x7f030104
+			public const int timetable_item_filler = 2130903300;
+			
+			// aapt resource value: 0x7f030105
+			public const int timetable_item_report = 2130903301;
+			
+			// aapt resource value: 0x7f030106
+			public const int timetable_item_track = 2130903302;
+			
+			// aapt resource value: 0x7f030107
+			public const int timetable_item_track_title = 2130903303;
+			
+			// aapt resource value: 0x7f030108
+			public const int toast_layout = 2130903304;
+			
+			// aapt resource value: 0x7f030109
+			public const int v_today_list_item = 2130903305;
+			
+			// aapt resource value: 0x7f03010a
+			public const int v_today_list_item_common_event = 2130903306;
+			
+			// aapt resource value: 0x7f03010b
+			public const int view_about_description = 2130903307;
+			
+			// aapt resource value: 0x7f03010c
+			public const int view_chat_welcome = 2130903308;
+			
+			// aapt resource value: 0x7f03010d
+			public const int view_choose_language = 2130903309;
+			
+			// aapt resource value: 0x7f03010e
+			public const int view_chooselanguage = 2130903310;
+			
+			// aapt resource value: 0x7f03010f
+			public const int view_contacts_meeting_status = 2130903311;
+			
+			// aapt resource value: 0x7f030110
+			public const int view_debug = 2130903312;
+			
+			// aapt resource value: 0x7f030111
+			public const int view_documentlist = 2130903313;
+			
+			// aapt resource value: 0x7f030112
+			public const int view_gallery_image = 2130903314;
+			
+			// aapt resource value: 0x7f030113
+			public const int view_language_button = 2130903315;
+			
+			// aapt resource value: 0x7f030114
+			public const int view_map = 2130903316;
+			
+			// aapt resource value: 0x7f030115
+			public const int view_map_info = 2130903317;
+			
+			// aapt resource value: 0x7f030116
+			public const int view_map_marker_icon = 2130903318;
+			
+			// aapt resource value: 0x7f030117
+			public const int view_my_office_tab = 2130903319;
+			
+			// aapt resource value: 0x7f030118
+			public const int view_pager_list = 2130903320;
+			
+			// aapt resource value: 0x7f030119
+			public const int view_pager_timetable = 2130903321;
+			
+			// aapt resource value: 0x7f03011a
+			public const int view_personal_info = 2130903322;
+			
+			// aapt resource value: 0x7f03011b
+			public const int view_question_list = 2130903323;
+			
+			// aapt resource value: 0x7f03011c
+			public const int view_subview_login = 2130903324;
+			
+			// aapt resource value: 0x7f03011d
+			public const int view_telmeria = 2130903325;
+			
+			// aapt resource value: 0x7f03011e
+			public const int web_start = 2130903326;
+			
+			// aapt resource value: 0x7f03011f
+			public const int item_a_chat_contact = 2130903327;
+			
+			// aapt resource value: 0x7f030120
+			public const int item_a_contact_session = 2130903328;
+			
+			// aapt resource value: 0x7f030121
+			public const int item_a_report_attachment = 2130903329;
+			
+			// aapt resource value: 0x7f030122
+			public const int item_a_report_speaker = 2130903330;
+			
+			// aapt resource value: 0x7f030123
+			public const int item_a_tweet = 2130903331;
+			
+			// aapt resource value: 0x7f030124
+			public const int item_b_document = 2130903332;
+			
+			// aapt resource value: 0x7f030125
+			public const int item_b_language = 2130903333;
+			
+			// aapt resource value: 0x7f030126
+			public const int item_b_location = 2130903334;
+			
+			// aapt resource value: 0x7f030127
+			public const int item_b_question = 2130903335;
+			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -1212,6 +1488,9 @@ namespace Events.Android {
 			// aapt resource value: 0x7f0c0043
 			public const int wallet_buy_button_place_holder = 2131492931;
 			
+			// aapt resource value: 0x7f0c00bd
+			public const int app_name = 2131493053;
+			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -1242,6 +1521,12 @@ namespace Events.Android {
 			
 			// aapt resource value: 0x7f0f0006
 			public const int Menu_conferencesList = 2131689478;
+			
+			// aapt resource value: 0x7f0f0007
+			public const int conferences = 2131689479;
+			
+			// aapt resource value: 0x7f0f0008
+			public const int MultiEventListMenu = 2131689480;
 			
 			static Menu() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

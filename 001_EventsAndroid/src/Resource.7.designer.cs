@@ -7,6 +7,51 @@ namespace Events.Android {
     public partial class Resource {
         public partial class Style {
             
+            // aapt resource value: 0x7f070183
+            public const int Widget_SlidingTabLayout = 2131165571;
+            
+            // aapt resource value: 0x7f070184
+            public const int App_Font_Regular = 2131165572;
+            
+            // aapt resource value: 0x7f070185
+            public const int CustomFontDefaultStyle = 2131165573;
+            
+            // aapt resource value: 0x7f070186
+            public const int InnerDialog = 2131165574;
+            
+            // aapt resource value: 0x7f070187
+            public const int TextAppearance_TabPageIndicator = 2131165575;
+            
+            // aapt resource value: 0x7f070188
+            public const int Theme_Bravodor = 2131165576;
+            
+            // aapt resource value: 0x7f070189
+            public const int Theme_Bravodor_Conference = 2131165577;
+            
+            // aapt resource value: 0x7f07018a
+            public const int Theme_Bravodor_ConferencesList = 2131165578;
+            
+            // aapt resource value: 0x7f07018b
+            public const int Theme_Bravodor_FullScreen = 2131165579;
+            
+            // aapt resource value: 0x7f07018c
+            public const int Theme_PageIndicatorDefaults = 2131165580;
+            
+            // aapt resource value: 0x7f07018d
+            public const int Theme_Translucent_Black_80pc = 2131165581;
+            
+            // aapt resource value: 0x7f07018e
+            public const int ToastTheme = 2131165582;
+            
+            // aapt resource value: 0x7f07018f
+            public const int Widget = 2131165583;
+            
+            // aapt resource value: 0x7f070190
+            public const int Widget_IconPageIndicator = 2131165584;
+            
+            // aapt resource value: 0x7f070191
+            public const int Widget_TabPageIndicator = 2131165585;
+            
             static Style() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
             }

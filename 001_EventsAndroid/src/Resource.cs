@@ -7,6 +7,228 @@ namespace Events.Android
 		public partial class Styleable
 		{
 			
+			public static int[] ActionBar;
+			
+			public static int[] ActionBarLayout;
+			
+			public static int[] ActionMenuItemView;
+			
+			public static int[] ActionMode;
+			
+			public static int[] ActivityChooserView;
+			
+			public static int[] AdsAttrs;
+			
+			public static int[] AdvertisementLayout;
+			public const int AdvertisementLayout_elementsSpacing = 0;
+			
+			public static int[] AlertDialog;
+			
+			public static int[] AppBarLayout;
+			
+			public static int[] AppBarLayout_LayoutParams;
+			
+			public static int[] AppCompatImageView;
+			
+			public static int[] AppCompatTextView;
+			
+			public static int[] AppCompatTheme;
+			
+			public static int[] BottomSheetBehavior_Params;
+			
+			public static int[] BoundedFrameLayout;
+			
+			public static int[] ButtonBarLayout;
+			
+			public static int[] CardView;
+			
+			public static int[] CirclePageIndicator;
+			public const int CirclePageIndicator_android_orientation = 0;
+			public const int CirclePageIndicator_android_background = 1;
+			public const int CirclePageIndicator_centered = 2;
+			public const int CirclePageIndicator_strokeWidth = 3;
+			public const int CirclePageIndicator_fillColor = 4;
+			public const int CirclePageIndicator_pageColor = 5;
+			public const int CirclePageIndicator_radius = 6;
+			public const int CirclePageIndicator_snap = 7;
+			public const int CirclePageIndicator_strokeColor = 8;
+			
+			public static int[] CollapsingAppBarLayout_LayoutParams;
+			
+			public static int[] CollapsingToolbarLayout;
+			
+			public static int[] CompoundButton;
+			
+			public static int[] CoordinatorLayout;
+			
+			public static int[] CoordinatorLayout_LayoutParams;
+			
+			public static int[] CroppedMvxImageView;
+			
+			public static int[] CustomFont;
+			public const int CustomFont_typeface = 0;
+			
+			public static int[] DesignTheme;
+			
+			public static int[] DrawerArrowToggle;
+			
+			public static int[] EqualSizeLayout_Layout;
+			public const int EqualSizeLayout_Layout_layout_equalHeightTo = 0;
+			public const int EqualSizeLayout_Layout_layout_equalWidthTo = 1;
+			
+			public static int[] FloatingActionButton;
+			
+			public static int[] ForegroundLinearLayout;
+			
+			public static int[] TelmeriaTheme_Activity;
+			
+			public static int[] IconText;
+			
+			public static int[] LinePageIndicator;
+			public const int LinePageIndicator_android_background = 0;
+			public const int LinePageIndicator_centered = 1;
+			public const int LinePageIndicator_selectedColor = 2;
+			public const int LinePageIndicator_strokeWidth = 3;
+			public const int LinePageIndicator_unselectedColor = 4;
+			public const int LinePageIndicator_lineWidth = 5;
+			public const int LinePageIndicator_gapWidth = 6;
+			
+			public static int[] LinearLayoutCompat;
+			
+			public static int[] LinearLayoutCompat_Layout;
+			
+			public static int[] ListPopupWindow;
+			
+			public static int[] LoadingImageView;
+			
+			public static int[] MapAttrs;
+			
+			public static int[] MediaRouteButton;
+			
+			public static int[] MenuGroup;
+			
+			public static int[] MenuItem;
+			
+			public static int[] MenuView;
+			
+			public static int[] MvxBinding;
+			public const int MvxBinding_MvxBind = 0;
+			public const int MvxBinding_MvxLang = 1;
+			
+			public static int[] MvxControl;
+			public const int MvxControl_MvxTemplate = 0;
+			
+			public static int[] MvxExpandableListView;
+			public const int MvxExpandableListView_MvxGroupItemTemplate = 0;
+			
+			public static int[] MvxImageView;
+			public const int MvxImageView_MvxSource = 0;
+			
+			public static int[] MvxListView;
+			public const int MvxListView_MvxItemTemplate = 0;
+			public const int MvxListView_MvxDropDownItemTemplate = 1;
+			
+			public static int[] MvxRecyclerView;
+			public const int MvxRecyclerView_MvxTemplateSelector = 0;
+			
+			public static int[] NavigationHeader;
+			public const int NavigationHeader_actionIcon = 0;
+			public const int NavigationHeader_actionType = 1;
+			public const int NavigationHeader_additionalType = 2;
+			
+			public static int[] NavigationView;
+			
+			public static int[] PathResolvingImageView;
+			
+			public static int[] PercentLayout_Layout;
+			
+			public static int[] PopupWindow;
+			
+			public static int[] PopupWindowBackgroundState;
+			
+			public static int[] RecyclerView;
+			public const int RecyclerView_android_orientation = 0;
+			public const int RecyclerView_layoutManager = 1;
+			public const int RecyclerView_spanCount = 2;
+			public const int RecyclerView_reverseLayout = 3;
+			public const int RecyclerView_stackFromEnd = 4;
+			
+			public static int[] ReportItemSpeakerListView;
+			
+			public static int[] ScrimInsetsFrameLayout;
+			
+			public static int[] ScrollingViewBehavior_Params;
+			
+			public static int[] SearchView;
+			
+			public static int[] SlidingTabLayout;
+			
+			public static int[] SnackbarLayout;
+			
+			public static int[] SnappingHorizontalScrollView;
+			
+			public static int[] Spinner;
+			
+			public static int[] SwitchCompat;
+			
+			public static int[] TabItem;
+			
+			public static int[] TabLayout;
+			
+			public static int[] TextAppearance;
+			
+			public static int[] TextInputLayout;
+			
+			public static int[] Theme_TelmeriaCompat;
+			
+			public static int[] TitlePageIndicator;
+			public const int TitlePageIndicator_android_textSize = 0;
+			public const int TitlePageIndicator_android_textColor = 1;
+			public const int TitlePageIndicator_android_background = 2;
+			public const int TitlePageIndicator_selectedColor = 3;
+			public const int TitlePageIndicator_clipPadding = 4;
+			public const int TitlePageIndicator_footerColor = 5;
+			public const int TitlePageIndicator_footerLineHeight = 6;
+			public const int TitlePageIndicator_footerIndicatorStyle = 7;
+			public const int TitlePageIndicator_footerIndicatorHeight = 8;
+			public const int TitlePageIndicator_footerIndicatorUnderlinePadding = 9;
+			public const int TitlePageIndicator_footerPadding = 10;
+			public const int TitlePageIndicator_linePosition = 11;
+			public const int TitlePageIndicator_selectedBold = 12;
+			public const int TitlePageIndicator_titlePadding = 13;
+			public const int TitlePageIndicator_topPadding = 14;
+			
+			public static int[] Toolbar;
+			
+			public static int[] UnderlinePageIndicator;
+			public const int UnderlinePageIndicator_android_background = 0;
+			public const int UnderlinePageIndicator_selectedColor = 1;
+			public const int UnderlinePageIndicator_fades = 2;
+			public const int UnderlinePageIndicator_fadeDelay = 3;
+			public const int UnderlinePageIndicator_fadeLength = 4;
+			
+			public static int[] View;
+			
+			public static int[] ViewBackgroundHelper;
+			
+			public static int[] ViewPagerIndicator;
+			public const int ViewPagerIndicator_vpiCirclePageIndicatorStyle = 0;
+			public const int ViewPagerIndicator_vpiIconPageIndicatorStyle = 1;
+			public const int ViewPagerIndicator_vpiLinePageIndicatorStyle = 2;
+			public const int ViewPagerIndicator_vpiTitlePageIndicatorStyle = 3;
+			public const int ViewPagerIndicator_vpiTabPageIndicatorStyle = 4;
+			public const int ViewPagerIndicator_vpiUnderlinePageIndicatorStyle = 5;
+			
+			public static int[] ViewStubCompat;
+			
+			public static int[] WalletFragmentOptions;
+			
+			public static int[] WalletFragmentStyle;
+			
+			public static int[] WelcomeView;
+			public const int WelcomeView_image = 0;
+			public const int WelcomeView_title = 1;
+			
 			/// <summary>
 			/// Fills every styleable attribute table once, before the first access to any Styleable
 			/// member, and ends by handing the ids to the runtime for adjustment.

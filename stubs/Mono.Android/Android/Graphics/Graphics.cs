@@ -9,14 +9,14 @@ namespace Android.Graphics
 
 	public struct Color
 	{
-		readonly int argb;
+		int argb;
 		public Color (int argb) { this.argb = argb; }
 		public Color (int r, int g, int b) : this (255, r, g, b) { }
 		public Color (int a, int r, int g, int b) { argb = (a & 255) << 24 | (r & 255) << 16 | (g & 255) << 8 | (b & 255); }
-		public byte A => (byte) (argb >> 24);
-		public byte R => (byte) (argb >> 16);
-		public byte G => (byte) (argb >> 8);
-		public byte B => (byte) argb;
+		public byte A { get => (byte) (argb >> 24); set => argb = (argb & 0x00FFFFFF) | value << 24; }
+		public byte R { get => (byte) (argb >> 16); set => argb = (int) ((uint) argb & 0xFF00FFFF) | value << 16; }
+		public byte G { get => (byte) (argb >> 8); set => argb = (int) ((uint) argb & 0xFFFF00FF) | value << 8; }
+		public byte B { get => (byte) argb; set => argb = (int) ((uint) argb & 0xFFFFFF00) | value; }
 		public int ToArgb () => argb;
 		public static Color Argb (int a, int r, int g, int b) => new Color (a, r, g, b);
 		public static Color Rgb (int r, int g, int b) => new Color (r, g, b);
@@ -34,6 +34,26 @@ namespace Android.Graphics
 			return new Color (unchecked ((int) value));
 		}
 		public static implicit operator int (Color c) => c.argb;
+		public static void ColorToHSV (Color color, float [] hsv) => RGBToHSV (color.R, color.G, color.B, hsv);
+		public static void RGBToHSV (int red, int green, int blue, float [] hsv)
+		{
+			float r = red / 255f, g = green / 255f, b = blue / 255f;
+			float max = Math.Max (r, Math.Max (g, b)), min = Math.Min (r, Math.Min (g, b)), d = max - min;
+			float h = d == 0 ? 0 : max == r ? 60 * (((g - b) / d) % 6) : max == g ? 60 * ((b - r) / d + 2) : 60 * ((r - g) / d + 4);
+			hsv [0] = h < 0 ? h + 360 : h;
+			hsv [1] = max == 0 ? 0 : d / max;
+			hsv [2] = max;
+		}
+		public static Color HSVToColor (float [] hsv) => HSVToColor (255, hsv);
+		public static Color HSVToColor (int alpha, float [] hsv)
+		{
+			float h = ((hsv [0] % 360) + 360) % 360, s = Math.Max (0, Math.Min (1, hsv [1])), v = Math.Max (0, Math.Min (1, hsv [2]));
+			float c = v * s, x = c * (1 - Math.Abs ((h / 60) % 2 - 1)), m = v - c;
+			float r, g, b;
+			if (h < 60) { r = c; g = x; b = 0; } else if (h < 120) { r = x; g = c; b = 0; } else if (h < 180) { r = 0; g = c; b = x; }
+			else if (h < 240) { r = 0; g = x; b = c; } else if (h < 300) { r = x; g = 0; b = c; } else { r = c; g = 0; b = x; }
+			return new Color (alpha, (int) Math.Round ((r + m) * 255), (int) Math.Round ((g + m) * 255), (int) Math.Round ((b + m) * 255));
+		}
 		public static Color Transparent => new Color (0);
 		public static Color Black => new Color (unchecked ((int) 0xFF000000));
 		public static Color White => new Color (unchecked ((int) 0xFFFFFFFF));
@@ -67,6 +87,8 @@ namespace Android.Graphics
 		public static Typeface Create (string family, TypefaceStyle style) => new Typeface (family, style);
 		public static Typeface Create (Typeface family, TypefaceStyle style) => new Typeface (family?.Family, style);
 		public static Typeface DefaultFromStyle (TypefaceStyle style) => new Typeface ("sans-serif", style);
+		public static Typeface CreateFromAsset (Android.Content.Res.AssetManager mgr, string path) => new Typeface (path, TypefaceStyle.Normal);
+		public static Typeface CreateFromFile (string path) => new Typeface (path, TypefaceStyle.Normal);
 	}
 
 	[Register ("android/graphics/ColorFilter", DoNotGenerateAcw = true)]
@@ -74,24 +96,6 @@ namespace Android.Graphics
 	{
 		public ColorFilter () { }
 		protected ColorFilter (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
-	}
-
-	[Register ("android/graphics/Paint", DoNotGenerateAcw = true)]
-	public class Paint : Java.Lang.Object
-	{
-		public Paint () { }
-		protected Paint (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
-		public Color Color { get; set; }
-		public float TextSize { get; set; }
-		public Typeface Typeface { get; set; }
-		public bool UnderlineText { get; set; }
-	}
-
-	[Register ("android/graphics/Canvas", DoNotGenerateAcw = true)]
-	public class Canvas : Java.Lang.Object
-	{
-		public Canvas () { }
-		protected Canvas (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 }
 
@@ -101,7 +105,12 @@ namespace Android.Text
 	public class TextPaint : Android.Graphics.Paint
 	{
 		public TextPaint () { }
+		public TextPaint (Android.Graphics.PaintFlags flags) : base (flags) { }
+		public TextPaint (Android.Graphics.Paint p) : base (p) { }
+		protected TextPaint (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 		public int LinkColor { get; set; }
+		public int BgColor { get; set; }
+		public int BaselineShift { get; set; }
 		public int [] DrawableState { get; set; }
 	}
 }

@@ -46,6 +46,13 @@ namespace Android.Text
 
 	public interface INoCopySpan : IJavaObject { }
 
+	public static class IEditableExtensions
+	{
+		public static IEditable Append (this IEditable self, string text) => self.Append (new Java.Lang.String (text ?? string.Empty));
+		public static IEditable Replace (this IEditable self, int st, int en, string text) => self.Replace (st, en, new Java.Lang.String (text ?? string.Empty));
+		public static IEditable Insert (this IEditable self, int where, string text) => self.Replace (where, where, new Java.Lang.String (text ?? string.Empty));
+	}
+
 	/// <summary>A span as kept by the styled text.</summary>
 	public sealed class SpanRange
 	{
@@ -199,13 +206,86 @@ namespace Android.Text
 		public static bool IsEmpty (string s) => string.IsNullOrEmpty (s);
 		public static bool IsEmpty (ICharSequence s) => s == null || s.Length () == 0;
 
+		/// <summary>Copies the spans of source between start and end (of the given class, or all) into
+		/// dest at destoff.</summary>
+		public static void CopySpansFrom (ISpanned source, int start, int end, Class kind, ISpannable dest, int destoff)
+		{
+			foreach (var span in source.GetSpans (start, end, kind)) {
+				var st = System.Math.Max (start, source.GetSpanStart (span));
+				var en = System.Math.Min (end, source.GetSpanEnd (span));
+				dest.SetSpan (span, st - start + destoff, en - start + destoff, source.GetSpanFlags (span));
+			}
+		}
+
 		public enum TruncateAt { Start, Middle, End, Marquee }
 	}
 
-	public class Layout : Java.Lang.Object
+	/// <summary>Text broken into lines: at new lines and, past the width, at the last space that fits
+	/// (glyphs are half the text size wide on average).</summary>
+	public abstract class Layout : Java.Lang.Object
 	{
-		protected Layout () { }
+		readonly List<int> lineStarts = new List<int> ();
+
+		protected Layout (ICharSequence text, TextPaint paint, int width, Alignment align, float spacingMult, float spacingAdd)
+		{
+			Text = text ?? new Java.Lang.String (string.Empty);
+			Paint = paint;
+			Width = width;
+			GetAlignment = align;
+			SpacingMultiplier = spacingMult;
+			SpacingAdd = spacingAdd;
+			BreakLines ();
+		}
 		protected Layout (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
+
+		public ICharSequence Text { get; }
+		public TextPaint Paint { get; }
+		public int Width { get; }
+		public Alignment GetAlignment { get; }
+		public float SpacingMultiplier { get; }
+		public float SpacingAdd { get; }
+
+		void BreakLines ()
+		{
+			var s = Text.ToString ();
+			var perLine = System.Math.Max (1, (int) (Width / System.Math.Max (0.001f, (Paint?.TextSize ?? 12f) * 0.5f)));
+			var start = 0;
+			lineStarts.Add (0);
+			while (start < s.Length) {
+				var newLine = s.IndexOf ('\n', start);
+				var paragraphEnd = newLine < 0 ? s.Length : newLine;
+				if (paragraphEnd - start <= perLine) {
+					if (newLine < 0)
+						break;
+					start = newLine + 1;
+					lineStarts.Add (start);
+					continue;
+				}
+				var cut = s.LastIndexOf (' ', start + perLine, perLine);
+				start = cut > start ? cut + 1 : start + perLine;
+				lineStarts.Add (start);
+			}
+		}
+
+		public int LineCount => lineStarts.Count;
+		int LineHeight => (int) System.Math.Round ((Paint ?? new TextPaint ()).GetFontMetricsInt (null) * SpacingMultiplier + SpacingAdd);
+		public int Height => LineCount * LineHeight;
+		public int GetLineTop (int line) => line * LineHeight;
+		public int GetLineBottom (int line) => (line + 1) * LineHeight;
+		public int GetLineStart (int line) => lineStarts [line];
+		public int GetLineEnd (int line) => line + 1 < lineStarts.Count ? lineStarts [line + 1] : Text.Length ();
+		public float GetLineWidth (int line) => (Paint ?? new TextPaint ()).MeasureText (Text.ToString (), GetLineStart (line), GetLineEnd (line));
+		public int GetLineForOffset (int offset)
+		{
+			var line = 0;
+			while (line + 1 < lineStarts.Count && lineStarts [line + 1] <= offset)
+				line++;
+			return line;
+		}
+		public int GetLineForVertical (int vertical) => System.Math.Max (0, System.Math.Min (LineCount - 1, vertical / System.Math.Max (1, LineHeight)));
+		public int GetOffsetForHorizontal (int line, float horiz)
+			=> System.Math.Min (GetLineEnd (line), GetLineStart (line) + (int) (horiz / System.Math.Max (0.001f, (Paint?.TextSize ?? 12f) * 0.5f)));
+		public virtual void Draw (Android.Graphics.Canvas canvas) { }
 
 		[Register ("android/text/Layout$Alignment", DoNotGenerateAcw = true)]
 		public sealed class Alignment : Java.Lang.Enum
@@ -218,5 +298,15 @@ namespace Android.Text
 			public static readonly Alignment AlignCenter = new Alignment ("ALIGN_CENTER");
 			public override string ToString () => name;
 		}
+	}
+
+	[Register ("android/text/StaticLayout", DoNotGenerateAcw = true)]
+	public class StaticLayout : Layout
+	{
+		public StaticLayout (ICharSequence source, TextPaint paint, int width, Alignment align, float spacingmult, float spacingadd, bool includepad)
+			: base (source, paint, width, align, spacingmult, spacingadd) { }
+		public StaticLayout (string source, TextPaint paint, int width, Alignment align, float spacingmult, float spacingadd, bool includepad)
+			: base (new Java.Lang.String (source ?? string.Empty), paint, width, align, spacingmult, spacingadd) { }
+		protected StaticLayout (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 }

@@ -68,6 +68,11 @@ namespace Android.Text.Style
 		protected ClickableSpan () { }
 		protected ClickableSpan (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 		public abstract void OnClick (Android.Views.View widget);
+		public override void UpdateDrawState (TextPaint ds)
+		{
+			ds.Color = new Color (ds.LinkColor);
+			ds.UnderlineText = true;
+		}
 	}
 
 	[Register ("android/text/style/URLSpan", DoNotGenerateAcw = true)]
@@ -96,5 +101,47 @@ namespace Android.Text.Style
 	{
 		public AlignmentSpanStandard (Layout.Alignment alignment) { Alignment = alignment; }
 		public Layout.Alignment Alignment { get; }
+	}
+
+	public enum SpanAlign { Bottom = 0, Baseline = 1 }
+
+	[Register ("android/text/style/ReplacementSpan", DoNotGenerateAcw = true)]
+	public abstract class ReplacementSpan : MetricAffectingSpan
+	{
+		protected ReplacementSpan () { }
+		protected ReplacementSpan (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
+		public abstract int GetSize (Paint paint, Java.Lang.ICharSequence text, int start, int end, Paint.FontMetricsInt fm);
+		public abstract void Draw (Canvas canvas, Java.Lang.ICharSequence text, int start, int end, float x, int top, int y, int bottom, Paint paint);
+	}
+
+	[Register ("android/text/style/DynamicDrawableSpan", DoNotGenerateAcw = true)]
+	public abstract class DynamicDrawableSpan : ReplacementSpan
+	{
+		protected DynamicDrawableSpan () { }
+		protected DynamicDrawableSpan (SpanAlign verticalAlignment) { VerticalAlignment = verticalAlignment; }
+		protected DynamicDrawableSpan (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
+		public SpanAlign VerticalAlignment { get; }
+		public abstract Android.Graphics.Drawables.Drawable Drawable { get; }
+		public override int GetSize (Paint paint, Java.Lang.ICharSequence text, int start, int end, Paint.FontMetricsInt fm)
+			=> Drawable?.Bounds.Width () ?? 0;
+		public override void Draw (Canvas canvas, Java.Lang.ICharSequence text, int start, int end, float x, int top, int y, int bottom, Paint paint) { }
+	}
+
+	/// <summary>An image in the text (its drawable is a blank placeholder; the resource it came from is kept).</summary>
+	[Register ("android/text/style/ImageSpan", DoNotGenerateAcw = true)]
+	public class ImageSpan : DynamicDrawableSpan
+	{
+		readonly Android.Graphics.Drawables.Drawable drawable;
+		public ImageSpan (Android.Graphics.Drawables.Drawable d) : this (d, SpanAlign.Bottom) { }
+		public ImageSpan (Android.Graphics.Drawables.Drawable d, SpanAlign verticalAlignment) : base (verticalAlignment) { drawable = d; }
+		public ImageSpan (Android.Graphics.Drawables.Drawable d, string source) : this (d) { Source = source; }
+		public ImageSpan (Android.Content.Context context, Bitmap b) : this (new Android.Graphics.Drawables.BitmapDrawable (b)) { }
+		public ImageSpan (Android.Content.Context context, int resourceId) : this (context, resourceId, SpanAlign.Bottom) { }
+		public ImageSpan (Android.Content.Context context, int resourceId, SpanAlign verticalAlignment)
+			: this (Android.Host.Inflation.GetDrawable (context, resourceId), verticalAlignment) { ResourceId = resourceId; }
+		protected ImageSpan (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
+		public override Android.Graphics.Drawables.Drawable Drawable => drawable;
+		public string Source { get; }
+		public int ResourceId { get; }
 	}
 }

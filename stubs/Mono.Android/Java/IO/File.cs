@@ -22,6 +22,26 @@ namespace Java.IO
 			if (System.IO.Directory.Exists (Path)) { System.IO.Directory.Delete (Path, true); return true; }
 			return false;
 		}
+		public string Parent => System.IO.Path.GetDirectoryName (Path);
+		public File ParentFile => Parent == null ? null : new File (Parent);
+		public bool IsDirectory => System.IO.Directory.Exists (Path);
+		public bool IsFile => System.IO.File.Exists (Path);
+		public long Length () => IsFile ? new System.IO.FileInfo (Path).Length : 0;
+		public string [] List () => IsDirectory ? Array.ConvertAll (System.IO.Directory.GetFileSystemEntries (Path), System.IO.Path.GetFileName) : null;
+		public File [] ListFiles () => IsDirectory ? Array.ConvertAll (System.IO.Directory.GetFileSystemEntries (Path), p => new File (p)) : null;
+		public bool Mkdir () { System.IO.Directory.CreateDirectory (Path); return true; }
+
+		/// <summary>Makes a new empty file prefix + random + suffix (".tmp" when null) in the folder (the temp folder when null).</summary>
+		public static File CreateTempFile (string prefix, string suffix, File directory)
+		{
+			var dir = directory?.Path ?? System.IO.Path.GetTempPath ();
+			System.IO.Directory.CreateDirectory (dir);
+			var path = System.IO.Path.Combine (dir, prefix + Guid.NewGuid ().ToString ("N").Substring (0, 10) + (suffix ?? ".tmp"));
+			System.IO.File.WriteAllBytes (path, new byte [0]);
+			return new File (path);
+		}
+		public static File CreateTempFile (string prefix, string suffix) => CreateTempFile (prefix, suffix, null);
+
 		public override string ToString () => Path;
 	}
 }

@@ -68,6 +68,11 @@ namespace Java.Lang
 		public static implicit operator Object (float value) => new Float (value);
 		public static implicit operator Object (double value) => new Double (value);
 		public static explicit operator string (Object value) => value?.ToString ();
+		public static explicit operator int (Object value) => ((Number) value).IntValue ();
+		public static explicit operator long (Object value) => ((Number) value).LongValue ();
+		public static explicit operator float (Object value) => ((Number) value).FloatValue ();
+		public static explicit operator double (Object value) => ((Number) value).DoubleValue ();
+		public static explicit operator bool (Object value) => ((Boolean) value).BooleanValue ();
 
 		public Class Class => new Class (JNIEnv.JavaClassName (GetType ()));
 

@@ -41,6 +41,71 @@ namespace Java.Lang
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator () => value.GetEnumerator ();
 		public override bool Equals (object obj) => obj is String s && s.value == value;
 		public override int GetHashCode () => value.GetHashCode ();
+
+		/// <summary>java.lang.String.format: %[index$][flags][width][.precision]conversion (s, d, f, x, c, b, %, n).</summary>
+		public static string Format (string format, params Object [] args) => Format (format, Array.ConvertAll (args ?? new Object [0], a => (object) a));
+
+		internal static string Format (string format, object [] args)
+		{
+			var rx = new System.Text.RegularExpressions.Regex (@"%(\d+\$)?([-#+ 0,(]*)(\d+)?(\.\d+)?([a-zA-Z%])");
+			int next = 0;
+			return rx.Replace (format, m => {
+				var conv = m.Groups [5].Value;
+				if (conv == "%")
+					return "%";
+				if (conv == "n")
+					return "\n";
+				var index = m.Groups [1].Success ? int.Parse (m.Groups [1].Value.TrimEnd ('$')) - 1 : next++;
+				var arg = index < args.Length ? args [index] : null;
+				var flags = m.Groups [2].Value;
+				var precision = m.Groups [4].Success ? int.Parse (m.Groups [4].Value.Substring (1)) : -1;
+				var inv = System.Globalization.CultureInfo.InvariantCulture;
+				string text;
+				switch (char.ToLowerInvariant (conv [0])) {
+				case 'd':
+					text = Convert.ToInt64 (Plain (arg), inv).ToString (flags.Contains (",") ? "#,0" : "0", inv);
+					break;
+				case 'f':
+					text = Convert.ToDouble (Plain (arg), inv).ToString ((flags.Contains (",") ? "#,0." : "0.") + new string ('0', precision < 0 ? 6 : precision), inv).TrimEnd ('.');
+					break;
+				case 'x':
+					text = Convert.ToInt64 (Plain (arg), inv).ToString ("x", inv);
+					break;
+				case 'c':
+					text = Convert.ToChar (Plain (arg), inv).ToString ();
+					break;
+				case 'b':
+					text = arg == null ? "false" : (Plain (arg) is bool b ? (b ? "true" : "false") : "true");
+					break;
+				default:
+					text = arg == null ? "null" : (Plain (arg) is bool sb ? (sb ? "true" : "false") : Convert.ToString (Plain (arg), inv));
+					if (precision >= 0 && text.Length > precision)
+						text = text.Substring (0, precision);
+					break;
+				}
+				if (flags.Contains ("+") && conv != "s" && !text.StartsWith ("-", StringComparison.Ordinal))
+					text = "+" + text;
+				if (m.Groups [3].Success) {
+					var width = int.Parse (m.Groups [3].Value);
+					text = flags.Contains ("-") ? text.PadRight (width) : flags.Contains ("0") ? text.PadLeft (width, '0') : text.PadLeft (width);
+				}
+				if (char.IsUpper (conv [0]))
+					text = text.ToUpperInvariant ();
+				return text;
+			});
+		}
+
+		static object Plain (object arg)
+		{
+			switch (arg) {
+			case Integer i: return i.IntValue ();
+			case Long l: return l.LongValue ();
+			case Number n: return n.DoubleValue ();
+			case Boolean b: return b.BooleanValue ();
+			case Object o: return o.ToString ();
+			default: return arg;
+			}
+		}
 	}
 
 	public abstract class Number : Object
@@ -205,6 +270,50 @@ namespace Java.Lang
 		public IllegalArgumentException (string message) : base (message) { }
 	}
 
+	[Register ("java/lang/NullPointerException", DoNotGenerateAcw = true)]
+	public class NullPointerException : RuntimeException
+	{
+		public NullPointerException () { }
+		public NullPointerException (string message) : base (message) { }
+	}
+
+	[Register ("java/lang/UnsupportedOperationException", DoNotGenerateAcw = true)]
+	public class UnsupportedOperationException : RuntimeException
+	{
+		public UnsupportedOperationException () { }
+		public UnsupportedOperationException (string message) : base (message) { }
+	}
+
+	[Register ("java/lang/ClassCastException", DoNotGenerateAcw = true)]
+	public class ClassCastException : RuntimeException
+	{
+		public ClassCastException () { }
+		public ClassCastException (string message) : base (message) { }
+	}
+
+	[Register ("java/lang/ClassLoader", DoNotGenerateAcw = true)]
+	public class ClassLoader : Object
+	{
+		internal static readonly ClassLoader SystemClassLoader = new ClassLoader ();
+		protected ClassLoader () { }
+		protected ClassLoader (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
+		public static ClassLoader GetSystemClassLoader () => SystemClassLoader;
+	}
+
+	/// <summary>The runtime: memory figures are this process's.</summary>
+	[Register ("java/lang/Runtime", DoNotGenerateAcw = true)]
+	public class Runtime : Object
+	{
+		static readonly Runtime runtime = new Runtime ();
+		Runtime () { }
+		public static Runtime GetRuntime () => runtime;
+		public long MaxMemory () => GC.GetGCMemoryInfo ().TotalAvailableMemoryBytes;
+		public long TotalMemory () => GC.GetGCMemoryInfo ().HeapSizeBytes;
+		public long FreeMemory () => Math.Max (0, TotalMemory () - GC.GetTotalMemory (false));
+		public int AvailableProcessors () => Environment.ProcessorCount;
+		public void Gc () => GC.Collect ();
+	}
+
 	[Register ("java/lang/StringBuilder", DoNotGenerateAcw = true)]
 	public sealed class StringBuilder : Object, ICharSequence
 	{
@@ -245,7 +354,8 @@ namespace Java.Lang
 			}
 		}
 
-		public static long CurrentTimeMillis () => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds ();
+		public static long CurrentTimeMillis () => (long) (Android.Host.Device.Now - DateTime.UnixEpoch).TotalMilliseconds;
+		public static long NanoTime () => Android.OS.SystemClock.ElapsedRealtimeNanos ();
 		public static void Gc () => GC.Collect ();
 	}
 }
