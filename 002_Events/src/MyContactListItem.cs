@@ -133,7 +133,11 @@ namespace Events
 			/// Numeric values are stored in UserContactInfoRecord.Type, so renumbering breaks saved
 			/// records and the literal 2 used when loading.
 			/// </summary>
-			Phone = 0, Email = 1, Unknown = 2
+			Phone = 0, Email = 1, Unknown = 2,
+			/// <summary>
+			/// The Android screen's name for Unknown, an entry the user adds.
+			/// </summary>
+			UserSelection = Unknown
 		}
 	}
 }

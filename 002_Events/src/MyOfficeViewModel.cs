@@ -73,6 +73,11 @@ namespace Events
         {
             Profile = 0,
             PersonalInfo,
+            /// <summary>
+            /// A tab that scans others' codes; the profile tab shows the user's own code (QrCode).
+            /// </summary>
+            Scanner,
+            QrCode = Profile,
         }
 
         public override void Start()

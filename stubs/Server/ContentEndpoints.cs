@@ -103,7 +103,11 @@ namespace BackendStandIn
         {
             try
             {
-                return TimeZoneInfo.FindSystemTimeZoneById(conference.TimeZone);
+                var zone = TimeZoneInfo.FindSystemTimeZoneById(conference.TimeZone);
+                // With its rule in force only: the system's own list of rules does not read back through FromSerializedString.
+                var rule = zone.GetAdjustmentRules().LastOrDefault(r => r.DateEnd == DateTime.MaxValue.Date);
+                return TimeZoneInfo.CreateCustomTimeZone(zone.Id, zone.BaseUtcOffset, zone.DisplayName, zone.StandardName, zone.DaylightName, rule == null ? null
+                    : new[] { TimeZoneInfo.AdjustmentRule.CreateAdjustmentRule(DateTime.MinValue.Date, DateTime.MaxValue.Date, rule.DaylightDelta, rule.DaylightTransitionStart, rule.DaylightTransitionEnd) });
             }
             catch (Exception e) when (e is TimeZoneNotFoundException || e is InvalidTimeZoneException || e is ArgumentNullException)
             {

@@ -21,7 +21,11 @@ namespace Events.Analytics
         public enum SideBarOpenType
         {
             Swiped = 0,
-            Tapped = 1
+            Tapped = 1,
+            /// <summary>
+            /// No open type recorded; reported as Swiped.
+            /// </summary>
+            None = 2
         }
 
         public static class Utils

@@ -12,5 +12,9 @@ namespace Events.AppSettings
         AuthorizedAccess,
         Branded,
         Feedback,
+        /// <summary>
+        /// The Android app's name for Branded, the app of one conference.
+        /// </summary>
+        Conference = Branded,
     }
 }

@@ -6,6 +6,12 @@ namespace Events.PlatformBridge
     {
         Info = 0,
         Warning = 1,
-        Confirmation = 2
+        Confirmation = 2,
+
+        /// <summary>
+        /// The names the Android toasts use for the same kinds.
+        /// </summary>
+        Error = Warning,
+        Success = Confirmation
     }
 }

@@ -7,6 +7,14 @@ namespace Events.Presentation
     {
         Info,
         Warning,
-        Confirmation
+        Confirmation,
+
+        /// <summary>
+        /// The names the Android toasts use for the same kinds.
+        /// </summary>
+        Routine = Info,
+        Fail = Warning,
+        Success = Confirmation,
+        Short = Confirmation
     }
 }

@@ -28,6 +28,14 @@ namespace Events.Services
         /// <summary>
         /// Trace/verbose message
         /// </summary>
-        Verbose = 1
+        Verbose = 1,
+        /// <summary>
+        /// The Android app's name for Verbose.
+        /// </summary>
+        VerboseDebugging = Verbose,
+        /// <summary>
+        /// Output added for a debugging session only; logged when everything is.
+        /// </summary>
+        TemporaryDebugging = 0
     }
 }

@@ -8,6 +8,13 @@ namespace Events.ViewModels
         Incoming,
         Outcoming,
         ServiceNotification,
-        ServiceWarning
+        ServiceWarning,
+
+        /// <summary>
+        /// The names the Android chat screen uses for the same kinds.
+        /// </summary>
+        Sent = Outcoming,
+        ServiceInformation = ServiceNotification,
+        ServerErrorReceived = ServiceWarning
     }
 }

@@ -50,6 +50,14 @@ namespace Events.ViewModels
             get { return Mvx.Resolve<IConferenceManager>().CurrentConference.Settings.ConferenceColor; }
         }
 
+		/// <summary>
+		/// The view runs it with true when the map comes to the front and with false when it leaves.
+		/// </summary>
+		public IMvxCommand TrackCommand
+		{
+			get { return new MvxCommand<bool>(track => { if (track) StartTracking(); else FinishTracking(); }); }
+		}
+
 		#endregion
 
 		#region BaseViewModel overrides

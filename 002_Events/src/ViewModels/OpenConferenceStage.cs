@@ -5,7 +5,6 @@ namespace Events.ViewModels {
     public enum OpenConferenceStage {
         Idle,
         Scanning,
-        Opening,
         /// <summary>
         /// The finer stages the start screens show: no work, camera, reading a PIN, asking the
         /// server for access, downloading.
@@ -15,5 +14,15 @@ namespace Events.ViewModels {
         ParsingPin,
         ConferencingAccess,
         DownloadingConference,
+
+        /// <summary>
+        /// The names the Android screens use for the same stages.
+        /// </summary>
+        Waiting = None,
+        Opening = ConferencingAccess,
+        OpeningCamera = OpenScanner,
+        Camera = OpenScanner,
+        LoadingConference = ParsingPin,
+        Processing = ParsingPin,
     }
 }

@@ -20,6 +20,15 @@ namespace Events.ViewModels
 
         DayHeader = 5,
         
-        Advertisement = 6
+        Advertisement = 6,
+
+        /// <summary>
+        /// The names the Android timetable uses for the same types.
+        /// </summary>
+        Report = SessionEvent,
+        Regular = CommonEvent,
+        Filler = FillerEvent,
+        TrackTitle = TrackHeader,
+        Day = DayHeader
     }
 }

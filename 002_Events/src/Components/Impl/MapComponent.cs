@@ -28,7 +28,13 @@ namespace Events.Components.Impl
 			Roadmap,
 
             [XmlEnum("satellite")]
-            Satellite
+            Satellite,
+
+            /// <summary>
+            /// The Android map's name for Roadmap.
+            /// </summary>
+            [XmlEnum("normal")]
+            Normal = Roadmap
 		}
 
 		#endregion

@@ -5,6 +5,7 @@ namespace Events.Domain.Entities
     /// </summary>
     public enum ConferenceRegistrationStatus
     {
-        Disabled = 0
+        Disabled = 0,
+        Enabled = 1
     }
 }

@@ -17,6 +17,7 @@ namespace Events.Services.Alert
             Negative = -1,
             Cancel = 0,
             Positive = 1,
+            PositiveButton = Positive,
         }
 
         /// <summary>

@@ -6,6 +6,16 @@ namespace Events.Services.Localization
 	public enum CultureInfoType
 	{
         Application = 0,
-        System = 1
+        System = 1,
+
+        /// <summary>
+        /// The names the Android app uses: the app's texts, screens and data follow the
+        /// application culture, server requests the system one.
+        /// </summary>
+        Database = Application,
+        Ui = Application,
+        UI = Application,
+        Messages = Application,
+        Api = System
 	}
 }

@@ -12,5 +12,9 @@ namespace Events.Services.Login
         Facebook = 4,
         JavascriptSDK = 5,
         Twitter = 6,
+        /// <summary>
+        /// The name the Android JavaScript SDK bridge uses for JavascriptSDK.
+        /// </summary>
+        Stub = JavascriptSDK,
     }
 }

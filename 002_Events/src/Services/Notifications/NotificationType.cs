@@ -6,6 +6,13 @@ namespace Events.Services.Notifications
     public enum NotificationType
     {
         Conference,
-        Report
+        Report,
+
+        /// <summary>
+        /// The names the Android notifications use: a favourite session's reminder, a scheduled
+        /// conference notice.
+        /// </summary>
+        Favorite = Report,
+        Scheduled = Conference
     }
 }

@@ -11,6 +11,7 @@ namespace Events.Services.iBeacons
         Unknown = 0,
         Unsupported = 1,
         PowerOn = 2,
-        PowerOff = 3
+        PowerOff = 3,
+        On = PowerOn
     }
 }

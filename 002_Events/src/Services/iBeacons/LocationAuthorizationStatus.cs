@@ -25,6 +25,10 @@ namespace Events.Services.iBeacons
         /// <summary>
         /// Application always has access to location. iBeacon device will show correct notification in any case. 
         /// </summary>
-        AllowedAlways = 3
+        AllowedAlways = 3,
+        /// <summary>
+        /// The Android app's name for AllowedAlways (Android has no foreground-only grant).
+        /// </summary>
+        Authorized = AllowedAlways
     }
 }

@@ -22,6 +22,11 @@ namespace Events.ValuesConversion.Mvx
 			return new MvxValueConverterChain<TFrom, TNewTo>(new ConverterMerge<TFrom, TTo, TNewTo>(_origin, nextConverter));
 		}
 
+		public MvxValueConverterChain<TFrom, TNewTo> Then<TNewTo>(SimpleConvert<TTo, TNewTo> next)
+		{
+			return Then(new SimpleValueConverter<TTo, TNewTo>(next));
+		}
+
 		protected override TTo Convert(TFrom value, Type targetType, object parameter, CultureInfo culture)
 		{
 			// Only the forward direction is delegated. ConvertBack is not overridden here.

@@ -111,10 +111,12 @@ namespace Events.Services.Update.Behavior
                         var zipResponse = await restClient.MakeStreamRequestAsync(request).ConfigureAwait(false);
                         if (zipResponse.StatusCode == System.Net.HttpStatusCode.OK)
                         {
+                            // The archive is stored beside its folder, where it is read from below.
+                            fileStore.WriteFile(zipPath + ".zip", zipResponse.Stream);
                             var handled = new System.Collections.Generic.List<string>();
                             // Entries are written under zipPath; each path is written once even if
                             // the archive lists it repeatedly.
-                            resourceLoader.FillArchiveResourceAndDo(zipPath, zipPath, ".", (path, stream) =>
+                            resourceLoader.FillArchiveResourceAndDo(zipPath + ".zip", zipPath, ".", (path, stream) =>
                             {
                                 // Entries that could land outside zipPath are dropped rather than
                                 // written.
