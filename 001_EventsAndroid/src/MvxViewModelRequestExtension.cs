@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using Cirrious.MvvmCross.Parse.StringDictionary;
-using Cirrious.CrossCore.Exceptions;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.Core.Parse.StringDictionary;
+using MvvmCross.Platform.Exceptions;
+using MvvmCross.Core.ViewModels;
 using Events.ViewModels;
 
 namespace Events.Android

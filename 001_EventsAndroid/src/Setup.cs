@@ -25,6 +25,7 @@ using Events.Android.Services.PushNotifications;
 using Events.Android.Utils;
 using Events.Android.Views;
 using Events.AppSettings;
+using Events.AppSettings.Configuration;
 using Events.Data.DTO;
 using Events.Logging;
 using Events.Net.Reachability;
@@ -39,7 +40,6 @@ using Events.Services.Localization;
 using Events.Services.MobileServiceSync;
 using Events.Services.Notifications;
 using Events.Services.Schedule;
-using Events.Services.Unread;
 using Events.Time;
 using Events.Utils;
 using Events.Utils.Threading;
@@ -123,7 +123,7 @@ namespace Events.Android
 			// The logger's level comes from the bundled settings, so those settings must already
 			// be loaded at this point. One instance serves as both Logger and ILogWriter.
 			var log = new DroidLog(Mvx.Resolve<IAppSettings>().LoggerLevel);
-			Mvx.RegisterSingleton<Logger>(log);
+			Mvx.RegisterSingleton<Events.Services.Logger>(log);
 			Mvx.RegisterSingleton<ILogWriter>(log);
 
 			INotificationSettingsManager notificationSettingsManager;
@@ -211,7 +211,7 @@ namespace Events.Android
 				// second copy of this alert from being scheduled alongside one raised elsewhere
 				// under the same identifier.
 				var incorrectTimeAlert = new DialogAlert.Builder(Strings.Alert_IncorrectTimeTitle, Strings.Alert_IncorrectTimeMessage)
-					.WithUniquenessIdentifier($"{nameof(DateChangedBroadcastReceiver)}#{nameof(Constants.IncorrectTimeAlertId)}")
+					.WithUniquenessIdentifier($"{nameof(DateChangedBroadcastReceiver)}#{nameof(DateChangedBroadcastReceiver.IncorrectTimeAlertId)}")
 					.WithPositive(Strings.Common_OK)
 					.Build();
 

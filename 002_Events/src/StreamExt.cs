@@ -22,6 +22,17 @@ namespace Events
         }
 
         /// <summary>
+        /// Reads the stream from its current position to its end as UTF-8 text.
+        /// </summary>
+        public static string AsString(this Stream src)
+        {
+            using (var reader = new StreamReader(src, System.Text.Encoding.UTF8, true, 4096, true))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        /// <summary>
         /// Reads the stream block by block; each block holds what one read returned, at most
         /// blockSize bytes.
         /// </summary>

@@ -1,4 +1,5 @@
 using Microsoft.WindowsAzure.MobileServices;
+using Microsoft.WindowsAzure.Mobile.Ext;
 using Events.Services.ServerConfig;
 using Events.AppSettings;
 

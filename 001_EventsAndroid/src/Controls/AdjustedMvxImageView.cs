@@ -32,8 +32,8 @@ namespace Events.Android.Controls
 
 		protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
 		{
-			var parentWidth = new Graphics.MeasureSpecStruct(widthMeasureSpec);
-			var parentHeight = new Graphics.MeasureSpecStruct(heightMeasureSpec);
+			var parentWidth = new Misc.Graphics.MeasureSpecStruct(widthMeasureSpec);
+			var parentHeight = new Misc.Graphics.MeasureSpecStruct(heightMeasureSpec);
 			Drawable drawable = Drawable;
 
 			// Non-positive intrinsic sizes give no usable ratio and would divide by zero, so they

@@ -9,7 +9,7 @@ using MvvmCross.Core.ViewModels;
 using Events.Android.Utils;
 using Events.Utils;
 
-using Cheeseknife;
+using Com.Lilarcor.Cheeseknife;
 
 using Binding = MvvmCross.Binding.BindingContext;
 using InputMethods = Android.Views.InputMethods;

@@ -1,7 +1,6 @@
 using Android.Content;
 using Android.Util;
 using Android.Widget;
-using Events.Android.Binding;
 using MvvmCross.Binding.Attributes;
 using MvvmCross.Binding.BindingContext;
 using Android.Graphics;

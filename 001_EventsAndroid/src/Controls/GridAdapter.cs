@@ -9,7 +9,7 @@ using Android.Support.V7.Widget;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using Cheeseknife;
+using Com.Lilarcor.Cheeseknife;
 using Events.Domain.Entities;
 using Events.Models.Schedule;
 using Events.Services.Schedule;

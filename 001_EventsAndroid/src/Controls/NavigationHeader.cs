@@ -155,7 +155,7 @@ namespace Events.Android.Controls
 				if( _actionIconView != null && _actionIconText != null ) {
 					// Only the file name without extension is used as the drawable name, so
 					// "icons/back.png" looks up drawable "back".
-					string resourceName = Path.GetFileNameWithoutExtension( _actionIconText );
+					string resourceName = System.IO.Path.GetFileNameWithoutExtension( _actionIconText );
 					int actionResource = Context.Resources.GetIdentifier( resourceName, "drawable", Context.PackageName );
 					var imageView = _actionIconView as global::Android.Widget.ImageView;
 					if( imageView != null )
@@ -201,7 +201,7 @@ namespace Events.Android.Controls
 			}
 			else if( _rightButtonAdditionalType == NavbarButtonType.Image && _additionalView is global::Android.Widget.ImageView ) {
 				if( _additionalView != null && _additionalText != null ) {
-					string resourceName = Path.GetFileNameWithoutExtension( _additionalText );
+					string resourceName = System.IO.Path.GetFileNameWithoutExtension( _additionalText );
 					int actionResource = Context.Resources.GetIdentifier( resourceName, "drawable", Context.PackageName );
 					( _additionalView as global::Android.Widget.ImageView ).SetImageResource( actionResource );
 				}
@@ -304,8 +304,8 @@ namespace Events.Android.Controls
 			}
 		}
 
-		private ViewModels.SegmentItemViewModel _segmentedSelectedItem;
-		public ViewModels.SegmentItemViewModel SegmentedSelectedItem {
+		private Events.ViewModels.SegmentItemViewModel _segmentedSelectedItem;
+		public Events.ViewModels.SegmentItemViewModel SegmentedSelectedItem {
 			get { return _segmentedSelectedItem; }
 			set {
 				// Compared by reference, so setting an equal but different instance still moves
@@ -314,7 +314,7 @@ namespace Events.Android.Controls
 					_segmentedSelectedItem = value;
 					// Requires SegmentedItemsSource to be non-null; an item not in the list gives
 					// index -1.
-					var index = SegmentedItemsSource.Cast<ViewModels.SegmentItemViewModel>().ToList().IndexOf( value );
+					var index = SegmentedItemsSource.Cast<Events.ViewModels.SegmentItemViewModel>().ToList().IndexOf( value );
 					var container = _actionView as IItemsContainer;
 					if( container != null )
 						container.SetSelection( index );
@@ -428,7 +428,7 @@ namespace Events.Android.Controls
 					( result as global::Android.Widget.ImageView ).SetScaleType( global::Android.Widget.ImageView.ScaleType.Center );
 					( result as global::Android.Widget.ImageView ).SetColorFilter( TintColor, PorterDuff.Mode.SrcIn );
 					if( text != null ) {
-						var resourceName = Path.GetFileNameWithoutExtension( text );
+						var resourceName = System.IO.Path.GetFileNameWithoutExtension( text );
 						var actionResource = Context.Resources.GetIdentifier( resourceName, "drawable", Context.PackageName );
 						( result as global::Android.Widget.ImageView ).SetImageResource( actionResource );
 					}

@@ -1,6 +1,7 @@
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
+using Android.Text;
 using Android.Util;
 using Android.Views;
 using Android.Widget;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.Accounts;
 using MvvmCross.Platform;
-using IOCServices = Events.IOC.ServicesAttribute;
 using System.Threading.Tasks;
 using Events.IOC;
 using Android.App;

@@ -4,7 +4,6 @@ using Android.Content.Res;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using IOCServices = Events.IOC.ServicesAttribute;
 
 namespace Events.Android.PlatformBridge
 {

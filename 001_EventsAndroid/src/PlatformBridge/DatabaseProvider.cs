@@ -1,7 +1,6 @@
 using MvvmCross.Platform.Droid;
 using Events.PlatformBridge;
 using Events.IOC;
-using IOCServices = Events.IOC.ServicesAttribute;
 
 namespace Events.Android.PlatformBridge
 {

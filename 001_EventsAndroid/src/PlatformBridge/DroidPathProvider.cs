@@ -1,7 +1,6 @@
 using Events.IOC;
 using Events.PlatformBridge;
 using System.IO;
-using IOCServices = Events.IOC.ServicesAttribute;
 using Android.App;
 
 namespace Events.Android.PlatformBridge

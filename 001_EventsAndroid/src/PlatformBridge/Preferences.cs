@@ -15,6 +15,12 @@ namespace Events.Android.PlatformBridge
 	{
         protected readonly IMvxAndroidGlobals _androidGlobals;
 
+        public Preferences(IMvxAndroidGlobals androidGlobals)
+            : base(Events.App.Context)
+        {
+            _androidGlobals = androidGlobals;
+        }
+
 		protected virtual ISharedPreferences CreatePreferences()
 		{
             // Private mode keeps the file readable only by this app; a new handle is fetched on

@@ -64,7 +64,7 @@ namespace Events.Android.Services
                 intent = CameraIntent(contentUri);
                 // The result intent is not inspected, so a cancelled capture still returns the
                 // temporary file, possibly empty.
-                resultIntent = await _activityLauncher.Start(intent).ConfigureAwait(false);
+                resultIntent = await _activityLauncher.StartActivityForResult(intent).ConfigureAwait(false);
                 return temporaryFile;
             }
             finally

@@ -1,6 +1,7 @@
 #if !DNS
 using Android.App;
 using Android.Content;
+using Events.Android.PlatformBridge;
 using Events.Net.Reachability;
 using MvvmCross.Platform.Core;
 

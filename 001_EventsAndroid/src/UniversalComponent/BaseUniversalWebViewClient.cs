@@ -45,6 +45,32 @@ namespace Events.Android.UniversalComponent
             get { return _context; }
         }
 
+        /// <summary>
+        /// A request for the vendor SDK's web address is served from the app's universal_component
+        /// assets; null (load it as usual) for other addresses or when no such asset is shipped.
+        /// </summary>
+        protected WebResourceResponse LoadLocalResource(string url)
+        {
+            var match = url == null ? null : _weblocalMather.Match(url);
+            if (match == null || !match.Success)
+            {
+                return null;
+            }
+
+            var fileName = match.Groups[1].Value;
+            try
+            {
+                var stream = _context.Assets.Open(AssetsDir + "/" + fileName);
+                var extension = System.IO.Path.GetExtension(fileName).TrimStart('.');
+                return new WebResourceResponse(MimeTypeMap.Singleton.GetMimeTypeFromExtension(extension) ?? "text/plain", "UTF-8", stream);
+            }
+            catch (Java.IO.IOException e)
+            {
+                _logger.Warning("No local resource for {0}: {1}", url, e.Message);
+                return null;
+            }
+        }
+
         public override void OnReceivedError(WebView view, ClientError errorCode, string description, string failingUrl)
         {
             view.StopLoading();

@@ -29,7 +29,6 @@ using Android.Content;
 using Android.OS;
 using Android.Widget;
 using Android.Support.V4.App;
-using Events.Services.JavaScriptApi;
 
 namespace Events.Android.UniversalComponent
 {
@@ -309,7 +308,7 @@ namespace Events.Android.UniversalComponent
 
         public void ShowMenu()
         {
-            InvokeActionOnCurrentViewModel(vm => vm.MenuClick.Execute());
+            InvokeActionOnCurrentViewModel(vm => vm.MenuClick.Execute(null));
         }
 
         public void ShowRegisteredToast()
@@ -502,7 +501,7 @@ namespace Events.Android.UniversalComponent
 
         private void CloseInternal()
         {
-            InvokeActionOnCurrentViewModel(vm => vm.CloseCommand.Execute());
+            InvokeActionOnCurrentViewModel(vm => vm.CloseCommand.Execute(null));
         }
 
         private void InvokeActionOnCurrentViewModel(Action<UniversalWebViewModel> action)

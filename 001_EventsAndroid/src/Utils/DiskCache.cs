@@ -123,7 +123,7 @@ namespace Events.Android.Utils
     private string GetPath(string key)
     {
       // The key is used as a relative file name, so it must be valid as a path segment.
-      return Path.Combine(_cachePath, key);
+      return System.IO.Path.Combine(_cachePath, key);
     }
 
     private void Start()

@@ -49,7 +49,7 @@ namespace Events.Android.Utils
 				var spannableString = new SpannableString (result);
 				// Spans are copied at the source offsets, so they can drift once characters are
 				// removed.
-				TextUtils.CopySpansFrom ((ISpanned)source, start, end, null, spannableString, 0);
+				global::Android.Text.TextUtils.CopySpansFrom ((ISpanned)source, start, end, null, spannableString, 0);
 				return spannableString;
 			}
 			return new String (result);

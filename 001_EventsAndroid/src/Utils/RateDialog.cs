@@ -7,8 +7,8 @@ namespace Events.Android.Utils
     using global::Android.OS;
     using global::Android.Views;
     using global::Android.Widget;
-    using Cirrious.MvvmCross.Binding.BindingContext;
-    using Cirrious.MvvmCross.Binding.Droid.BindingContext;
+    using MvvmCross.Binding.BindingContext;
+    using MvvmCross.Binding.Droid.BindingContext;
     using Graphics = global::Android.Graphics;
 
     public sealed partial class RateDialog : IDisposable
@@ -194,6 +194,54 @@ namespace Events.Android.Utils
                         }
                     });
             }
+        }
+
+        /// <summary>
+        /// A rating is taken once: the tapped button is highlighted, the rating is reported, and
+        /// the dialog closes.
+        /// </summary>
+        private void OnRateButtonClicked(object sender, EventArgs e)
+        {
+            lock (_clickSynchronizator)
+            {
+                if (_closeRequested)
+                {
+                    return;
+                }
+
+                float value;
+                float.TryParse(((View)sender).Tag.ToString(), out value);
+                SetRating(value);
+
+                if (RateButtonClicked != null)
+                {
+                    RateButtonClicked(this, new RateButtonClickedEventArgs(value));
+                }
+
+                RequestClose();
+            }
+        }
+
+        /// <summary>
+        /// A tap outside the rating buttons closes the dialog without a rating.
+        /// </summary>
+        private void OnBackgroundClick(object sender, EventArgs e)
+        {
+            lock (_clickSynchronizator)
+            {
+                RequestClose();
+            }
+        }
+
+        private void RequestClose()
+        {
+            if (_closeRequested)
+            {
+                return;
+            }
+
+            _closeRequested = true;
+            _handler.Post(() => _dialog.Dismiss());
         }
 
         private void UnsibscribeButtonEvents()

@@ -208,7 +208,7 @@ namespace Events.Android.Views
 		{
 			base.OnViewModelSet();
 
-			var set = this.CreateBindingSet<AuthorizedAccessView, PreviewToolViewModel>();
+			var set = this.CreateBindingSet<AuthorizedAccessView, AuthorizedAccessViewModel>();
 			set.Bind().For(view => view.OpeningStage).To(viewModel => viewModel.OpeningStage);
 			set.Apply();
 		}

@@ -1,4 +1,5 @@
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Droid.Support.V7.AppCompat;
 
 namespace Events.Android.Views
 {

@@ -4,9 +4,10 @@ using Android.Content.PM;
 using Android.Views;
 using Android.Widget;
 using Android.OS;
-using Cirrious.MvvmCross.ViewModels;
-using Cirrious.MvvmCross.Views;
-using Cirrious.MvvmCross.Binding.Droid.Views;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Core.Views;
+using MvvmCross.Binding.Droid.Views;
+using MvvmCross.Droid.Support.V7.AppCompat;
 
 namespace Events.Android.Views
 {

@@ -7,8 +7,7 @@ using Android.OS;
 using Android.Util;
 using Android.Webkit;
 using Android.Widget;
-using Cheeseknife;
-using Events.Android.Components;
+using Com.Lilarcor.Cheeseknife;
 using Events.Android.Controls;
 using Events.Android.UniversalComponent;
 using Events.Android.Utils;
@@ -18,7 +17,7 @@ using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Droid.BindingContext;
 using MvvmCross.Binding.Droid.Views;
 using MvvmCross.Core.ViewModels;
-using AppEnvironment = Events.AppSettings.AppEnvironment;
+using AppEnvironment = Events.AppEnvironment;
 using Android.Graphics;
 using Android.Views;
 using Android.Graphics.Drawables;
@@ -443,7 +442,7 @@ namespace Events.Android.Views
 		/// always goes to the command. Otherwise it navigates back if it can, and falls back to the
 		/// command.
 		/// </summary>
-		private void LeftButton_Clicked()
+		internal void LeftButton_Clicked()
 		{
 			if (CurrentState == State.Error)
 			{

@@ -17,14 +17,12 @@ using Android.Support.V4.View;
 using Android.Graphics;
 using MvvmCross.Platform;
 using Events.Android.App.Permissions;
-using Events.App.Permissions;
 using Events.Services.Alert;
 using Android.Provider;
 using Android;
 using MvvmCross.Binding.BindingContext;
 using Events.Android.Permissions;
 using Events.Android.Services;
-using Events.Services.Analytics;
 
 namespace Events.Android.Views
 {

@@ -8,7 +8,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Com.Lilarcor.Cheeseknife;
-using Events.Android.Adapters;
 using Events.Android.Controls;
 using Events.Android.Utils;
 using Events.Conference;
@@ -21,7 +20,6 @@ using MvvmCross.Platform;
 using Events.Android.ViewModels;
 using MvvmCross.Droid.Shared.Attributes;
 using View = Android.Views.View;
-using Events.PCL.Utils;
 
 namespace Events.Android.Views
 {

@@ -42,7 +42,7 @@ namespace Events.Android.Views
             // The language list is read once here and carried in the fragment arguments as a
             // parcelable, so it survives the fragment being recreated without reading the resource
             // again.
-            using (var stream = new LanguageConfigXml(typeof(App).Assembly.GetManifestResourceStream("Events.language-config.xml")))
+            using (var stream = new LanguageConfigXml(typeof(Events.App).Assembly.GetManifestResourceStream("Events.language-config.xml")))
             {
                 IAppSettings appSettings = Mvx.Resolve<IAppSettings>();
                 IReadOnlyCollection<ILanguage> langList = stream.SupportedLanguages(appSettings);

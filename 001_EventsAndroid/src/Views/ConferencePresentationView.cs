@@ -7,6 +7,7 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Runtime;
+using Android.Support.V4.View;
 using Android.Support.V4.Widget;
 using Android.Util;
 using Android.Views;
@@ -18,9 +19,9 @@ using Events.Android.Controls;
 using Events.Android.Controls.Adapters;
 using Events.Android.Presentation;
 using Events.Android.Services.Alert;
+using Events.Android.Misc;
 using Events.Android.Utils;
 using Events.Components;
-using Events.Components.IoC;
 using Events.Services.Alert;
 using Events.Services.Update;
 using Events.ValuesConversion.Mvx;
@@ -79,7 +80,7 @@ namespace Events.Android.Views
         protected override void OnCreate(Bundle bundle)
         {
             _handler = new Handler();
-            _screenHeight = WindowManager.DefaultDisplay.Properties().Size.Height;
+            _screenHeight = WindowManager.DefaultDisplay.Size().Height;
             _fullFooterHeight = Resources.GetDimension(Resource.Dimension.menu_logo_max_height) +
                 Resources.GetDimension(Resource.Dimension.menu_footer_item_vert_margin) * 2 +
                     Resources.GetDimension(Resource.Dimension.menu_footer_icon_vert_margin) * 2;
@@ -139,7 +140,7 @@ namespace Events.Android.Views
         {
             return new IAlertHandler[]
             {
-                new SimpleAlertHandler(this, AlertService.Instance, new [] { SimpleAlert.MsgLanguageChanged })
+                new SimpleAlertHandler(this, AlertService.Instance, new [] { AlertService.Categories.LanguageChanged })
             };
         }
 

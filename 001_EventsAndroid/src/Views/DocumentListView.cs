@@ -28,7 +28,7 @@ namespace Events.Android.Views
             var listview = view.FindViewById<MvxListView>(Resource.Id.lst_documentlist);
             // The custom adapter is set by hand so each row's progress bar can be recoloured after
             // binding.
-            listview.Adapter = new DocumentListAdapter(Activity.ApplicationContext, BindingContext);
+            listview.Adapter = new DocumentListAdapter(Activity.ApplicationContext, (IMvxAndroidBindingContext)BindingContext);
             return view;
         }
 

@@ -357,7 +357,7 @@ namespace Events.Android.Views
                 _context = context;
             }
 
-            public bool OnMenuItemClick(IMenuItem item)
+            public bool OnMenuItemClick(global::Android.Views.IMenuItem item)
             {
                 switch (item.ItemId)
                 {

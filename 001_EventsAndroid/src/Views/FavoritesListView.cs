@@ -37,7 +37,7 @@ namespace Events.Android.Views
             var view = bindingContext.BindingInflate(Resource.Layout.view_pager_list, null, false);
             var listView = view.FindViewById<MvxListView>(Resource.Id.list_events);
 
-            var adapter = new FavoriteGroupedListAdapter(view.Context, BindingContext, ViewModel);
+            var adapter = new FavoriteGroupedListAdapter(view.Context, (IMvxAndroidBindingContext)BindingContext, ViewModel);
 
             listView.Adapter = adapter;
             {

@@ -220,7 +220,11 @@ namespace Events.Android.Views
             // filling in the bounds.
             options.InJustDecodeBounds = false;
             options.InPreferQualityOverSpeed = false;
-            bitmap = await BitmapUtils.AsyncDecodeBitmap(resource.Name, null, options);
+            if (resource.Exists)
+                bitmap = await BitmapFactory.DecodeFileAsync(resource.Name, options);
+            else
+                using (var assetStream = this.Activity.Assets.Open(resource.Name))
+                    bitmap = await BitmapFactory.DecodeStreamAsync(assetStream, null, options);
 
 
             System.Diagnostics.Debug.WriteLine(string.Format("Image {1}x{2}, {3} bytes sampleSize={4}",

@@ -66,7 +66,7 @@ namespace Events.Android.Views
 			{
 				switch (self._type)
 				{
-					case MapComponent.MapType.Normal:
+					case MapComponent.MapType.Roadmap:
 						return GoogleMap.MapTypeNormal;
 					case MapComponent.MapType.Satellite:
 						return GoogleMap.MapTypeSatellite;
@@ -437,7 +437,7 @@ namespace Events.Android.Views
 			if (lastLocation != null)
 			{
 				// filter locations of the marks if location point is too far away
-				if (!ViewModel.MapPoints.Select(mp => new Location(string.Empty) { Latitude = (double)mp.Latitude, Longitude = (double)mp.Longitude })
+				if (!ViewModel.MapPoints.Select(mp => new global::Android.Locations.Location(string.Empty) { Latitude = (double)mp.Latitude, Longitude = (double)mp.Longitude })
 				    .Any(ll => lastLocation.DistanceTo(ll) < 50000))
 					lastLocation = null;
 			}

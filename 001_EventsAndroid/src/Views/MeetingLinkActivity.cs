@@ -7,11 +7,11 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Runtime;
 using Android.Support.V7.App;
-using Cirrious.CrossCore;
-using Cirrious.CrossCore.Droid.Views;
-using Cirrious.MvvmCross.Droid.Platform;
-using Cirrious.MvvmCross.ViewModels;
-using Cirrious.MvvmCross.Views;
+using MvvmCross.Platform;
+using MvvmCross.Platform.Droid.Views;
+using MvvmCross.Droid.Platform;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Core.Views;
 using Events.Android.Misc;
 using Events.Android.MVX;
 using Events.Android.Utils;
@@ -54,7 +54,7 @@ namespace Events.Android.Views
 		  DataHost = "meetings.example",
 		  DataPathPattern = "@string/startup_meeting_filter_path")]
     [Register("events.android.MeetingLinkActivity")]
-	internal sealed class MeetingLinkActivity : AppCompatActivity, LoaderManager.ILoaderCallbacks, IModalView, IMvxView, Cirrious.CrossCore.Core.IMvxDataConsumer
+	internal sealed class MeetingLinkActivity : AppCompatActivity, LoaderManager.ILoaderCallbacks, IModalView, IMvxView, MvvmCross.Platform.Core.IMvxDataConsumer
 	{
         private bool _isAppStarted;
         private readonly IMvxViewModel _viewModel = new MvxNullViewModel();
@@ -87,7 +87,7 @@ namespace Events.Android.Views
             }
 	    }
 
-        object Cirrious.CrossCore.Core.IMvxDataConsumer.DataContext
+        object MvvmCross.Platform.Core.IMvxDataConsumer.DataContext
         {
             get
             {
@@ -148,7 +148,7 @@ namespace Events.Android.Views
             var presentationBundle = new MvxBundle();
             presentationBundle.Data.Add("NavigationType", "Modal");
 
-            var launcher = new ViewModelLauncher<ViewModels.UniversalWebViewModel>(paramentersBundle, presentationBundle, null);
+            var launcher = new ViewModelLauncher<Events.ViewModels.UniversalWebViewModel>(paramentersBundle, presentationBundle, null);
             launcher.Launch();
 
 
@@ -165,11 +165,9 @@ namespace Events.Android.Views
             var conferenceId = Int32.Parse(@params["conferenceId"]);
             var pin = @params["pin"];
 
-			var relativePath = NetworkingUriComposer.NotificationMeetingStatusPath(pin, meetingId);
-			var absolutePath = NetworkingUriComposer.Compose(conferenceId, ServerSettings.DefaultSettings, relativePath).AbsoluteUri;
+			var resource = new NetworkingUriComposer(ServerSettings.DefaultSettings).NotificationMeetingStatus(conferenceId, pin, meetingId);
 
-            return ViewModels.UniversalWebViewModel.CreateViewModelParametersBundle(absolutePath,
-                                                                              string.Empty,
+            return Events.ViewModels.UniversalWebViewModel.CreateViewModelParametersBundle(resource,
                                                                               Strings.Title_firstLogin,
                                                                               null,
                                                                               true,

@@ -9,11 +9,12 @@ using Android.Support.V4.Content;
 using Android.Views;
 using Events.Android.Services.Notifications;
 using Events.Android.Utils;
-using Cirrious.MvvmCross.Droid.Fragging.Fragments;
-using Cirrious.MvvmCross.ViewModels;
-using Cirrious.MvvmCross.Views;
+using MvvmCross.Droid.Support.V4;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Core.Views;
+using MvvmCross.Droid.Support.V7.AppCompat;
 using Events.ViewModels;
-using Cirrious.CrossCore;
+using MvvmCross.Platform;
 using IntentFilter = Android.Content.IntentFilter;
 
 namespace Events.Android.Views
@@ -114,7 +115,7 @@ namespace Events.Android.Views
             var args = new BackHandlerEventArgs();
 
             if (fragment != null)
-                fragment.OnBack(args);
+                args.BackNavigationHandled = fragment.OnBackPressed();
 
             if (fragment == null || !args.BackNavigationHandled)
                 base.OnBackPressed();

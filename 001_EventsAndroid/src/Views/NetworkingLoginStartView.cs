@@ -3,7 +3,7 @@ using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using Android.Views;
-using Cheeseknife;
+using Com.Lilarcor.Cheeseknife;
 using Events.Android.Presentation;
 using Events.ViewModels;
 using MvvmCross.Binding.BindingContext;

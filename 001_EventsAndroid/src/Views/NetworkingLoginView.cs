@@ -4,9 +4,9 @@ using Android.App;
 using Android.Content.PM;
 using Android.OS;
 using Android.Support.V7.Widget;
-using Cirrious.CrossCore;
-using Cirrious.MvvmCross.Binding.BindingContext;
-using Cirrious.MvvmCross.Droid.Views;
+using MvvmCross.Platform;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Droid.Views;
 using Events.ViewModels;
 
 namespace Events.Android.Views

@@ -10,7 +10,7 @@ using Android.Util;
 using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
-using Cheeseknife;
+using Com.Lilarcor.Cheeseknife;
 using Events.Android.Controls;
 using Events.Android.Utils;
 using Math = System.Math;
@@ -25,7 +25,7 @@ namespace Events.Android.Views
     /// bar.
     /// </summary>
     [Activity(Label = "@string/apptitle", ScreenOrientation = ScreenOrientation.Portrait, Theme = "@style/Theme.Bravodor.FullScreen")]
-    internal class OpenConferenceView : BaseAppCompatActivity<ViewModels.OpenConferenceViewModel>, IObservableScrollViewCallbacks, IOnInterceptTouchCallbacks
+    internal class OpenConferenceView : BaseAppCompatActivity<Events.ViewModels.OpenConferenceViewModel>, IObservableScrollViewCallbacks, IOnInterceptTouchCallbacks
     {
         private static readonly AccelerateInterpolator _interporlator = new AccelerateInterpolator();
 

@@ -7,7 +7,7 @@ using Android.Text.Method;
 
 using Google.ZXing.Client.Android;
 
-using Cheeseknife;
+using Com.Lilarcor.Cheeseknife;
 using MvvmCross.Binding.Droid.BindingContext;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Droid.Shared.Attributes;
@@ -18,7 +18,6 @@ using Events.Android.Controls;
 using Android.Content;
 using Android.App;
 using Events.ViewModels;
-using Events.Misc;
 using Events.Android.Misc.Networking;
 
 namespace Events.Android.Views

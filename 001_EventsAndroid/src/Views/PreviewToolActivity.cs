@@ -22,7 +22,7 @@ namespace Events.Android.Views
   /// stacking a second copy.
   /// </summary>
   [global::Android.App.Activity(Theme = "@style/Theme.Bravodor.FullScreen", ScreenOrientation = global::Android.Content.PM.ScreenOrientation.Portrait, LaunchMode = global::Android.Content.PM.LaunchMode.SingleTop)]
-  internal sealed class PreviewToolActivity : BaseAppCompatActivity<PreviewToolViewModel>
+  internal sealed class PreviewToolActivity : BaseAppCompatActivity<StartScanViewModel>
   {
     /// <summary>
     /// Request code that ties the camera permission result back to this screen; OnPermissionsResult
@@ -88,7 +88,7 @@ namespace Events.Android.Views
       _dummyLayout.RequestFocus();
 
       var bindingSet = this.CreateBinding();
-      bindingSet.For(v => v.StartScanCommand).To<PreviewToolViewModel>(vm => vm.StartScanCommand);
+      bindingSet.For(v => v.StartScanCommand).To<StartScanViewModel>(vm => vm.StartScanCommand);
       bindingSet.Apply();
 
       // Caps the PIN at six characters. The filter is disposed right after SetFilters, so it stays
@@ -219,7 +219,7 @@ namespace Events.Android.Views
     {
       base.OnViewModelSet();
 
-      var set = this.CreateBindingSet<PreviewToolActivity, PreviewToolViewModel>();
+      var set = this.CreateBindingSet<PreviewToolActivity, StartScanViewModel>();
       set.Bind().For(view => view.OpeningStage).To(viewModel => viewModel.OpeningStage);
       set.Apply();
     }

@@ -6,13 +6,13 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Runtime;
 using Android.Support.V7.App;
-using Cirrious.CrossCore;
-using Cirrious.CrossCore.Core;
-using Cirrious.CrossCore.Exceptions;
-using Cirrious.MvvmCross.Droid.Fragging.Fragments;
-using Cirrious.MvvmCross.Droid.Platform;
-using Cirrious.MvvmCross.ViewModels;
-using Cirrious.MvvmCross.Views;
+using MvvmCross.Platform;
+using MvvmCross.Platform.Core;
+using MvvmCross.Platform.Exceptions;
+using MvvmCross.Droid.Support.V4;
+using MvvmCross.Droid.Platform;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Core.Views;
 using Events.Android.Controls;
 using Events.Android.MVX;
 using Events.Android.Utils;
@@ -123,9 +123,9 @@ namespace Events.Android.Views
             var showFilters = _isAppStarted;
             var image = WebViewImageType.BackCross;
             var shouldExtendUrl = true;
-            ShowWebViewModel(UniversalWebViewModel.CreateViewModelParametersBundle(destinationUrl, addonIdentifier,
-                title, image: image, showToolbar: showToolbar, showFilters: showFilters, shouldExtendUrl: shouldExtendUrl,
-                description: string.Format("Networking: \"{0}\"", Strings.Title_firstLogin)));
+            ShowWebViewModel(UniversalWebViewModel.CreateViewModelParametersBundle(destinationUrl,
+                title, defaultLeftImageType: image, appStarted: showFilters,
+                screenName: string.Format("Networking: \"{0}\"", Strings.Title_firstLogin)));
         }
 
         private void ShowWebViewModel(IMvxBundle parameters)

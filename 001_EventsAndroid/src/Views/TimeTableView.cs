@@ -10,7 +10,7 @@ using Android.Support.V7.Widget;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using Cheeseknife;
+using Com.Lilarcor.Cheeseknife;
 using Events.Android.Controls;
 using Events.Android.Controls.Adapters;
 using Events.Services.Schedule;
@@ -168,7 +168,7 @@ namespace Events.Android.Views
             _daysView = view.FindViewById<SlidingTabLayout>(Resource.Id.tabLayoutDays);
             _daysView.ItemClicked += OnDayClicked;
 
-            var adapter = new GridAdapter(BindingContext, _imageLoader);
+            var adapter = new GridAdapter((IMvxAndroidBindingContext)BindingContext, _imageLoader);
             // The starting column width uses a count of 0 (full screen width) until a schedule is
             // bound and sets the real count.
             var layoutManager = new GridLayoutManager()

@@ -1,4 +1,4 @@
-using Cheeseknife;
+using Com.Lilarcor.Cheeseknife;
 using Android.App;
 using Android.OS;
 using Android.Webkit;

@@ -1,8 +1,6 @@
 using Android.OS;
 using Android.Runtime;
 
-using Events.Android.Controls.Layout;
-using Events.Android.Controls.Layout.QuickReturn;
 using Events.ViewModels;
 
 using MvvmCross.Droid.Shared.Attributes;

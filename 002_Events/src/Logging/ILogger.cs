@@ -34,6 +34,11 @@ namespace Events.Logging
 
         void Info(string format, params object[] args);
 
+        /// <summary>
+        /// The message is built only when the writer's minimum level lets Info through.
+        /// </summary>
+        void Info(Func<string> message);
+
         void Warning(string message);
 
         void Warning(string format, params object[] args);

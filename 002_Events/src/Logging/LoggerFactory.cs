@@ -217,6 +217,11 @@ namespace Events.Logging
             Write(LogLevel.Debug, message);
         }
 
+        void ILogger.Info(Func<string> message)
+        {
+            Write(LogLevel.Info, message);
+        }
+
         private void Write(LogLevel lvl, Func<string> msg)
         {
             // The message delegate runs only when the level passes MinLevel, so building costly

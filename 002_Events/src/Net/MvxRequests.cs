@@ -1,4 +1,8 @@
 using System;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using MvvmCross.Platform;
 using MvvmCross.Plugins.Network.Rest;
 using Newtonsoft.Json;
 
@@ -28,6 +32,64 @@ namespace Events.Net
 		/// </summary>
 		public MvxMultipartRequestBuilder(Uri uri) : base(new MvxMultiPartFormRestRequest(uri, "POST", "application/json", null))
 		{}
+
+		private readonly TimeSpan? _timeout;
+
+		/// <summary>
+		/// A request whose address is given when it is sent (BuildAndSendAsync), and which fails
+		/// with a TimeoutException when no answer comes within the timeout.
+		/// </summary>
+		public MvxMultipartRequestBuilder(TimeSpan timeout) : this((Uri)null)
+		{
+			_timeout = timeout;
+		}
+
+		public MvxMultipartRequestBuilder AddFormDataContent(string name, string value)
+		{
+			Request.FieldsToSend[name] = value;
+			return Self;
+		}
+
+		/// <summary>
+		/// Sends the whole stream, read from its start when it can seek (so a stream just written
+		/// to can be passed as it is); closeStream closes it once read.
+		/// </summary>
+		public MvxMultipartRequestBuilder AddStreamContent(string name, string fileName, string contentType, bool closeStream, Stream stream)
+		{
+			if (stream.CanSeek)
+			{
+				stream.Position = 0;
+			}
+			var data = stream.ReadFully();
+			if (closeStream)
+			{
+				stream.Dispose();
+			}
+			return AddData(name, fileName, contentType, data);
+		}
+
+		public async Task<MvxStreamRestResponse> BuildAndSendAsync(Uri uri)
+		{
+			Request.Uri = uri;
+			var result = new TaskCompletionSource<MvxStreamRestResponse>(TaskCreationOptions.RunContinuationsAsynchronously);
+			var abortable = Mvx.Resolve<IMvxRestClient>().MakeStreamRequest(Request, r => result.TrySetResult(r), e => result.TrySetException(e));
+			if (_timeout == null)
+			{
+				return await result.Task.ConfigureAwait(false);
+			}
+
+			using (var timeout = new CancellationTokenSource(_timeout.Value))
+			using (timeout.Token.Register(() =>
+			{
+				if (result.TrySetException(new TimeoutException($"No answer from {uri} in {_timeout.Value}")))
+				{
+					abortable.Abort();
+				}
+			}))
+			{
+				return await result.Task.ConfigureAwait(false);
+			}
+		}
 
 		public MvxMultipartRequestBuilder AddFile(string name, string fileName, string contentType, string path)
 		{

@@ -4,17 +4,11 @@ namespace Events.Android.Controls.Adapters
     using Views;
 
     /// <summary>
-    /// Raised when a tab fragment at the given position is created or destroyed.
+    /// Raised when a tab fragment at the given position is created, shown or destroyed.
     /// </summary>
     internal class SegmentedChangedEventArgs : EventArgs
     {
-        public enum Status
-        {
-            Created,
-            Destroyed
-        }
-
-        public SegmentedChangedEventArgs(BaseFragmentView fragment, int position, Status status)
+        public SegmentedChangedEventArgs(BaseFragmentView fragment, int position, SegmentedFragmentStatus status)
         {
             FragmentStatus = status;
             Fragment = fragment;
@@ -23,7 +17,7 @@ namespace Events.Android.Controls.Adapters
 
         public BaseFragmentView Fragment { get; }
 
-        public Status FragmentStatus { get; }
+        public SegmentedFragmentStatus FragmentStatus { get; }
 
         public int Position { get; }
     }

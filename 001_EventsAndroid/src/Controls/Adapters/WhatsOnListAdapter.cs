@@ -42,7 +42,7 @@ namespace Events.Android.Controls.Adapters
             // Only a List of FavoriteReportViewModel is accepted; anything else empties the list.
             // The rows are built from the view model's Sections and Cells, not from the list
             // passed in.
-            var reports = list as List<ViewModels.FavoriteReportViewModel>;
+            var reports = list as List<Events.ViewModels.FavoriteReportViewModel>;
             if (reports == null)
             {
                 base.SetItemsSource(null);
@@ -97,9 +97,9 @@ namespace Events.Android.Controls.Adapters
         public override int GetItemViewType(int position)
         {
             var item = GetRawItem(position);
-            if (item is ViewModels.FavoriteReportViewModel)
+            if (item is Events.ViewModels.FavoriteReportViewModel)
             {
-                var style = (item as ViewModels.FavoriteReportViewModel).EventEntity.Style;
+                var style = (item as Events.ViewModels.FavoriteReportViewModel).EventEntity.Style;
                 if (style == SessionStyle.CommonEvent)
                     return (int)ViewTypes.commonEvent;
                 else
@@ -121,9 +121,9 @@ namespace Events.Android.Controls.Adapters
         protected override View GetBindableView(View convertView, object dataContext, int templateId)
         {
             int layoutId;
-            if (dataContext is ViewModels.FavoriteReportViewModel)
+            if (dataContext is Events.ViewModels.FavoriteReportViewModel)
             {
-                var style = (dataContext as ViewModels.FavoriteReportViewModel).EventEntity.Style;
+                var style = (dataContext as Events.ViewModels.FavoriteReportViewModel).EventEntity.Style;
                 if (style == SessionStyle.CommonEvent)
                     layoutId = Resource.Layout.v_today_list_item_common_event;
                 else

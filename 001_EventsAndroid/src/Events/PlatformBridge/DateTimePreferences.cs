@@ -1,7 +1,6 @@
 using MvvmCross.Platform.Droid;
 using Events.PlatformBridge;
 using Events.IOC;
-using IOCServices = Events.IOC.ServicesAttribute;
 using Android.Content;
 using Android.Text.Format;
 

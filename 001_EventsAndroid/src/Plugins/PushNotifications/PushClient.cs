@@ -23,6 +23,26 @@ namespace Events.Android.Plugins.PushNotifications
         }
 
         /// <summary>
+        /// Replaces the device's registrations at the hub by one that carries the given tags.
+        /// </summary>
+        public async System.Threading.Tasks.Task RegisterForPushAsync(IPushDeviceToken deviceToken, System.Collections.Generic.IEnumerable<PushTag> tags)
+        {
+            var pnsHandle = GetPnsDeviceToken(deviceToken);
+            if (_notificationHub == null)
+            {
+                throw new System.InvalidOperationException("The notification hub could not be created");
+            }
+
+            var registrations = await _notificationHub.GetRegistrationsByTagAsync(pnsHandle, 100).ConfigureAwait(false);
+            foreach (var registration in registrations)
+            {
+                await _notificationHub.DeleteRegistrationAsync(registration).ConfigureAwait(false);
+            }
+
+            await _notificationHub.CreateRegistrationAsync(pnsHandle, System.Linq.Enumerable.Select(tags, t => t.Name)).ConfigureAwait(false);
+        }
+
+        /// <summary>
         /// Only tokens created by this platform's PushDeviceToken are accepted; any other
         /// IPushDeviceToken throws ArgumentException.
         /// </summary>

@@ -16,11 +16,11 @@ namespace Events.Android.Plugins.QrScanner
 		/// Encoding and rendering run on a pool thread, so the caller must not assume it resumes on
 		/// the UI thread.
 		/// </summary>
-		public Task<PlatformBridge.Image> GenerateQrAsync (string content, QRGeneratorOptions options)
+		public Task<Events.PlatformBridge.Image> GenerateQRCode (string content, QRGeneratorOptions options)
 		{
 			return Task.Run (() => 
 				{
-					var encoder = new BarcodeWriter ();
+					var encoder = new BarcodeWriterGeneric ();
 					encoder.Format = BarcodeFormat.QR_CODE;
 					encoder.Options = new EncodingOptions () {
 						Height = options.Height,
@@ -32,7 +32,7 @@ namespace Events.Android.Plugins.QrScanner
 					encoder.Options.Hints.Add (EncodeHintType.CHARACTER_SET, "UTF-8");
 
 					var result = encoder.Encode (content);
-					return new PlatformBridge.Image (Render (result, options));
+					return new Events.PlatformBridge.Image (Render (result, options));
 				});
 		}
 

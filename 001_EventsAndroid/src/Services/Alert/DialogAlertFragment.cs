@@ -21,7 +21,7 @@ namespace Events.Android.Services.Alert
 	/// them. Taps are reported to IAlertServiceResponseSink as 1 for positive, -1 for negative and
 	/// 0 for cancel.
 	/// </summary>
-	internal sealed class DialogAlertFragment : DialogFragment, IAlert
+	internal sealed class DialogAlertFragment : DialogFragment, PlatformBridge.Alert.IAlert
     {
         private static class Keys
         {

@@ -5,7 +5,6 @@ using Android.OS;
 using Android.Support.V7.App;
 using Events.Logging;
 using Events.Services.Alert;
-using Events.Services.Messenger;
 
 namespace Events.Android.Services.Alert
 {

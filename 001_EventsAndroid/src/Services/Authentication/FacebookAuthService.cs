@@ -26,6 +26,38 @@ namespace Events.Android.Services.Authentication
         }
 
         /// <summary>
+        /// Signs in through Facebook's OAuth dialog in the app's login screen; null when the user
+        /// cancels or no token comes back.
+        /// </summary>
+        private Task<string> GetAccessTokenAsync()
+        {
+            var taskSource = new TaskCompletionSource<string>();
+            var auth = new Xamarin.Auth.OAuth2Authenticator(
+                _socialManager.FbAppId,
+                "public_profile",
+                new Uri("https://www.facebook.com/dialog/oauth"),
+                new Uri("https://www.facebook.com/connect/login_success.html"));
+            auth.AllowCancel = true;
+            auth.Completed += (sender, e) =>
+            {
+                string token = null;
+                if (e.IsAuthenticated)
+                {
+                    e.Account.Properties.TryGetValue("access_token", out token);
+                }
+                else
+                {
+                    _logger.Info("Facebook sign-in cancelled");
+                }
+                taskSource.TrySetResult(token);
+            };
+
+            var activity = _topActivity.Activity;
+            activity.StartActivity(auth.GetUI(activity));
+            return taskSource.Task;
+        }
+
+        /// <summary>
         /// Reads only id and names from the Graph API; the token goes in the query string.
         /// </summary>
         private async Task<FacebookUser> FetchUserAsync(string accessToken)

@@ -44,7 +44,7 @@ namespace Events.Android.Services.Download
 
         public event EventHandler Completed;
 
-        public event EventHandler<Events.Services.Download.ErrorEventArgs> Failed;
+        public event EventHandler<DownloadErrorEventArgs> Failed;
 
         public event EventHandler<DownloadProgressEventArgs> ProgressChanged;
 
@@ -193,7 +193,7 @@ namespace Events.Android.Services.Download
                 return;	// do nothing!
             }
 
-            Failed(this, new Events.Services.Download.ErrorEventArgs(ex));
+            Failed(this, new DownloadErrorEventArgs(ex));
         }
 
         private void PublishProgress(int readBytes)

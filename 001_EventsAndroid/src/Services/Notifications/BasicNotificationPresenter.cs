@@ -1,16 +1,15 @@
 using Android.App;
 using Android.Content;
-using Cirrious.CrossCore;
+using MvvmCross.Platform;
 using Events.Android.Services.Notifications.Entities;
 using Events.Android.Views;
-using Cirrious.MvvmCross.ViewModels;
-using Cirrious.MvvmCross.Views;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Core.Views;
 using Events.Android;
 using Events.Navigation;
 using Events.ViewModels;
 using Events;
 using Events.Android.Services.Notifications;
-using Events.Domain.Requests;
 using Events.Services;
 
 namespace Events.Android.Services.Notifications
@@ -51,16 +50,11 @@ namespace Events.Android.Services.Notifications
             // The push title is used as the back label and in the screen-tracking name, so
             // analytics tells notifications apart by title.
             var viewModelParameters = UniversalWebViewModel.CreateViewModelParametersBundle
-                (links: notification.Url,
-                    reloadUrl: string.Empty,
-                    navigateBack: notification.Title,
-                    backEvents: null,
-                    refreshControlEnabled: true,
-                    advancedTitleMode: true,
-                    customUserAgent: null,
-                    imageType: Components.Impl.WebViewImageType.Blog,
-                    highlightLinksEnabled: true,
-                    trackScreen: string.Format("Notification: \"{0}\"", notification.Title)
+                (WebViewResource.FromUri(notification.Url),
+                    notification.Title,
+                    navigationEnabled: true,
+                    defaultLeftImageType: Components.Impl.WebViewImageType.Blog,
+                    screenName: string.Format("Notification: \"{0}\"", notification.Title)
                 );
 
             var presentation = PresentationFactory.CreateModal();

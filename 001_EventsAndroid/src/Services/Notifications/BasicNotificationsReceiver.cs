@@ -30,7 +30,7 @@ namespace Events.Android.Services.Notifications
             var callbackHandler = new Handler(Looper.MainLooper, this);
             // allowAbortBroadcast lets the highest-priority receiver stop the ordered broadcast,
             // so only one screen handles a push.
-            var proxy = new ProxyReceiver(callbackHandler, allowAbortBroadcast: true);
+            var proxy = new ProxyReceiver(callbackHandler, abortOnreceive: true);
 
             // Disposing the returned handle unregisters the receiver.
             return proxy.Register(_context, () => NewNotificationFilter(new[]

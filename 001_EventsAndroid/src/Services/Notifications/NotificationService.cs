@@ -1,5 +1,4 @@
 using System;
-using Events.Android.Plugins.Messaging;
 using Events.Android.Utils;
 using Events.Android.Utils.LocalNotifications;
 using Events.DAL;

@@ -12,7 +12,8 @@ using Android.Media;
 using Android.Provider;
 using Android.Graphics;
 using Events.Android.App.Permissions;
-using static Events.Android.App.Permissions.RuntimePermissions;
+using Events.Android.Permissions;
+using static Events.Android.Permissions.Permissions;
 
 namespace Events.Android.Services.Photo
 {
@@ -155,10 +156,10 @@ namespace Events.Android.Services.Photo
 					if (anyPermissionWasDenied)
 					{
 						// register to get result events
-						permissionRequestResultSource.PermissionsRequestResult += resultCallback;
+						permissionRequestResultSource.PermissionsRequestResultReceived += resultCallback;
 
 						// issue the requests
-						Permissions.RequestPermissions(currentActivity, RequestedRuntimePermission.AllPermissions);
+						RequestPermissions(currentActivity, RequestedRuntimePermission.AllPermissions);
 						permissionRequested = true;
 					}
 				}
@@ -211,7 +212,7 @@ namespace Events.Android.Services.Photo
 				if (permissionRequested)
 				{
 					// deregister
-					permissionRequestResultSource.PermissionsRequestResult -= resultCallback;
+					permissionRequestResultSource.PermissionsRequestResultReceived -= resultCallback;
 				}
 			}
 			catch (Exception e)

@@ -9,7 +9,7 @@ namespace Events.Android.Services.PushNotifications
 
     using ByteSmith.WindowsAzure.Messaging;
 
-    using Cirrious.CrossCore.Droid;
+    using MvvmCross.Platform.Droid;
     using Events.Logging;
     using Events.Services.PushNotifications;
 
@@ -77,7 +77,7 @@ namespace Events.Android.Services.PushNotifications
             }
             catch (Exception ex)
             {
-                _logger.Warning(Events.Strings.Culture, PushResources.ExceptionMessageFormat, ex.Message);
+                _logger.Warning(PushResources.ExceptionMessageFormat, ex.Message);
                 return false;
             }
 
@@ -91,7 +91,7 @@ namespace Events.Android.Services.PushNotifications
                 }
                 catch (Exception ex)
                 {
-                    _logger.Warning(Events.Strings.Culture, PushResources.ExceptionMessageFormat, ex.Message);
+                    _logger.Warning(PushResources.ExceptionMessageFormat, ex.Message);
                     return false;
                 }
             }
@@ -108,7 +108,7 @@ namespace Events.Android.Services.PushNotifications
             }
             catch (Exception ex)
             {
-                _logger.Warning(Events.Strings.Culture, PushResources.ExceptionMessageFormat, ex.Message);
+                _logger.Warning(PushResources.ExceptionMessageFormat, ex.Message);
                 return false;
             }
         }

@@ -161,10 +161,10 @@ namespace Events.Android.Utils.DeepLinking
         {
             var conference = Events.Conference.Conference.GetById(this.ConferenceId);
             // If the conference is not known locally, the default server settings are used.
-            var serverSettings = conference?.Context?.ServerSettings ?? Services.ServerConfig.ServerSettings.DefaultSettings;
+            var serverSettings = conference?.Context?.ServerSettings ?? Events.Services.ServerConfig.ServerSettings.DefaultSettings;
             var uriComposer = new NetworkingUriComposer(serverSettings);
             var resource = uriComposer.StartupAutologin(this.ConferenceId, this.Pincode);
-            var parameters = UniversalWebViewModel.CreateViewModelParametersBundle(resource, Strings.Title_firstLogin, null, isShowNavigationPanel: false, isShowReload: true, imageTranslationKey: null, imageType: Components.Impl.WebViewImageType.Normal, isConferenceWebView: true, hitsAnalyticsLabel: $"Networking: \"{Strings.Title_firstLogin}\"");
+            var parameters = UniversalWebViewModel.CreateViewModelParametersBundle(resource, Strings.Title_firstLogin, null, false, true, null, Components.Impl.WebViewImageType.Normal, true, $"Networking: \"{Strings.Title_firstLogin}\"");
             var request = this.CreateWebViewRequest(parameters);
             this.LaunchViewModelRequest(activity, request);
         }
@@ -195,10 +195,10 @@ namespace Events.Android.Utils.DeepLinking
         protected override void ReceiveOnUiThread(SplashScreenActivity activity)
         {
             var conference = Events.Conference.Conference.GetById(this.ConferenceId);
-            var serverSettings = conference?.Context?.ServerSettings ?? Services.ServerConfig.ServerSettings.DefaultSettings;
+            var serverSettings = conference?.Context?.ServerSettings ?? Events.Services.ServerConfig.ServerSettings.DefaultSettings;
             var uriComposer = new NetworkingUriComposer(serverSettings);
             var resource = uriComposer.NotificationMeetingStatus(this.ConferenceId, this.Pincode, this._meetingId);
-            var parameters = UniversalWebViewModel.CreateViewModelParametersBundle(resource, Strings.Title_firstLogin, null, isShowNavigationPanel: false, isShowReload: true, imageTranslationKey: null, imageType: Components.Impl.WebViewImageType.Normal, isConferenceWebView: true, hitsAnalyticsLabel: $"Networking: \"{Strings.Title_firstLogin}\"");
+            var parameters = UniversalWebViewModel.CreateViewModelParametersBundle(resource, Strings.Title_firstLogin, null, false, true, null, Components.Impl.WebViewImageType.Normal, true, $"Networking: \"{Strings.Title_firstLogin}\"");
             var request = this.CreateWebViewRequest(parameters);
             this.LaunchViewModelRequest(activity, request);
         }

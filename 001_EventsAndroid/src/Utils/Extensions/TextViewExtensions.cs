@@ -5,7 +5,6 @@ using Android.Text;
 using Android.Text.Style;
 using Android.Util;
 using Android.Widget;
-using Events.Utils.Html;
 using Java.Lang;
 using Net.Braremex.Htmlspanner;
 using Net.Braremex.Htmlspanner.Spans;

@@ -3,7 +3,6 @@ using System;
 using Android.App;
 using Android.Content;
 
-using Events.Android.Controls.Activity;
 
 using MvvmCross.Platform;
 using MvvmCross.Platform.Platform;

@@ -33,7 +33,6 @@ namespace Events.Components.Impl
             /// <summary>
             /// The Android map's name for Roadmap.
             /// </summary>
-            [XmlEnum("normal")]
             Normal = Roadmap
 		}
 

@@ -13,6 +13,14 @@ namespace Android.Locations
 		public double Longitude { get; set; }
 		public float Accuracy { get; set; }
 		public long Time { get; set; }
+
+		/// <summary>Distance in metres to the other location along the earth's surface (a sphere of the mean radius).</summary>
+		public float DistanceTo (Location dest)
+		{
+			double rad = Math.PI / 180, dLat = (dest.Latitude - Latitude) * rad, dLon = (dest.Longitude - Longitude) * rad;
+			var a = Math.Sin (dLat / 2) * Math.Sin (dLat / 2) + Math.Cos (Latitude * rad) * Math.Cos (dest.Latitude * rad) * Math.Sin (dLon / 2) * Math.Sin (dLon / 2);
+			return (float) (2 * 6371008.8 * Math.Asin (Math.Min (1, Math.Sqrt (a))));
+		}
 	}
 
 	[Register ("android/location/LocationManager", DoNotGenerateAcw = true)]

@@ -54,6 +54,9 @@ namespace Android.Webkit
 		public virtual bool DomStorageEnabled { get; set; }
 		public virtual bool AllowFileAccess { get; set; } = true;
 		public virtual bool AllowContentAccess { get; set; } = true;
+		public virtual bool AllowFileAccessFromFileURLs { get; set; }
+		public virtual bool AllowUniversalAccessFromFileURLs { get; set; }
+		public virtual string DefaultTextEncodingName { get; set; } = "UTF-8";
 		public virtual string UserAgentString { get; set; } = DefaultUserAgent;
 	}
 
@@ -67,6 +70,34 @@ namespace Android.Webkit
 		public virtual void OnPageFinished (WebView view, string url) { }
 		public virtual void OnLoadResource (WebView view, string url) { }
 		public virtual void OnReceivedError (WebView view, ClientError errorCode, string description, string failingUrl) { }
+		public virtual WebResourceResponse ShouldInterceptRequest (WebView view, IWebResourceRequest request) => ShouldInterceptRequest (view, request.Url?.ToString ());
+		public virtual WebResourceResponse ShouldInterceptRequest (WebView view, string url) => null;
+	}
+
+	public interface IWebResourceRequest : IJavaObject
+	{
+		Android.Net.Uri Url { get; }
+	}
+
+	sealed class WebResourceRequest : Java.Lang.Object, IWebResourceRequest
+	{
+		public WebResourceRequest (string url) { Url = Android.Net.Uri.Parse (url); }
+		public Android.Net.Uri Url { get; }
+	}
+
+	/// <summary>A page (or resource) a client gives in place of the one the URL would load.</summary>
+	[Register ("android/webkit/WebResourceResponse", DoNotGenerateAcw = true)]
+	public class WebResourceResponse : Java.Lang.Object
+	{
+		public WebResourceResponse (string mimeType, string encoding, Stream data)
+		{
+			MimeType = mimeType;
+			Encoding = encoding;
+			Data = data;
+		}
+		public string MimeType { get; set; }
+		public string Encoding { get; set; }
+		public Stream Data { get; set; }
 	}
 
 	[Register ("android/webkit/WebChromeClient", DoNotGenerateAcw = true)]
@@ -206,8 +237,12 @@ namespace Android.Webkit
 			string html = null, finalUrl = url, description = null;
 			var error = ClientError.Unknown;
 			try {
+				var intercepted = data == null && url != null && url != "about:blank" && client != null ? client.ShouldInterceptRequest (this, new WebResourceRequest (url)) : null;
 				if (data != null)
 					html = data;
+				else if (intercepted?.Data != null)
+					using (var reader = new StreamReader (intercepted.Data))
+						html = reader.ReadToEnd ();
 				else if (url == null || url == "about:blank")
 					html = string.Empty;
 				else if (url.StartsWith ("file://", StringComparison.OrdinalIgnoreCase)) {

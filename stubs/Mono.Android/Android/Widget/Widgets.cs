@@ -308,7 +308,7 @@ namespace Android.Widget
 
 		TextPaint paint;
 		public TextPaint Paint => paint ?? (paint = new TextPaint { TextSize = textSize });
-		public int PaintFlags { get => (int) Paint.Flags; set => Paint.Flags = (PaintFlags) value; }
+		public Android.Graphics.PaintFlags PaintFlags { get => Paint.Flags; set => Paint.Flags = value; }
 
 		/// <summary>The text laid out at the view's width (words wrapped by an average glyph width).</summary>
 		public Layout Layout => new StaticLayout (AllCaps ? new Java.Lang.String (Text.ToUpperInvariant ()) : text, Paint,

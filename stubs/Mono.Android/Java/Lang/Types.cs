@@ -13,6 +13,12 @@ namespace Java.Lang
 		string ToString ();
 	}
 
+	public static class ICharSequenceExtensions
+	{
+		/// <summary>The characters from start to end (exclusive) as a string.</summary>
+		public static string SubSequence (this ICharSequence self, int start, int end) => self.SubSequenceFormatted (start, end)?.ToString ();
+	}
+
 	public interface IComparable : IJavaObject
 	{
 		int CompareTo (Object another);
@@ -320,6 +326,7 @@ namespace Java.Lang
 		readonly System.Text.StringBuilder text = new System.Text.StringBuilder ();
 		public StringBuilder () { }
 		public StringBuilder (string s) { text.Append (s); }
+		public StringBuilder (int capacity) { text.Capacity = capacity; }
 		public StringBuilder Append (string s) { text.Append (s); return this; }
 		public StringBuilder Append (object o) { text.Append (o); return this; }
 		public char CharAt (int index) => text [index];

@@ -188,15 +188,24 @@ namespace MvvmCross.Plugins.Network.Rest
 			: base(uri, verb, accept, tag)
 		{
 			StreamsToSend = new List<IStreamForUpload>();
+			FieldsToSend = new Dictionary<string, string>();
 			ContentType = "multipart/form-data; boundary=" + _boundary;
 		}
 
 		public List<IStreamForUpload> StreamsToSend { get; private set; }
 
+		/// <summary>
+		/// Plain form fields, sent before the streams.
+		/// </summary>
+		public IDictionary<string, string> FieldsToSend { get; private set; }
+
 		public override byte[] GetBody()
 		{
 			using (var body = new MemoryStream())
 			{
+				foreach (var field in FieldsToSend)
+					WriteText(body, string.Format("--{0}\r\nContent-Disposition: form-data; name=\"{1}\"\r\n\r\n{2}\r\n",
+						_boundary, field.Key, field.Value));
 				foreach (var part in StreamsToSend)
 				{
 					WriteText(body, string.Format("--{0}\r\nContent-Disposition: form-data; name=\"{1}\"; filename=\"{2}\"\r\nContent-Type: {3}\r\n\r\n",
