@@ -55,8 +55,8 @@ namespace Events.Android.Services.Notifications
 		}
 
 		/// <summary>
-		/// Only the id is filled in, so the scheduler has to find the pending reminder by id alone;
-		/// for favorites the event id equals the object id.
+		/// The id and the conference (eventId, as the controller passes it) make the request code the
+		/// scheduler finds the pending reminder by; for favorites the event id equals the object id.
 		/// </summary>
 		public override void StopScheluleNotification (int eventId, NotificationType notificationType, int objectId)
 		{
@@ -67,13 +67,15 @@ namespace Events.Android.Services.Notifications
 				{
 					Id = objectId,
 					EventId = objectId,
+					ConferenceId = eventId,
 				};
 			}
 			else
 			{
 				notification = new ScheduledNotification
 				{
-					Id = objectId
+					Id = objectId,
+					ConferenceId = eventId
 				};
 			}
 

@@ -96,13 +96,14 @@ namespace Events.Android.Services.Notifications
             List<FavoriteNotification> notificationsAtTime;
             lock (_favoriteNotificationsByTimeMap)
             {
-                // Works on a copy because StopSchedulingNotification changes the lists while the
-                // loop runs.
+                // Works on a copy, so the alarms are cancelled outside the lock.
                 notificationsAtTime = new List<FavoriteNotification>(_favoriteNotificationsByTimeMap[time]);
             }
+            // Only their alarms go: the favourites stay in the map, so a later one at this time
+            // joins the summary instead of getting its own alarm.
             foreach (FavoriteNotification notification in notificationsAtTime)
             {
-                StopSchedulingNotification(notification);
+                CancelAlarm(notification);
             }
 
             var whatsOn = new WhatsOnNotification
@@ -112,8 +113,7 @@ namespace Events.Android.Services.Notifications
                               ConferenceId = conferenceId
                           };
             whatsOn.Id = WhatsOnRequestCode(whatsOn);
-            // Reads the count after the cancellations above have edited the lists.
-            whatsOn.FavoritesCount = _favoriteNotificationsByTimeMap[time].Count;
+            whatsOn.FavoritesCount = notificationsAtTime.Count;
             ScheduleNotification(whatsOn, TimeSpan.FromMinutes(-5));
         }
 
@@ -131,6 +131,11 @@ namespace Events.Android.Services.Notifications
                     }
                 }
             }
+            CancelAlarm(notification);
+        }
+
+        private void CancelAlarm(ScheduledNotification notification)
+        {
             // The PendingIntent must match the scheduled one in request code and intent, or Cancel
             // finds no alarm.
             using (var alarmManager = _context.GetSystemService(Context.AlarmService) as AlarmManager)

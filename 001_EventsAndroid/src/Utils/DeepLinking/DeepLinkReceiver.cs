@@ -95,11 +95,11 @@ namespace Events.Android.Utils.DeepLinking
                 {
                     var item = param.Split('=');
 
-                    // Pairs without exactly one '=' are skipped. A repeated key makes
-                    // Dictionary.Add throw.
+                    // Pairs without exactly one '=' are skipped. A repeated key keeps its
+                    // last value (a link from outside must not crash the splash screen).
                     if (item.Length == 2)
                     {
-                        queryParamsDictionary.Add(item[0], item[1]);
+                        queryParamsDictionary[item[0]] = item[1];
                     }
                 }
             }
