@@ -109,6 +109,7 @@ namespace Events.Android
 
 			Mvx.RegisterSingleton<IPlatformInfo>(new PlatformBridge.PlatformInfo());
 			LoadAndRegisterAppSettings();
+			Events.DAL.BootRequiredDependenciesHelper.RegisterRequiredTypes();
 
 			Mvx.LazyConstructAndRegisterSingleton<IBundleProvider, BundleProvider>();
 			Mvx.RegisterType<IPreferences, PlatformBridge.Preferences>();

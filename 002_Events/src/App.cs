@@ -77,8 +77,8 @@ namespace Events
 
             // A type is registered once for each attribute group it matches; attributes whose
             // application kind does not match the current kind are ignored.
-            pairs.Where(t => t.Attributes.Any(a => a.Lazy && a.Scope != IOC.Scope.Prototype && a.IsSupportsApplicationKind(appKind))).Select(t => t.Pair).RegisterAsLazySingleton();
-            pairs.Where(t => t.Attributes.Any(a => !a.Lazy && a.Scope != IOC.Scope.Prototype && a.IsSupportsApplicationKind(appKind))).Select(t => t.Pair).RegisterAsSingleton();
+            pairs.Where(t => t.Attributes.Any(a => (a.Lazy || a.Scope == IOC.Scope.Conference) && a.Scope != IOC.Scope.Prototype && a.IsSupportsApplicationKind(appKind))).Select(t => t.Pair).RegisterAsLazySingleton();
+            pairs.Where(t => t.Attributes.Any(a => !a.Lazy && a.Scope != IOC.Scope.Prototype && a.Scope != IOC.Scope.Conference && a.IsSupportsApplicationKind(appKind))).Select(t => t.Pair).RegisterAsSingleton();
             // Prototype scope yields a new instance on every resolve, regardless of the Lazy flag.
             pairs.Where(t => t.Attributes.Any(a => a.Scope == IOC.Scope.Prototype && a.IsSupportsApplicationKind(appKind))).Select(t => t.Pair).RegisterAsDynamic();
         }

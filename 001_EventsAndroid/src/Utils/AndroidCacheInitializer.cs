@@ -22,7 +22,7 @@ namespace Events.Android.Utils
     /// Copies images bundled under the initial_cache assets folder into the download cache once per
     /// app version, along with a cache index.
     /// </summary>
-    [Implementation(Scope = Scope.Singleton)]
+    [Implementation(Scope = Scope.Singleton, Lazy = true)]
     internal class AndroidCacheInitializer : Events.Utils.ICacheInitializer
     {
         private const string PreferencesFilename = "AndroidCacheInitializer#preferences";

@@ -18,7 +18,7 @@ namespace Events.IOC
         /// </summary>
         LifetimeScope = 3,
         /// <summary>
-        /// One instance per conference scope; the app has a single scope.
+        /// One instance per conference scope; the app has a single scope, built on first resolve (lazy).
         /// </summary>
         Conference = 4,
     }

@@ -31,7 +31,7 @@ namespace Events.ViewModels
         private readonly IAnalyticsService _analyticsService;
         private readonly INetworkReachability _reachability;
         private readonly ILogger _logger;
-        private readonly SimpleObservableCollection<ConferenceSectionItem> _items = new SimpleObservableCollection<ConferenceSectionItem>();
+        private SimpleObservableCollection<ConferenceSectionItem> _items = new SimpleObservableCollection<ConferenceSectionItem>();
         private readonly MvxCommand _retryCommand;
 
         private CancellationTokenSource _loadCancellation;
@@ -192,8 +192,9 @@ namespace Events.ViewModels
                 {
                     return;
                 }
-                _items.Clear();
-                _items.AddRange(items);
+                // A new collection each time: the list view flattens the sections when Items is set.
+                _items = new SimpleObservableCollection<ConferenceSectionItem>(items);
+                RaisePropertyChanged(() => Items);
             });
         }
     }

@@ -26,7 +26,7 @@ namespace Events.Android.Support.V4
 		/// </summary>
 		protected Fragment()
 		{
-			this.AddEventListeners();
+			this.AddSupportEventListeners();
 		}
 
 		protected Fragment(IntPtr javaReference, JniHandleOwnership transfer)

@@ -216,6 +216,17 @@ namespace MvvmCross.Binding.BindingContext
 		{
 			return ((MvxFluentBindingDescriptionSetBase<TSource>)_set).Bind(childTarget);
 		}
+
+		/// <summary>
+		/// At the end of a chain of the set's bindings, applies all of the set's bindings not applied yet.
+		/// </summary>
+		public override void Apply()
+		{
+			if (_set is MvxFluentBindingDescriptionSetBase<TSource> set && set.Holds(this))
+				set.Apply();
+			else
+				base.Apply();
+		}
 	}
 
 	public class MvxFluentBindingDescription<TTarget> : MvxBaseFluentBindingDescription<TTarget>
@@ -327,10 +338,13 @@ namespace MvvmCross.Binding.BindingContext
 		/// </summary>
 		public virtual void Apply()
 		{
-			foreach (var description in _descriptions)
-				description.Apply();
+			var pending = _descriptions.ToArray();
 			_descriptions.Clear();
+			foreach (var description in pending)
+				description.Apply();
 		}
+
+		internal bool Holds(IMvxApplicable description) => _descriptions.Contains(description);
 
 		public void Dispose()
 		{

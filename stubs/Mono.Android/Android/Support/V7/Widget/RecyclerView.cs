@@ -268,6 +268,9 @@ namespace Android.Support.V7.Widget
 
 		public void SmoothScrollBy (int dx, int dy)
 		{
+			// As on Android, no distance along a scrollable axis starts no scroll (and no scroll states).
+			if (layout == null || (dx == 0 || !layout.CanScrollHorizontally ()) && (dy == 0 || !layout.CanScrollVertically ()))
+				return;
 			SetScrollState (ScrollStateSettling);
 			ScrollByInternal (dx, dy);
 			SetScrollState (ScrollStateIdle);

@@ -83,7 +83,8 @@ namespace MvvmCross.Droid.Shared.Presenter
 
 		private MvxFragmentAttribute GetMvxFragmentAttributeAssociatedWithCurrentHost(Type fragmentViewModelType, bool required)
 		{
-			var hostViewModelType = ((Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity as IMvxView)?.ViewModel)?.GetType();
+			// By the host activity's type: its view model is set only after it is loaded (and started) in OnCreate.
+			var hostViewModelType = Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity?.GetType().FindAssociatedViewModelType();
 			var attribute = Attributes(fragmentViewModelType).FirstOrDefault(a => a.ParentActivityViewModelType == hostViewModelType);
 			if (attribute == null && required)
 				throw new MvxException("The current host ({0}) cannot show the fragment of {1}", hostViewModelType, fragmentViewModelType);

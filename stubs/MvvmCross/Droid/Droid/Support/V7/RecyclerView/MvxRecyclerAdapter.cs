@@ -278,8 +278,8 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
 						value.ItemClick = existing.ItemClick;
 					if (value.ItemLongClick == null)
 						value.ItemLongClick = existing.ItemLongClick;
-					if (value.ItemTemplateId == 0 && existing.ItemTemplateId != 0)
-						value.ItemTemplateId = existing.ItemTemplateId;
+					if (value.ItemTemplateSelector is MvxDefaultTemplateSelector none && none.ItemTemplateId == 0)
+						value.ItemTemplateSelector = existing.ItemTemplateSelector;
 				}
 				SetAdapter((SupportRecyclerView.Adapter)value);
 			}

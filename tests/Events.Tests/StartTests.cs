@@ -1,0 +1,64 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Xunit;
+
+namespace Events.Tests
+{
+	/// <summary>
+	/// The app started as a phone starts it: the device stand-in (stubs/Device, the Phone behind its script commands)
+	/// runs it against the backend stand-in. In a process of its own, since the app takes the process's device,
+	/// MvvmCross and network globals (its HTTP clients keep the proxy they first saw) for itself.
+	/// </summary>
+	public sealed class StartTests
+	{
+		/// <summary>
+		/// The conference list (both sections), the first sample conference's card, its networking login start
+		/// (skipped), then the drawer menu with the conference's components that a user not signed in may see: those
+		/// of its Settings.xml with a name and no ACL, in that order.
+		/// </summary>
+		[Fact]
+		public void The_conference_list_leads_to_the_drawer_menu_of_the_first_sample_conference ()
+		{
+			var data = Path.Combine (Path.GetTempPath (), "events-start-" + Guid.NewGuid ().ToString ("N"));
+			var script = data + ".txt";
+			File.WriteAllLines (script, new [] { "tap Mobile DevDays", "tap Open", "tap Skip", "menu", "quit" });
+			// Working in its data folder: the app unpacks web bundles under the current directory (SettingsUpdateStrategy).
+			var start = new ProcessStartInfo (Environment.GetEnvironmentVariable ("DOTNET_HOST_PATH") ?? "dotnet") {
+				RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false, WorkingDirectory = Directory.CreateDirectory (data).FullName
+			};
+			foreach (var arg in new [] { Path.Combine (AppContext.BaseDirectory, "Device.dll"), "--data", data, "--script", script })
+				start.ArgumentList.Add (arg);
+			string output;
+			using (var device = Process.Start (start)) {
+				device.StandardError.ReadToEndAsync ();
+				var read = device.StandardOutput.ReadToEndAsync ();
+				if (!read.Wait (TimeSpan.FromMinutes (4)))
+					device.Kill (true);
+				device.WaitForExit ();
+				output = read.Result;
+			}
+			try { Directory.Delete (data, true); File.Delete (script); } catch (IOException) { }
+
+			// The screen after the start, then after each command ("> command").
+			var screens = output.Split ("\n> ");
+			foreach (var text in new [] { "Upcoming conferences", "Mobile DevDays", "Past conferences", "Northern Health Summit" })
+				Assert.Contains ("\"" + text + "\"", screens [0]);
+			var drawer = screens.Single (s => s.StartsWith ("menu", StringComparison.Ordinal));
+			Assert.Contains ("== ConferencePresentationView", drawer);
+			Assert.Contains ("(drawer open)", drawer);
+			var menu = drawer.Substring (drawer.IndexOf ("navigation_menu_list", StringComparison.Ordinal));
+			var settings = XDocument.Load (Path.Combine (AppContext.BaseDirectory, "data", "conferences", "101", "content", "en", "Settings.xml"));
+			var names = settings.Root.Element ("UIComponents").Elements ()
+				.Where (c => c.Attribute ("name") != null && c.Element ("ACL") == null).Select (c => "\"" + c.Attribute ("name").Value + "\"").ToList ();
+			Assert.Equal (21, names.Count);
+			var at = 0;
+			foreach (var name in names) {
+				at = menu.IndexOf (name, at, StringComparison.Ordinal);
+				Assert.True (at >= 0, name + " is not in the drawer menu (in order):\n" + menu);
+			}
+		}
+	}
+}
