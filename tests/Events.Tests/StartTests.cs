@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -22,28 +21,9 @@ namespace Events.Tests
 		[Fact]
 		public void The_conference_list_leads_to_the_drawer_menu_of_the_first_sample_conference ()
 		{
-			var data = Path.Combine (Path.GetTempPath (), "events-start-" + Guid.NewGuid ().ToString ("N"));
-			var script = data + ".txt";
-			File.WriteAllLines (script, new [] { "tap Mobile DevDays", "tap Open", "tap Skip", "menu", "quit" });
-			// Working in its data folder: the app unpacks web bundles under the current directory (SettingsUpdateStrategy).
-			var start = new ProcessStartInfo (Environment.GetEnvironmentVariable ("DOTNET_HOST_PATH") ?? "dotnet") {
-				RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false, WorkingDirectory = Directory.CreateDirectory (data).FullName
-			};
-			foreach (var arg in new [] { Path.Combine (AppContext.BaseDirectory, "Device.dll"), "--data", data, "--script", script })
-				start.ArgumentList.Add (arg);
-			string output;
-			using (var device = Process.Start (start)) {
-				device.StandardError.ReadToEndAsync ();
-				var read = device.StandardOutput.ReadToEndAsync ();
-				if (!read.Wait (TimeSpan.FromMinutes (4)))
-					device.Kill (true);
-				device.WaitForExit ();
-				output = read.Result;
-			}
-			try { Directory.Delete (data, true); File.Delete (script); } catch (IOException) { }
+			var screens = DeviceRun.Run (null, "tap Mobile DevDays", "tap Open", "tap Skip", "menu", "quit");
 
 			// The screen after the start, then after each command ("> command").
-			var screens = output.Split ("\n> ");
 			foreach (var text in new [] { "Upcoming conferences", "Mobile DevDays", "Past conferences", "Northern Health Summit" })
 				Assert.Contains ("\"" + text + "\"", screens [0]);
 			var drawer = screens.Single (s => s.StartsWith ("menu", StringComparison.Ordinal));
