@@ -324,9 +324,13 @@ namespace Events
             }
             catch (OperationCanceledException)
             {
-                // Only cancellation is swallowed here; other exceptions still run the finally
-                // block and then escape this async void method.
                 wasCancelled = true;
+            }
+            catch (Exception ex)
+            {
+                // A failed run (the server cannot be reached, say) is logged; nothing awaits this
+                // method, so letting it escape would end the app.
+                _logger.Warning("Update failed: {0}", ex.Message);
             }
             finally
             {

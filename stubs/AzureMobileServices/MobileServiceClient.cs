@@ -14,7 +14,8 @@
 //   PATCH  {url}tables/{Table}/{id}     body: item      -> 200, the stored item; its properties are merged into the
 //          stored one, and an id that does not exist yet is created (upsert); "deleted": true soft-deletes it
 //   DELETE {url}tables/{Table}/{id}                     -> 200 with the soft-deleted item (deleted = true), or 204
-//   Errors: any non-2xx status with body {"error": "message"} -> MobileServiceInvalidOperationException(message).
+//   Errors: any non-2xx status with body {"error": "message"} -> MobileServiceInvalidOperationException(message);
+//   no connection (network off, backend down) -> System.Net.WebException.
 // {Table} is the item type's DataContract Name when it has one, else the type name. Query filters, ordering, paging
 // and counts (Where, OrderBy, Skip, Take, IncludeTotalCount) are worked out on the client from the array it gets.
 // Property names are the item type's JSON names (DataMember / JsonProperty names, else the property name); a
@@ -105,7 +106,16 @@ namespace Microsoft.WindowsAzure.MobileServices
             if (body != null)
                 request.Content = new StringContent(body.ToString(Formatting.None), Encoding.UTF8, "application/json");
 
-            var response = await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
+            HttpResponseMessage response;
+            try
+            {
+                response = await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
+            }
+            catch (HttpRequestException e)
+            {
+                // The callers take a failed connection as the platform's WebException.
+                throw new System.Net.WebException(e.Message, e, System.Net.WebExceptionStatus.ConnectFailure, null);
+            }
             string text = response.Content == null ? null : await response.Content.ReadAsStringAsync().ConfigureAwait(false);
             if (!response.IsSuccessStatusCode)
                 throw new MobileServiceInvalidOperationException(ErrorMessage(response, text), request, response);

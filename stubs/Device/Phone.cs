@@ -179,11 +179,11 @@ namespace DeviceStandIn
         }
 
         /// <summary>
-        /// Opens the drawer of the current activity; false when it has none.
+        /// Opens the drawer of the current activity (waiting for it to show up as Tap does); false when it has none.
         /// </summary>
         public bool Menu()
         {
-            var opened = Device.Invoke(() =>
+            var opened = Soon(() =>
             {
                 var drawers = Views(Device.TopActivity?.Window?.PeekDecorView()).OfType<Android.Support.V4.Widget.DrawerLayout>().FirstOrDefault();
                 if (drawers == null)
@@ -197,7 +197,7 @@ namespace DeviceStandIn
                     }
                 }
                 return false;
-            });
+            }, false);
             WaitForIdle();
             return opened;
         }
@@ -208,6 +208,17 @@ namespace DeviceStandIn
         public void Scan(string text)
         {
             ZXing.Mobile.MobileBarcodeScanner.NextScan = text;
+        }
+
+        /// <summary>
+        /// What the next social sign-in screen answers: the account's properties ("access_token=.. user_id=.."), or
+        /// none (the user cancels).
+        /// </summary>
+        public void SignIn(string properties)
+        {
+            var account = properties.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(p => p.Split('=', 2)).Where(p => p.Length == 2)
+                .ToDictionary(p => p[0], p => p[1]);
+            Xamarin.Auth.OAuth2Authenticator.NextResult = account.Count == 0 ? null : account;
         }
 
         /// <summary>
@@ -260,14 +271,84 @@ namespace DeviceStandIn
         }
 
         /// <summary>
-        /// Opens a link as Android does for one tapped outside the app (ACTION_VIEW, category BROWSABLE).
+        /// Opens a link as Android does for one tapped outside the app (ACTION_VIEW, category BROWSABLE); when several
+        /// activities claim it, the one named by chosen (its Java name, as picked in Android's chooser), else the first.
         /// </summary>
-        public void Link(string url)
+        public void Link(string url, string chosen = null)
         {
             var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(url));
             intent.AddCategory(Intent.CategoryBrowsable);
+            if (chosen != null)
+                intent.SetClassName(Device.Application.PackageName, chosen);
             Device.StartIntent(intent);
             WaitForIdle();
+        }
+
+        /// <summary>
+        /// Takes the backend down (its hosts stop answering) or brings it back.
+        /// </summary>
+        public void ServerDown(bool down)
+        {
+            Server.Down = down;
+            WaitForIdle();
+        }
+
+        /// <summary>
+        /// The user changes the device language: the default locale becomes the tag's and LOCALE_CHANGED goes out.
+        /// </summary>
+        public void Locale(string tag)
+        {
+            Device.Invoke(() =>
+            {
+                Java.Util.Locale.Default = Java.Util.Locale.ForLanguageTag(tag);
+                Device.Application.SendBroadcast(new Intent(Intent.ActionLocaleChanged));
+            });
+            WaitForIdle();
+        }
+
+        /// <summary>
+        /// The user turns the network off (the phone's requests fail, as with the backend down) or on again.
+        /// </summary>
+        public void Network(bool on)
+        {
+            Server.Down = !on;
+            Device.Invoke(() => Device.SetNetwork(on));
+            WaitForIdle();
+        }
+
+        /// <summary>
+        /// The user sets the device clock forward (or back) by the minutes, or picks a time zone.
+        /// </summary>
+        public void Clock(int minutes, string zone = null)
+        {
+            Device.Invoke(() =>
+            {
+                if (zone != null)
+                    Device.SetTimeZone(zone);
+                else
+                    Device.SetClock(TimeSpan.FromMinutes(minutes));
+            });
+            WaitForIdle();
+        }
+
+        int _hitsShown, _crashRecordsShown;
+
+        /// <summary>
+        /// What left the phone for the analytics and crash-reporting services since the last call, one line each.
+        /// </summary>
+        public string Reports()
+        {
+            WaitForIdle();
+            var hits = Android.Gms.Analytics.GoogleAnalytics.Hits;
+            var records = Xamarin.Insights.Records;
+            var text = new StringBuilder();
+            foreach (var hit in hits.Skip(_hitsShown))
+                text.AppendLine("analytics: " + string.Join(" ", hit.OrderBy(p => p.Key, StringComparer.Ordinal).Select(p => p.Key + "=" + Quote(p.Value))));
+            foreach (var record in records.Skip(_crashRecordsShown))
+                text.AppendLine("crash reporter: " + record);
+            _hitsShown = hits.Count;
+            _crashRecordsShown = records.Count;
+            return text.ToString().TrimEnd();
         }
 
         /// <summary>

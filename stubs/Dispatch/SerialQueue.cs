@@ -10,13 +10,13 @@ namespace Dispatch
     public interface IDispatchQueue
     {
         /// <summary>
-        /// Queues the action and returns at once.
+        /// Queues the action and returns at once. Called from within the action the queue is running (its own code or
+        /// the work it waits for), the action runs at once, as a part of it.
         /// </summary>
         void DispatchAsync(Action action);
 
         /// <summary>
-        /// Queues the action and waits until it has run; its exception is thrown here. Called from an action of the
-        /// same queue it waits forever.
+        /// Queues the action and waits until it has run; its exception is thrown here.
         /// </summary>
         void DispatchSync(Action action);
     }
@@ -26,12 +26,20 @@ namespace Dispatch
     /// </summary>
     public sealed class SerialQueue : IDispatchQueue
     {
+        static readonly AsyncLocal<object> running = new AsyncLocal<object>();
         readonly Queue<Action> _actions = new Queue<Action>();
         bool _running;
+        object _current;
 
         public void DispatchAsync(Action action)
         {
             if (action == null) throw new ArgumentNullException(nameof(action));
+            var current = _current;
+            if (current != null && running.Value == current)
+            {
+                action();
+                return;
+            }
             lock (_actions)
             {
                 _actions.Enqueue(action);
@@ -82,7 +90,17 @@ namespace Dispatch
                     }
                     action = _actions.Dequeue();
                 }
-                action();
+                var token = _current = new object();
+                running.Value = token;
+                try
+                {
+                    action();
+                }
+                finally
+                {
+                    running.Value = null;
+                    _current = null;
+                }
             }
         }
     }

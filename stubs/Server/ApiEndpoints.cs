@@ -26,6 +26,8 @@ namespace BackendStandIn
     ///   GET  /networking/api/meetings/mobile?eventId={id}   Authorization: PIN {pin}/{id}  -> [meeting]
     ///   GET|POST .../user/additional_info                   PIN credentials                -> additional info
     ///   POST /networking/api/upload/profileImage            multipart eventId, pincode, imageData -> {"url", ..}
+    ///   POST /networking/api/contacts/send?eventId={id}     PIN credentials, {"email", "comment", "contacts": [{"text", "kind"}]}
+    ///                                                       -> {"to", "from", "contacts": count} (mailed on the attendee's behalf)
     /// PIN credentials are the header "Authorization: PIN {pin}/{conferenceId}", or pin and eventId given as query or
     /// form fields or cookies. A description is the app's ConferenceDescriptionEntity.
     /// </summary>
@@ -168,6 +170,19 @@ namespace BackendStandIn
                 var attendee = await Authenticate(call);
                 if (attendee != null)
                     await call.Json(200, AdditionalInfo(call, attendee));
+                return true;
+            }
+            if (path == "/networking/api/contacts/send" && HttpMethods.IsPost(call.Method))
+            {
+                var attendee = await Authenticate(call);
+                if (attendee == null) return true;
+                var body = await call.ReadJsonObject();
+                var email = (string)body["email"];
+                var contacts = body["contacts"] as JsonArray;
+                if (string.IsNullOrWhiteSpace(email) || contacts == null || contacts.Count == 0)
+                    await call.Error(400, "An e-mail address and at least one contact are needed.");
+                else
+                    await call.Json(200, new JsonObject { ["to"] = email.Trim(), ["from"] = attendee.FullName, ["contacts"] = contacts.Count });
                 return true;
             }
             if (path == "/networking/api/upload/profileImage" && HttpMethods.IsPost(call.Method))

@@ -81,6 +81,24 @@ namespace BackendStandIn
 
         public Certificates Certificates { get; }
 
+        readonly System.Collections.Concurrent.ConcurrentDictionary<TcpClient, byte> _connections = new System.Collections.Concurrent.ConcurrentDictionary<TcpClient, byte>();
+        bool _down;
+
+        /// <summary>
+        /// While true, the server drops the connections it has and closes each new one unanswered (the phone's requests fail).
+        /// </summary>
+        public bool Down
+        {
+            get => _down;
+            set
+            {
+                _down = value;
+                if (value)
+                    foreach (var open in _connections.Keys)
+                        open.Close();
+            }
+        }
+
         /// <summary>
         /// The PEM file of the CA that issues the hosts' certificates (also served at http://backend.local/ca.cer).
         /// </summary>
@@ -137,6 +155,8 @@ namespace BackendStandIn
         {
             using (client)
             {
+                if (Down) return;
+                _connections[client] = 0;
                 try
                 {
                     var stream = client.GetStream();
@@ -158,6 +178,10 @@ namespace BackendStandIn
                 }
                 catch (Exception e) when (e is IOException || e is SocketException || e is AuthenticationException || e is ObjectDisposedException || e is OperationCanceledException)
                 {
+                }
+                finally
+                {
+                    _connections.TryRemove(client, out _);
                 }
             }
         }

@@ -19,6 +19,8 @@ namespace BackendStandIn
     /// sees the presence of the contacts who granted it, by "approve" or by having the user in their roster already
     /// when it asks; a contact asked with "subscribe" gets a "subscribe" stanza (again at each login until it answers).
     /// A session that has not polled for 90 s is closed. Rosters and subscriptions last as long as the server runs.
+    /// The roster groups "AcceptedBy" and "BlockedBy" are the server's: an item has them while the contact has the user
+    /// in its own roster group "Accepted" or "Blocked" (the user gets the item again when that changes).
     /// </summary>
     public sealed class ChatRelay : IDisposable
     {
@@ -66,7 +68,7 @@ namespace BackendStandIn
                 {
                     var session = Find(call.Query("session"));
                     if (session != null)
-                        items = new JsonArray(Roster(session.User).Values.Select(i => i.DeepClone()).ToArray());
+                        items = new JsonArray(Roster(session.User).Keys.Select(c => (JsonNode)View(session.User, c)).ToArray());
                 }
                 if (items == null)
                     await call.Error(401, "Unknown session.");
@@ -194,10 +196,12 @@ namespace BackendStandIn
                     {
                         ["jid"] = contact + "@" + session.Domain,
                         ["name"] = (string)body["name"],
-                        ["groups"] = (body["groups"] as JsonArray)?.DeepClone() ?? new JsonArray()
+                        ["groups"] = new JsonArray(((body["groups"] as JsonArray) ?? new JsonArray()).Select(g => (string)g)
+                            .Where(g => g != "AcceptedBy" && g != "BlockedBy").Select(g => (JsonNode)g).ToArray())
                     };
                     Roster(session.User)[contact] = item;
-                    Deliver(session.User, new JsonObject { ["type"] = "roster", ["item"] = item.DeepClone(), ["removed"] = false });
+                    Deliver(session.User, new JsonObject { ["type"] = "roster", ["item"] = View(session.User, contact), ["removed"] = false });
+                    Mirror(contact, session.User);
                     // Having someone in one's roster grants what they asked for.
                     if (Set(_asking, session.User).Remove(contact))
                         Grant(session.User, contact, session.Domain);
@@ -206,6 +210,7 @@ namespace BackendStandIn
                     if (contact == null) return "A jid is needed.";
                     if (Roster(session.User).Remove(contact, out var removed))
                         Deliver(session.User, new JsonObject { ["type"] = "roster", ["item"] = removed, ["removed"] = true });
+                    Mirror(contact, session.User);
                     Set(_granted, session.User).Remove(contact);
                     Set(_granted, contact).Remove(session.User);
                     return null;
@@ -318,6 +323,30 @@ namespace BackendStandIn
                 ["eventId"] = recipient.ConferenceId.ToString(),
                 ["shouldAccept"] = Roster(recipient.ChatUser).ContainsKey(sender.ChatUser) ? "false" : "true"
             });
+        }
+
+        /// <summary>
+        /// The user's roster item for the contact, with the groups the contact's own roster gives it.
+        /// </summary>
+        JsonObject View(string user, string contact)
+        {
+            var item = (JsonObject)Roster(user)[contact].DeepClone();
+            if (Roster(contact).TryGetValue(user, out var theirs))
+            {
+                var groups = ((JsonArray)theirs["groups"]).Select(g => (string)g).ToList();
+                if (groups.Contains("Accepted")) ((JsonArray)item["groups"]).Add("AcceptedBy");
+                if (groups.Contains("Blocked")) ((JsonArray)item["groups"]).Add("BlockedBy");
+            }
+            return item;
+        }
+
+        /// <summary>
+        /// Gives the user its item for the contact again (after the contact's roster changed), when it has one.
+        /// </summary>
+        void Mirror(string user, string contact)
+        {
+            if (Roster(user).ContainsKey(contact))
+                Deliver(user, new JsonObject { ["type"] = "roster", ["item"] = View(user, contact), ["removed"] = false });
         }
 
         bool IsOnline(string user) => _sessions.Values.Any(s => string.Equals(s.User, user, StringComparison.OrdinalIgnoreCase));

@@ -19,6 +19,7 @@ namespace BackendStandIn
     ///   attendees.json    attendees with their networking PIN, chat user and permissions (seed of AttendeesV5)
     ///   meetings.json     networking meetings between attendees (by speaker id)
     ///   tweets.json       news feed users and tweets
+    ///   social.json       accounts of the social networks the sign-ins use (VK, Facebook), found by access token
     ///   tables/{T}.json   seed rows of other Azure tables
     ///   images/, pages/   shared images and plain pages
     ///   conferences/{id}/content/{locale}/  the update folder of a conference (files named as the app asks for them)

@@ -339,7 +339,11 @@ namespace BackendStandIn
                 .Append("<h1 id=\"title\">").Append(Html(title)).Append("</h1>\n")
                 .Append(body).Append('\n');
             var setTitle = Bridge("setTitle", title) + "\n";
-            html.Append("<script>\nif (window.BravodorSDKImpl) {\n").Append(setTitle).Append(script ?? string.Empty).Append("}\n</script>\n</body></html>\n");
+            html.Append("<script>\nif (window.BravodorSDKImpl) {\n").Append(setTitle).Append(script ?? string.Empty).Append("}\n</script>\n");
+            // The same calls as the device's web view reads them (it runs no script): one comment each.
+            foreach (var line in (setTitle + script).Split('\n', StringSplitOptions.RemoveEmptyEntries))
+                html.Append("<!-- bridge: ").Append(line.TrimEnd(';')).Append(" -->\n");
+            html.Append("</body></html>\n");
             return ctx.Call.Text(status, html.ToString(), "text/html; charset=utf-8");
         }
 

@@ -13,7 +13,7 @@ namespace BackendStandIn
     /// <summary>
     /// Hosts by role (see server.json): base = the API, storage = the conference update folders and images,
     /// networking = the networking web pages and API, mobile = the Azure tables, chat = the chat relay (port 5222),
-    /// time, twitter (+ twitterImages), backend (backend.local: the CA certificate and the push service), vendor.
+    /// time, twitter (+ twitterImages), vk and facebook (social sign-in), backend (backend.local: the CA certificate and the push service), vendor.
     /// Any other host gets 502.
     /// </summary>
     public sealed class Site
@@ -29,6 +29,7 @@ namespace BackendStandIn
             Chat = new ChatRelay(this);
             Push = new PushEndpoints(this);
             Twitter = new TwitterEndpoints(this);
+            Social = new SocialEndpoints(this);
         }
 
         public Data Data { get; }
@@ -40,6 +41,7 @@ namespace BackendStandIn
         public ChatRelay Chat { get; }
         public PushEndpoints Push { get; }
         public TwitterEndpoints Twitter { get; }
+        public SocialEndpoints Social { get; }
 
         public bool Serves(string host) => Data.Resolve(host) != null;
 
@@ -78,6 +80,10 @@ namespace BackendStandIn
                     case "twitter":
                     case "twitterImages":
                         handled = await Twitter.Handle(call);
+                        break;
+                    case "vk":
+                    case "facebook":
+                        handled = await Social.Handle(call);
                         break;
                     case "backend":
                         handled = await HandleBackend(call);

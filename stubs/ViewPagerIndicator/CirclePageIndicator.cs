@@ -20,6 +20,12 @@ namespace DK.Ostebaronen.Droid.ViewPagerIndicator
 
         public CirclePageIndicator(Context context, IAttributeSet attrs) : base(context, attrs)
         {
+            // A tap on the dots (taken as one on their right side) turns to the next page, if any.
+            Click += (sender, e) =>
+            {
+                if (_viewPager?.Adapter != null && _currentPage + 1 < _viewPager.Adapter.Count)
+                    CurrentItem = _currentPage + 1;
+            };
         }
 
         protected CirclePageIndicator(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)

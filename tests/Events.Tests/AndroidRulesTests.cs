@@ -68,10 +68,10 @@ namespace Events.Tests
 		/// the meeting link's ids and pin; another link gives null.
 		/// </summary>
 		[Theory]
-		[InlineData ("bravodor12://app.example/startup/101/networking?action=autologin&pin=0042",
+		[InlineData ("bravodor12://bravodor.com/startup/101/networking?action=autologin&pin=0042",
 			"action=startup appstart#autologin=True component=networking conferenceId=101 param.action=autologin param.pin=0042")]
 		[InlineData ("https://meetings.example/1/101/redirect/meetings/7/0042", "appId=1 appstart#meeting=True conferenceId=101 meetingId=7 pin=0042")]
-		[InlineData ("bravodor1://bravodor.com/startup/101/networking?action=autologin&pin=1", null)]
+		[InlineData ("bravodor1://app.example/startup/101/networking?action=autologin&pin=1", null)]
 		[InlineData (null, null)]
 		public void A_startup_link_gives_its_parameters (string link, string expected)
 		{

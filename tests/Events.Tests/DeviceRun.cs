@@ -11,7 +11,12 @@ namespace Events.Tests
 	/// </summary>
 	static class DeviceRun
 	{
-		public static string [] Run (string dataDirectory, params string [] commands)
+		public static string [] Run (string dataDirectory, params string [] commands) => RunWithBackend (null, dataDirectory, commands);
+
+		/// <summary>
+		/// Run with the backend stand-in serving the data folder backendDirectory (null: its sample data).
+		/// </summary>
+		public static string [] RunWithBackend (string backendDirectory, string dataDirectory, params string [] commands)
 		{
 			var data = dataDirectory ?? Path.Combine (Path.GetTempPath (), "events-device-" + Guid.NewGuid ().ToString ("N"));
 			var script = Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ("N") + ".txt");
@@ -22,6 +27,10 @@ namespace Events.Tests
 			};
 			foreach (var arg in new [] { Path.Combine (AppContext.BaseDirectory, "Device.dll"), "--data", data, "--script", script })
 				start.ArgumentList.Add (arg);
+			if (backendDirectory != null) {
+				start.ArgumentList.Add ("--backend");
+				start.ArgumentList.Add (backendDirectory);
+			}
 			string output;
 			using (var device = Process.Start (start)) {
 				device.StandardError.ReadToEndAsync ();

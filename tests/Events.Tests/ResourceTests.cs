@@ -43,7 +43,7 @@ namespace Events.Tests
 		/// </summary>
 		static readonly Dictionary<string, string> Lookups = new Dictionary<string, string> {
 			// activities
-			{ "navigation_drawer_layout", "Views.ConferencePresentationView fragment_holder" }, // + AndroidViewPresenter
+			{ "navigation_drawer_layout", "drawerLayout toolbarLayout navigation_menu_list navigation_drawer content fragment_holder" }, // ConferencePresentationView (every panel in content) + AndroidViewPresenter
 			{ "navigation_drawer_header", "text_stub image_stub" }, // InflatableMenuHeaderView
 			{ "navigation_drawer_footer", "footerImage logoContainer" }, // ConferencePresentationView
 			{ "FragmentHost", "Views.FragmentHostActivity" },

@@ -130,7 +130,7 @@ namespace Events.Tests
 		static IAppSettings Settings ()
 		{
 			const string prebuild = "<AppSettings><ServerConfig preview=\"false\" type=\"Live\">Test</ServerConfig><Logger level=\"Warning\" />"
-				+ "<ContentVersion>1</ContentVersion><DefaultLocale>en</DefaultLocale><SupportedLocales><Locale>en</Locale></SupportedLocales></AppSettings>";
+				+ "<ContentVersion>1</ContentVersion><DefaultLocale>en</DefaultLocale><SupportedLocales><Locale>en</Locale></SupportedLocales><Features /></AppSettings>";
 			const string bundled = "<ApplicationSettings><ApplicationId>1</ApplicationId><LanguageSelectionEnabled>false</LanguageSelectionEnabled></ApplicationSettings>";
 			return new AppSettings.AppSettings (
 				(PrebuildSettingsData) new XmlSerializer (typeof (PrebuildSettingsData)).Deserialize (new StringReader (prebuild)),

@@ -90,13 +90,13 @@ namespace Events.Android.Controls
                     var spannable = new SpannableStringBuilder(text);
 
                     // set hash tags
-                    var hashForegroundSpan = new ForegroundColorSpan(hashTagColor);
                     foreach (var item in Regex.Matches(text, HashTagPattern))
                     {
                         var match = item as Match;
                         int start = match.Index;
                         int end = start + match.Length;
-                        spannable.SetSpan(hashForegroundSpan, start, end, SpanTypes.ExclusiveExclusive);
+                        // One span a tag: setting a span that is already set moves it.
+                        spannable.SetSpan(new ForegroundColorSpan(hashTagColor), start, end, SpanTypes.ExclusiveExclusive);
                     }
 
                     // set tweet users

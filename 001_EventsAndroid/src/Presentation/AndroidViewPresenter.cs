@@ -74,8 +74,10 @@ namespace Events.Android.Presentation
 					case SideMenuStateRequest.Close:
 						// The fragment holder is replaced with the empty view before the drawer
 						// closes, so the screen behind the closing menu shows no stale panel.
+						// It is taken away again once the chosen item's action has run.
+						var host = Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity as FragmentActivity;
 						ClearFragmentArea();
-						CloseNavigationDrawer(sideMenuHint.StateChangedAction);
+						CloseNavigationDrawer(() => { sideMenuHint.StateChangedAction?.Invoke(); RemoveFragmentAreaPlaceholder(host); });
 							break;
 				}
 				return;
@@ -108,6 +110,14 @@ namespace Events.Android.Presentation
 				fragmentTransaction.Replace (Resource.Id.fragment_holder, BaseFragmentView.EmptyView, EmptyViewFragmentTag);
 				fragmentTransaction.Commit ();
 			}
+		}
+
+		private void RemoveFragmentAreaPlaceholder(FragmentActivity host)
+		{
+			var fragmentManager = host?.SupportFragmentManager;
+			var placeholder = fragmentManager?.FindFragmentByTag(EmptyViewFragmentTag);
+			if (placeholder != null)
+				fragmentManager.BeginTransaction().Remove(placeholder).Commit();
 		}
 
 		protected override void Show(global::Android.Content.Intent intent)

@@ -65,7 +65,7 @@ namespace Events.Android.Utils
 
         private sealed class AutologinLink : StartupLink
         {
-            public const string Pattern = "^bravodor[0-9]{1,10}://app.example/(?<action>\\w+)/(?<conferenceId>\\d+)/(?<component>\\w+)(?<params>[a-zA-Z0-9=?&%]*)$";
+            public const string Pattern = "^bravodor[0-9]{1,10}://bravodor.com/(?<action>\\w+)/(?<conferenceId>\\d+)/(?<component>\\w+)(?<params>[a-zA-Z0-9=?&%]*)$";
             
             public AutologinLink(string url) : base(url)
             {

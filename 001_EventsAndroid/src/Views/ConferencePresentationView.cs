@@ -29,6 +29,8 @@ using Events.ViewModels;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Droid.BindingContext;
 using MvvmCross.Binding.Droid.Views;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Droid.Shared.Attributes;
 using MvvmCross.Platform;
 using Object = Java.Lang.Object;
 
@@ -216,6 +218,18 @@ namespace Events.Android.Views
             {
                 _drawerLayout.SetBackground(drawable);
             }
+        }
+
+        /// <summary>
+        /// Every panel of the drawer goes into its one panel container (Id.content, where OnBackPressed looks for
+        /// the current panel), whatever container its attribute names, so a new panel replaces the one shown. A
+        /// panel opened from another one (not from the menu) goes onto the back stack, so back returns to that one.
+        /// </summary>
+        public override bool Show(MvxViewModelRequest request, Bundle bundle, Type fragmentType, MvxFragmentAttribute fragmentAttribute)
+        {
+            var fromMenu = request.RequestedBy?.AdditionalInfo == MainMenuViewModel.MenuItemRequestTag;
+            return base.Show(request, bundle, fragmentType, new MvxFragmentAttribute(fragmentAttribute.ParentActivityViewModelType,
+                Resource.Id.content, fragmentAttribute.AddToBackStack || !fromMenu, fragmentAttribute.IsCacheableFragment));
         }
 
         public void OnItemClick(AdapterView parent, View view, int position, long id)

@@ -9,7 +9,7 @@ using Android.Support.V7.App;
 using MvvmCross.Platform;
 using MvvmCross.Platform.Core;
 using MvvmCross.Platform.Exceptions;
-using MvvmCross.Droid.Support.V4;
+using MvxFragment = Events.Android.Support.V4.Fragment;
 using MvvmCross.Droid.Platform;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Core.Views;

@@ -32,9 +32,9 @@ namespace Events.Time
 			try
 			{
 				var serverTime = await new TimeApi(_restClient).NowAsync().ConfigureAwait(false);
-				// Subtracts server time from local UTC, so the server value must be UTC too for
-				// the comparison to hold.
-				var timeDifference = DateTime.UtcNow - serverTime;
+				// Subtracts server time from the device's UTC clock, so the server value must be UTC
+				// too for the comparison to hold.
+				var timeDifference = Utils.EVDateTime.UtcNow - serverTime;
 
                 return Math.Abs(timeDifference.TotalMinutes) > AllowedOffsetMinutes;
             }

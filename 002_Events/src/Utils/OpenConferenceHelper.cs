@@ -158,9 +158,8 @@ namespace Events.Utils
             // This linked source lets a caller's cancellation stop the download. Registering on a
             // default token does nothing.
             using (var timeoutCancellation = new CancellationTokenSource())
+            using (cancellation.Register(() => timeoutCancellation.Cancel()))
             {
-                cancellation.Register(() => timeoutCancellation.Cancel());
-
                 // The record comes first, since the conference's server settings are read from it.
                 // It is removed again when the run fails, so an interrupted run is not taken as a
                 // complete download.

@@ -34,7 +34,7 @@ namespace Events.ViewModels
 		/// <summary>
 		/// Init must run before Start, because Start dereferences _report.
 		/// </summary>
-		public void Init(int reportId) => _report = _sessionAccessor.Find(reportId);
+		public void Init(IdBundleModel<int> request) => _report = _sessionAccessor.Find(request.Id);
 
 		public override void Start()
 		{

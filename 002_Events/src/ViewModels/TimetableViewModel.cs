@@ -265,7 +265,7 @@ namespace Events.ViewModels
 
 		private void OnSessionItemClicked(IScheduleEvent item)
 		{
-			ShowViewModel<TimeTableItemViewModel>(new { itemId = item.Id });
+			ShowViewModel<TimeTableItemViewModel>(new { eventId = item.Id });
 		}
 
 		private void OnAdvertisementItemClicked(IScheduleEvent item)

@@ -34,7 +34,7 @@ namespace Events.ViewModels
             string path = ResourcePath;
             string contentDirectory = ComposeContentPath(fileStore, conference, path);
             string indexPath = fileStore.PathCombine(contentDirectory, "index.html");
-            Uri defaultPageUri = new UriBuilder(indexPath).WithSceheme("file").Uri;
+            Uri defaultPageUri = new UriBuilder(new Uri(indexPath)).WithSceheme("file").Uri;
 
             bool isResourceExists = fileStore.FolderExists(contentDirectory);
             bool isDefaultPageExists = fileStore.Exists(defaultPageUri.AbsolutePath);

@@ -60,7 +60,7 @@ namespace Events.Android.Services.Notifications
                 {
                     _favoriteNotificationsByTimeMap.Add(notification.TimeUtc, new List<FavoriteNotification>());
                 }
-                else if (_favoriteNotificationsByTimeMap[notification.TimeUtc].Count() > 0)
+                else if (_favoriteNotificationsByTimeMap[notification.TimeUtc].Any(n => n.Id != notification.Id))
                 {
                     singleNotification = true;
                 }

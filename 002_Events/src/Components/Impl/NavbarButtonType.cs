@@ -9,8 +9,9 @@ namespace Events.Components.Impl
         Icon = 1,
         Image = 2,
         ScheduleIcon = 3,
-        text = 4,
 
+        // The header shows a text button as an Icon one (a text view in the regular font).
+        text = Icon,
         icon = Icon,
         image = Image
     }

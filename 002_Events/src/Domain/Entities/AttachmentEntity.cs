@@ -34,7 +34,7 @@ namespace Events.Domain.Entities
         /// Идентификатор сессии, к которой привязан документ.
         /// </summary>
         [JsonProperty("SessionId")]
-        public int SessionId { get; internal set; }
+        public int SessionId { get; set; }
 
         /// <summary>
         /// Размер файла.

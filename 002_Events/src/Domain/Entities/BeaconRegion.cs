@@ -24,16 +24,26 @@ namespace Events.Domain.Entities
         }
 
         [XmlAttribute("id")]
-        public string Id { get; internal set; }
+        public string Id { get; set; }
 
         [XmlAttribute("proximityUuid")]
-        public string ProximityUuid { get; internal set; }
+        public string ProximityUuid { get; set; }
 
-        [XmlAttribute("major")]
+        [XmlIgnore]
         public ushort? Major { get; internal set; }
 
-        [XmlAttribute("minor")]
+        [XmlIgnore]
         public ushort? Minor { get; internal set; }
+
+        /// <summary>
+        /// Major and minor as the XML attributes hold them, since XmlSerializer reads no nullable
+        /// attribute; an attribute left out leaves the value null.
+        /// </summary>
+        [XmlAttribute("major")]
+        public string MajorAttribute { get => Major?.ToString(); set => Major = ushort.Parse(value); }
+
+        [XmlAttribute("minor")]
+        public string MinorAttribute { get => Minor?.ToString(); set => Minor = ushort.Parse(value); }
 
         /// <summary>
         /// Compares configuration only. The Id is ignored, so two regions with different ids but

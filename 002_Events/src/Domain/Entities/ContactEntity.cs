@@ -31,7 +31,7 @@ namespace Events.Domain.Entities
         }
 
         [JsonProperty("City")]
-        public string City { get; internal set; }
+        public string City { get; set; }
 
         [JsonProperty("Facebook")]
         public string FacebookAccount
@@ -39,14 +39,14 @@ namespace Events.Domain.Entities
             get { return UriUtils.UrlFromUri(facebookAccountUri); }
             // Stored as a Uri; reading gives the URL rebuilt from it, which may differ from the
             // text written.
-            internal set { facebookAccountUri = UriUtils.UriFromUrl(value); }
+            set { facebookAccountUri = UriUtils.UriFromUrl(value); }
         }
 
         [JsonProperty("Twitter")]
         public string TwitterAccount
         {
             get { return UriUtils.UrlFromUri(twitterAccountUri); }
-            internal set { twitterAccountUri = UriUtils.UriFromUrl(value); }
+            set { twitterAccountUri = UriUtils.UriFromUrl(value); }
         }
 
         [JsonProperty("vk")]

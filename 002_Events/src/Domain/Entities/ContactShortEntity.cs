@@ -38,7 +38,7 @@ namespace Events.Domain.Entities
         public string Company { get; set; }
 
         [JsonProperty ("Description")]
-        public string Description { get; internal set; }
+        public string Description { get; set; }
 
         [JsonProperty ("ThumbnailPath")]
         public string ThumbnailPath

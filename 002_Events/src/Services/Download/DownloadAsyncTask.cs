@@ -46,18 +46,31 @@ namespace Events.Services.Download
 
         public async Task LoadAsync()
         {
-            string fileToSave = _localFilePath;
-            // The response is resolved from the container on each load.
-            IObservableRestResponse response = Mvx.Resolve<IRestClient>().FetchObservable(_url);
-
-            using (var fileStore = new DownloadFileWriter(fileToSave, response))
-            using (response.Subscribe(fileStore))
+            this.InProgress = true;
+            Exception error = null;
+            try
             {
-                // Attached after the subscription, but chunks only start to flow once Fetch is
-                // called.
-                fileStore.ProgressChanged += this.OnDownloadProgressChanged;
-                await fileStore.WriteResponseAsync();
+                string fileToSave = _localFilePath;
+                // The response is resolved from the container on each load.
+                IObservableRestResponse response = Mvx.Resolve<IRestClient>().FetchObservable(_url);
+
+                using (var fileStore = new DownloadFileWriter(fileToSave, response))
+                using (response.Subscribe(fileStore))
+                {
+                    // Attached after the subscription, but chunks only start to flow once Fetch is
+                    // called.
+                    fileStore.ProgressChanged += this.OnDownloadProgressChanged;
+                    await fileStore.WriteResponseAsync();
+                }
             }
+            catch (Exception ex)
+            {
+                error = ex;
+            }
+            if (error == null)
+                OnFileDownloadCompleted();
+            else
+                OnFileDownloadFailed(error);
         }
 
         public Task CancelAsync()

@@ -936,11 +936,14 @@ namespace Android.Views
 			var h = 0;
 			foreach (var c in children)
 				if (c.Visibility != ViewStates.Gone)
-					h = Math.Max (h, c.Height + MarginsHeight (c));
+					h = Math.Max (h, HeightInWrap (c) + MarginsHeight (c));
 			return Math.Max (MinimumHeight, h + PaddingTop + PaddingBottom);
 		}
 
 		internal static int MarginsHeight (View c) => c.LayoutParameters is MarginLayoutParams m ? m.TopMargin + m.BottomMargin : 0;
+
+		// A child filling a parent that wraps its content counts with its own content (as Android measures it first).
+		internal static int HeightInWrap (View c) => !c.IsLaidOut && c.LayoutParameters?.Height == LayoutParams.MatchParent ? c.WrapContentHeight () : c.Height;
 
 		// Measuring and laying out children; layouts that place their children override OnLayout.
 		protected abstract override void OnLayout (bool changed, int l, int t, int r, int b);

@@ -5,6 +5,7 @@
 // calls of the objects added with AddJavascriptInterface with lines in its HTML
 //   <!-- bridge: name.method(arg1, "arg2") -->   or   <script data-bridge="name.method" data-args='[...]'>
 // which are made, after the page finished, in document order on the Java bridge thread.
+// A page's forms take what is typed into their fields and are sent by their submit buttons (TypeIntoField, SubmitForm).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -172,6 +173,56 @@ namespace Android.Webkit
 			Navigate (url, null, additionalHttpHeaders, true);
 		}
 
+		// ---- The page's forms: typing into their fields and pressing their submit buttons ----
+
+		readonly Dictionary<string, string> typed = new Dictionary<string, string> (StringComparer.Ordinal);
+
+		IEnumerable<HtmlAgilityPack.HtmlNode> PageElements (params string [] names)
+		{
+			var doc = new HtmlAgilityPack.HtmlDocument ();
+			doc.LoadHtml (PageSource ?? string.Empty);
+			return doc.DocumentNode.Descendants ().Where (n => names.Contains (n.Name));
+		}
+
+		static string Attribute (HtmlAgilityPack.HtmlNode node, string name, string fallback) => System.Net.WebUtility.HtmlDecode (node.GetAttributeValue (name, fallback));
+
+		/// <summary>Types into the page's field (input or textarea) with this id or name; false when the page has none.</summary>
+		public bool TypeIntoField (string idOrName, string text)
+		{
+			var name = PageElements ("input", "textarea").Where (e => e.Id == idOrName || Attribute (e, "name", null) == idOrName)
+				.Select (e => Attribute (e, "name", null)).FirstOrDefault (n => n != null);
+			if (name == null)
+				return false;
+			typed [name] = text ?? string.Empty;
+			return true;
+		}
+
+		/// <summary>Presses the page's submit button with this id or text: its form goes to its action (else the page's
+		/// address) with its fields as typed (else as given); false when the page has no such button.</summary>
+		public bool SubmitForm (string idOrText)
+		{
+			var button = PageElements ("button", "input").FirstOrDefault (e => Attribute (e, "type", e.Name == "button" ? "submit" : "text") == "submit"
+				&& (e.Id == idOrText || string.Equals ((e.Name == "button" ? System.Net.WebUtility.HtmlDecode (e.InnerText) : Attribute (e, "value", "")).Trim (), idOrText, StringComparison.OrdinalIgnoreCase)));
+			var form = button?.Ancestors ("form").FirstOrDefault ();
+			if (form == null || Url == null)
+				return false;
+			var fields = new List<KeyValuePair<string, string>> ();
+			foreach (var e in form.Descendants ().Where (e => e.Name == "input" || e.Name == "textarea")) {
+				var name = Attribute (e, "name", null);
+				var type = Attribute (e, "type", "text").ToLowerInvariant ();
+				if (name != null && type != "submit" && type != "button" && ((type != "checkbox" && type != "radio") || e.Attributes.Contains ("checked")))
+					fields.Add (new KeyValuePair<string, string> (name, typed.TryGetValue (name, out var t) ? t : e.Name == "textarea" ? System.Net.WebUtility.HtmlDecode (e.InnerText) : Attribute (e, "value", "")));
+			}
+			if (Attribute (button, "name", null) != null)
+				fields.Add (new KeyValuePair<string, string> (Attribute (button, "name", null), Attribute (button, "value", "")));
+			var action = new Uri (new Uri (Url), Attribute (form, "action", "")).ToString ();
+			if (Attribute (form, "method", "get").ToLowerInvariant () == "post")
+				Navigate (action, null, null, true, new FormUrlEncodedContent (fields));
+			else
+				Navigate (action.Split ('?') [0] + "?" + string.Join ("&", fields.Select (f => Uri.EscapeDataString (f.Key) + "=" + Uri.EscapeDataString (f.Value))), null, null, true);
+			return true;
+		}
+
 		public void LoadDataWithBaseURL (string baseUrl, string data, string mimeType, string encoding, string historyUrl)
 		{
 			pendingHistoryUrl = historyUrl;
@@ -200,7 +251,7 @@ namespace Android.Webkit
 		}
 		public void ClearCache (bool includeDiskFiles) { }
 
-		void Navigate (string url, string data, IDictionary<string, string> headers, bool addToHistory)
+		void Navigate (string url, string data, IDictionary<string, string> headers, bool addToHistory, HttpContent form = null)
 		{
 			var gen = ++generation;
 			if (addToHistory) {
@@ -225,14 +276,14 @@ namespace Android.Webkit
 			Android.Host.Device.BeginBackgroundWork ();
 			Task.Run (async () => {
 				try {
-					await Fetch (gen, url, data, headers, userAgent);
+					await Fetch (gen, url, data, headers, userAgent, form);
 				} finally {
 					Android.Host.Device.EndBackgroundWork ();
 				}
 			});
 		}
 
-		async Task Fetch (int gen, string url, string data, IDictionary<string, string> headers, string userAgent)
+		async Task Fetch (int gen, string url, string data, IDictionary<string, string> headers, string userAgent, HttpContent form)
 		{
 			string html = null, finalUrl = url, description = null;
 			var error = ClientError.Unknown;
@@ -260,7 +311,9 @@ namespace Android.Webkit
 							description = "net::ERR_TOO_MANY_REDIRECTS";
 							break;
 						}
-						var request = new HttpRequestMessage (HttpMethod.Get, finalUrl);
+						// A form is posted once; the address a post is redirected to is fetched.
+						var request = new HttpRequestMessage (form == null ? HttpMethod.Get : HttpMethod.Post, finalUrl) { Content = form };
+						form = null;
 						request.Headers.TryAddWithoutValidation ("User-Agent", userAgent);
 						var cookie = CookieManager.Instance.GetCookie (finalUrl);
 						if (!string.IsNullOrEmpty (cookie))
@@ -328,6 +381,7 @@ namespace Android.Webkit
 					return;
 			} else {
 				PageSource = html;
+				typed.Clear ();
 				var title = Regex.Match (html, "<title[^>]*>(.*?)</title>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 				Title = title.Success ? System.Net.WebUtility.HtmlDecode (title.Groups [1].Value.Trim ()) : url;
 				chromeClient?.OnReceivedTitle (this, Title);

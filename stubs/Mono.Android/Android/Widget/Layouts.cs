@@ -122,7 +122,7 @@ namespace Android.Widget
 			for (var i = 0; i < ChildCount; i++) {
 				var c = GetChildAt (i);
 				if (c.Visibility != ViewStates.Gone)
-					h += c.Height + MarginsHeight (c);
+					h += HeightInWrap (c) + MarginsHeight (c);
 			}
 			return Math.Max (MinimumHeight, h + PaddingTop + PaddingBottom);
 		}

@@ -99,10 +99,10 @@ namespace Events.Services.Update.Behavior
                 var resourceLoader = MvvmCross.Platform.Mvx.Resolve<MvvmCross.Platform.Platform.IMvxResourceLoader>();
                 foreach (var webBundleUri in WebBundleResources(Update.Conference))
 				{
-					string rootPath = Environment.CurrentDirectory;
-					// Folder name comes from the string hash of the bundle URL, so the same URL
-					// maps to the same folder within one run.
-					string zipPath = rootPath + '/' + webBundleUri.AbsoluteUri.GetHashCode().ToString();
+					string rootPath = Update.Conference.Context.Root + "/webviews";
+					// The folder is named after the bundle's file name, where ZipWebViewContentResolver
+					// looks for an unpacked bundle.
+					string zipPath = rootPath + '/' + System.IO.Path.GetFileName(webBundleUri.AbsolutePath);
                     // Bundles are only fetched when the folder could be created and exists
                     // afterwards; otherwise the bundle is skipped with a trace.
                     if (await fileStore.TryCreateFolderAsync(zipPath).ConfigureAwait(false) && await fileStore.FolderExistsAsync(zipPath).ConfigureAwait(false))

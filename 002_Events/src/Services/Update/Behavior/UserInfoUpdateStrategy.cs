@@ -28,10 +28,14 @@ namespace Events.Services.Update.Behavior
         }
 
         /// <summary>
-        /// Always returns true; a failed request surfaces as an exception from the client instead.
+        /// Returns true once loaded, false with nobody signed in; a failed request surfaces as an
+        /// exception from the client instead.
         /// </summary>
         public async Task<bool> LoadUpdateAsync(CancellationToken cancellationToken)
         {
+            var user = _loginService.UserInfo(_context.ConferenceId);
+            if (user == null)
+                return false;
             var request = new MvxRestRequest
             {
                 Uri = (_context.BaseUrl + "user/additional_info")?.ToUri(),
@@ -39,7 +43,6 @@ namespace Events.Services.Update.Behavior
             };
             _context.ApplyCredentialsTo(request);
 
-            var user = _loginService.UserInfo(_context.ConferenceId);
             var responseContent = await _restClient.MakeDecodedRequestAsync<JObject>(request, cancellationToken).ConfigureAwait(false);
             _loadedContent = new LoadedContent
             {

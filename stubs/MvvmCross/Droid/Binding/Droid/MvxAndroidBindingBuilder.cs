@@ -50,6 +50,7 @@ namespace MvvmCross.Binding.Droid
 			registry.RegisterCustomBindingFactory<View>("LongClick", view => new MvxViewClickBinding(view, true));
 			registry.RegisterCustomBindingFactory<View>("BackgroundColor", view => new MvxColorTargetBinding(view, (v, c) => v.SetBackgroundColor(c)));
 			registry.RegisterCustomBindingFactory<CompoundButton>("Checked", view => new MvxCompoundButtonCheckedTargetBinding(view));
+			registry.RegisterCustomBindingFactory<ImageView>("Bitmap", view => new MvxImageViewBitmapTargetBinding(view));
 		}
 
 		protected override void FillBindingNames(IMvxBindingNameRegistry registry)

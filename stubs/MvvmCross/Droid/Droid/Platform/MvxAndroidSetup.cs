@@ -100,11 +100,12 @@ namespace MvvmCross.Droid.Platform
 		}
 
 		/// <summary>
-		/// The globals, the lifetime monitor (top activity), saved state and activity results.
+		/// The globals, the device's clock, the lifetime monitor (top activity), saved state and activity results.
 		/// </summary>
 		protected virtual void InitializePlatformServices()
 		{
 			Mvx.RegisterSingleton<IMvxAndroidGlobals>(this);
+			Mvx.RegisterSingleton<TimeProvider>(Android.Host.DeviceClock.Instance);
 			var lifetimeMonitor = CreateLifetimeMonitor();
 			Mvx.RegisterSingleton<IMvxAndroidActivityLifetimeListener>(lifetimeMonitor);
 			Mvx.RegisterSingleton<IMvxAndroidCurrentTopActivity>(lifetimeMonitor);

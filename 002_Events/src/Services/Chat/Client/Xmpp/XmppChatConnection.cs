@@ -111,6 +111,7 @@ namespace Events.Services.Chat.Client.Xmpp
                 // Set only after Connect returns; if it throws, the state stays Disconnected and a
                 // retry is allowed.
                 _connectionState = ConnectionState.Connected;
+                OnConnectionStateChanged?.Invoke(this, new ConnectionStateChangedEventArgs(ChatConnectionStatus.Connected));
             }
         }
 
@@ -128,6 +129,7 @@ namespace Events.Services.Chat.Client.Xmpp
                 // builds a fresh client.
                 await Task.Factory.StartNew(() => _xmppClient.Disconnect()).ConfigureAwait(false);
                 _connectionState = ConnectionState.Disconnected;
+                OnConnectionStateChanged?.Invoke(this, new ConnectionStateChangedEventArgs(ChatConnectionStatus.Disconnected));
             }
         }
 
@@ -226,6 +228,7 @@ namespace Events.Services.Chat.Client.Xmpp
 
             var e2 = new MessageEventArgs
             {
+                UserInfo = userInfo,
                 Message = new XmppMessage
                 {
                     Timestamp = DateTime.UtcNow,

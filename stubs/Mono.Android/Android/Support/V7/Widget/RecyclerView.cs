@@ -310,8 +310,26 @@ namespace Android.Support.V7.Widget
 		public override bool CanScrollVertically (int direction) => layout?.CanScrollVertically () ?? false;
 		public override bool CanScrollHorizontally (int direction) => layout?.CanScrollHorizontally () ?? false;
 
-		public override bool OnInterceptTouchEvent (MotionEvent e) => false;
-		public override bool OnTouchEvent (MotionEvent e) => true;
+		// A drag (a move after a down) is taken from the rows and scrolls the content by the finger's way.
+		float lastX, lastY;
+
+		public override bool OnInterceptTouchEvent (MotionEvent e)
+		{
+			if (e.ActionMasked == MotionEventActions.Down) {
+				lastX = e.GetX ();
+				lastY = e.GetY ();
+			}
+			return e.ActionMasked == MotionEventActions.Move;
+		}
+
+		public override bool OnTouchEvent (MotionEvent e)
+		{
+			if (e.ActionMasked == MotionEventActions.Move)
+				ScrollByInternal ((int) (lastX - e.GetX ()), (int) (lastY - e.GetY ()));
+			lastX = e.GetX ();
+			lastY = e.GetY ();
+			return true;
+		}
 
 		protected override bool CheckLayoutParams (ViewGroup.LayoutParams p) => p is LayoutParams && (layout == null || layout.CheckLayoutParams ((LayoutParams) p));
 		public override ViewGroup.LayoutParams GenerateLayoutParams (IAttributeSet attrs) => layout?.GenerateLayoutParams (Context, attrs) ?? new LayoutParams (Context, attrs);

@@ -84,6 +84,16 @@ namespace MvvmCross.Plugins.Network.Rest
 			return abortable;
 		}
 
+		/// <summary>
+		/// The body as read: like the network stream it stands for, it takes read and write timeouts.
+		/// </summary>
+		private sealed class ResponseStream : MemoryStream
+		{
+			public override bool CanTimeout => true;
+			public override int ReadTimeout { get; set; }
+			public override int WriteTimeout { get; set; }
+		}
+
 		protected async Task<MvxStreamRestResponse> SendAsync(MvxRestRequest restRequest, CancellationToken cancellationToken)
 		{
 			using (var message = new HttpRequestMessage(new HttpMethod(restRequest.Verb ?? "GET"), restRequest.Uri))
@@ -116,7 +126,7 @@ namespace MvvmCross.Plugins.Network.Rest
 					if (httpResponse.Headers.TryGetValues("Set-Cookie", out var setCookies))
 						foreach (var setCookie in setCookies)
 							cookies.SetCookies(restRequest.Uri, setCookie);
-					var stream = new MemoryStream();
+					var stream = new ResponseStream();
 					await httpResponse.Content.CopyToAsync(stream, cancellationToken).ConfigureAwait(false);
 					stream.Position = 0;
 					return new MvxStreamRestResponse

@@ -1,5 +1,5 @@
 // Stand-in for MvvmCross 4's Android target bindings (MvvmCross.Binding.Droid.Target): the base of view bindings
-// and the built-in ones for text, visibility, clicks, checks and colours.
+// and the built-in ones for text, visibility, clicks, checks, colours and bitmaps.
 using System;
 using System.Windows.Input;
 using Android.Graphics;
@@ -355,6 +355,27 @@ namespace MvvmCross.Binding.Droid.Target
 		protected override void SetValueImpl(object target, object value)
 		{
 			_apply((View)target, (Color)value);
+		}
+	}
+
+	/// <summary>
+	/// ImageView's bitmap ("Bitmap").
+	/// </summary>
+	public class MvxImageViewBitmapTargetBinding : MvxAndroidTargetBinding
+	{
+		public MvxImageViewBitmapTargetBinding(ImageView target)
+			: base(target)
+		{
+		}
+
+		public override Type TargetType
+		{
+			get { return typeof(Bitmap); }
+		}
+
+		protected override void SetValueImpl(object target, object value)
+		{
+			((ImageView)target).SetImageBitmap((Bitmap)value);
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace MvvmCross.Binding.Droid.Views
 	/// <summary>
 	/// A frame with its own binding context; DataContext is the context's.
 	/// </summary>
-	public abstract class MvxBaseListItemView : FrameLayout, IMvxBindingContextOwner
+	public abstract class MvxBaseListItemView : FrameLayout, IMvxBindingContextOwner, MvvmCross.Platform.Core.IMvxDataConsumer
 	{
 		private IMvxAndroidBindingContext _bindingContext;
 

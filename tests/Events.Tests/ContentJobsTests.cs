@@ -1,0 +1,175 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using SQLite;
+using Xunit;
+
+namespace Events.Tests
+{
+	/// <summary>
+	/// Maps, gallery, documents, about, web pages, news and help of the first sample conference, run from the start on
+	/// the device stand-in against the backend stand-in (list → open → skip → drawer, as StartTests). Each screen of a
+	/// run follows its command: screens [i + 1] is the screen after commands [i].
+	/// </summary>
+	public sealed class ContentJobsTests
+	{
+		static readonly string [] Drawer = { "tap Mobile DevDays", "tap Open", "tap Skip", "menu" };
+
+		static readonly string Content = Path.Combine (AppContext.BaseDirectory, "data", "conferences", "101", "content", "en");
+
+		static string [] Run (string data, params string [] commands)
+		{
+			var all = Drawer.Concat (commands).ToArray ();
+			var screens = DeviceRun.Run (data, all.Concat (new [] { "quit" }).ToArray ());
+			Assert.True (screens.Length == all.Length + 2, "the run stopped early:\n" + string.Join ("\n> ", screens));
+			foreach (var screen in screens)
+				Assert.DoesNotContain ("\nerror: ", "\n" + screen);
+			return screens.Skip (Drawer.Length + 1).ToArray ();
+		}
+
+		static string NewData () => Path.Combine (Path.GetTempPath (), "events-content-" + Guid.NewGuid ().ToString ("N"));
+
+		/// <summary>
+		/// The map shows a marker for each place of the conference; a tap on one shows its info window, a tap on that
+		/// opens the maps app at the place. The floor plan lists the floors and shows the first one's image; a tap on
+		/// the second shows its own.
+		/// </summary>
+		[Fact]
+		public void The_map_shows_the_places_and_opens_one_in_the_maps_app_and_the_floor_plan_switches_floors ()
+		{
+			var screens = Run (null, "tap Map", "tap Hotel Am Ufer", "tap Hotel Am Ufer", "menu", "tap Floor plan", "tap First floor");
+			foreach (var place in JsonNode.Parse (File.ReadAllText (Path.Combine (Content, "Places.json"))).AsArray ())
+				Assert.Contains ("marker \"" + place ["Title"] + "\"", screens [0]);
+			Assert.Contains ("marker \"Hotel Am Ufer\" (info window)", screens [1]);
+			Assert.Contains ("info TextView \"Partner hotel, 5 minutes on foot.\"", screens [1]);
+			Assert.Contains ("left the app: android.intent.action.VIEW geo:52.52", screens [2]);
+			Assert.Contains ("(Hotel Am Ufer)", screens [2]);
+			Assert.Contains ("TextView \"Ground floor\" (selected)", screens [4]);
+			Assert.Contains ("ImageViewTouch (image 16x16)", screens [4]);
+			Assert.Contains ("TextView \"First floor\" (selected)", screens [5]);
+			Assert.Contains ("ImageViewTouch (image 32x24)", screens [5]);
+		}
+
+		/// <summary>
+		/// The gallery shows the images in their order with their descriptions; a tap on the page dots turns to the
+		/// next image, and the last one stays.
+		/// </summary>
+		[Fact]
+		public void The_gallery_pages_through_its_images_in_order ()
+		{
+			var screens = Run (null, "tap Gallery", "tap galleryPagerIndicator", "tap galleryPagerIndicator", "tap galleryPagerIndicator");
+			var gallery = JsonNode.Parse (File.ReadAllText (Path.Combine (Content, "ExtendedUpdatedContent.json"))) ["afterparty"].AsArray ();
+			var descriptions = gallery.OrderBy (g => (int) g ["Order"]).Select (g => (string) g ["Description"]).ToArray ();
+			for (var page = 0; page < 4; page++) {
+				Assert.Contains ("gallery_item_description TextView \"" + descriptions [Math.Min (page, descriptions.Length - 1)] + "\"", screens [page]);
+				Assert.Contains ("gallery_item_image ImageView (image 16x16)", screens [page]);
+			}
+		}
+
+		/// <summary>
+		/// A tap on a document downloads it into the app's files and opens it (then it is marked to open); while the
+		/// server cannot be reached a download ends with the app's message and nothing kept.
+		/// </summary>
+		[Fact]
+		public void A_document_downloads_and_opens_and_one_the_server_cannot_give_shows_the_message ()
+		{
+			var data = NewData ();
+			try {
+				var screens = Run (data, "tap Documents", "tap Code of conduct", "server down", "tap Venue guide");
+				Assert.Contains ("TextView \"Code of conduct\"", screens [0]);
+				Assert.Contains ("TextView \"182\"", screens [0]);
+				Assert.Contains ("left the app: android.intent.action.VIEW file://", screens [1]);
+				var kept = File.ReadAllBytes (Path.Combine (data, "files", "Documents", "602_code-of-conduct.txt"));
+				Assert.Equal (File.ReadAllBytes (Path.Combine (Content, "docs", "code-of-conduct.txt")), kept);
+				Assert.Contains ("TextView \"Open\"", screens [1]);
+				Assert.Contains ("Message TextView \"The document could not be downloaded.\"", screens [3]);
+				Assert.Empty (Directory.GetFiles (data, "601_*", SearchOption.AllDirectories));
+			} finally {
+				Directory.Delete (data, true);
+			}
+		}
+
+		/// <summary>
+		/// About shows the conference's about page (downloaded with it) in its web view.
+		/// </summary>
+		[Fact]
+		public void About_shows_the_conference_page ()
+		{
+			var screens = Run (null, "tap About");
+			Assert.Contains ("TextView \"About\"", screens [0]);
+			Assert.Contains ("content_web_view WebView file:///android_asset/ \"Mobile DevDays Mobile DevDays brings together people who build apps", screens [0]);
+		}
+
+		/// <summary>
+		/// The zipped venue guide opens from the conference's files; its page sets the right bar button and a local
+		/// notification through the JS bridge. The networking page (a link) signs in by PIN through the bridge, which
+		/// shows the workshop page only signed-in attendees see; a sign-out on the page asks first, then the app signs
+		/// out (the workshop page goes); signed in again, a meeting accepted on its page is stored in the app.
+		/// </summary>
+		[Fact]
+		public void Web_pages_open_from_a_bundle_and_a_link_and_their_bridge_calls_reach_the_app ()
+		{
+			var data = NewData ();
+			try {
+				var screens = Run (data, "tap Venue guide", "wait 11", "alarms", "tap OK",
+					"menu", "tap Meetings", "type pin 6933", "tap Sign in", "menu", "tap Workshop info",
+					"menu", "tap Meetings", "tap Sign out", "tap Yes", "menu",
+					"tap Meetings", "type pin 6933", "tap Sign in", "menu", "tap Meetings", "tap NeedConfirmation", "tap Accept");
+				Assert.Contains ("webviews/guide.zip/index.html \"Venue guide Hall A: keynotes", screens [0]);
+				Assert.Contains ("TextView \"Floors\"", screens [0]);
+				Assert.Contains ("Message TextView \"The closing party on the terrace starts in 10 minutes.\"", screens [2]);
+				Assert.Contains ("WebView https://networking.test.example/1/101/en-US/myoffice/login \"Sign in to Mobile DevDays", screens [5]);
+				Assert.Contains ("WebView https://test.example/pages/register.html?event=101 \"Registration", screens [9]);
+				Assert.Contains ("Message TextView \"Do you want to log out?\"", screens [12]);
+				Assert.DoesNotContain ("\"Workshop info\"", screens [14]);
+				Assert.Contains ("Status: NeedConfirmation", screens [20]);
+				Assert.Equal (3, Scalar (data, "default", "select Status from Meetings where Id = 2"));
+				Assert.Equal (1, Scalar (data, "client.db", "select count(*) from users where ConferenceId = 101"));
+			} finally {
+				Directory.Delete (data, true);
+			}
+		}
+
+		static int Scalar (string data, string database, string sql)
+		{
+			using (var db = new SQLiteConnection (Path.Combine (data, "databases", database)))
+				return db.ExecuteScalar<int> (sql);
+		}
+
+		/// <summary>
+		/// News opened without network shows the app's message; pulled down once the network is back it shows the
+		/// account's timeline from the server with mentions as links and tags coloured; the tag's tab shows the search
+		/// for the tag (other users' posts too); a mention opens its profile outside the app. The tag's own menu item
+		/// opens the same two feeds.
+		/// </summary>
+		[Fact]
+		public void News_pulls_the_timeline_and_the_tag_search_with_their_mentions_and_tags_formatted ()
+		{
+			var screens = Run (null, "network off", "tap News", "network on", "tap OK", "swipe pullToRefreshList down", "tap DEVDAYS25", "tap @anna_berg",
+				"menu", "tap #devdays25");
+			Assert.Contains ("Message TextView \"No internet connection. Please check your connection and try again.\"", screens [1]);
+			Assert.DoesNotContain ("TweetFormatedTextView", screens [3]);
+			Assert.Contains ("TweetFormatedTextView \"Keynote by @anna_berg on offline-first apps starts now in Hall A #devdays25 #offline\" links: \"@anna_berg\" coloured: \"#devdays25\" \"#offline\"", screens [4]);
+			Assert.DoesNotContain ("\"Slides of my keynote", screens [4]);
+			Assert.Contains ("TweetFormatedTextView \"Slides of my keynote: https://example.org/slides/offline-first #devdays25\"", screens [5]);
+			Assert.Contains ("left the app: android.intent.action.VIEW https://twitter.com/@anna_berg", screens [6]);
+			Assert.Contains ("TextView \"DEVDAYS25\"", screens [8]);
+			Assert.Contains ("TweetFormatedTextView \"Doors open at 8:00!", screens [8]);
+		}
+
+		/// <summary>
+		/// Help opens the help desk's FAQ (without its contact button) and conversation with the key, domain, app and
+		/// language of the conference's settings; the call row dials the help desk's phone.
+		/// </summary>
+		[Fact]
+		public void Help_opens_the_help_desk_with_the_conference_settings_and_dials_its_phone ()
+		{
+			var screens = Run (null, "tap Help", "tap FAQ", "tap Chat with support", "tap Call");
+			var desk = "help desk help.devdays.example (key devdays-help, app devdays-android, language en): ";
+			Assert.Contains (desk + "FAQs enableContactUs=NEVER", screens [1]);
+			Assert.Contains (desk + "Conversation", screens [2]);
+			Assert.Contains ("left the app: android.intent.action.DIAL tel:%2B49305550100", screens [3]);
+		}
+	}
+}
