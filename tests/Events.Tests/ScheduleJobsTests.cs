@@ -19,7 +19,6 @@ namespace Events.Tests
 		static string [] Run (string backend, params string [] commands)
 		{
 			var screens = DeviceRun.RunWithBackend (backend, null, commands.Concat (new [] { "quit" }).ToArray ());
-File.WriteAllText ("/tmp/h12/dbg-" + commands.Length + ".txt", string.Join ("\n> ", screens)); // H12DBG
 			Assert.True (screens.Length == commands.Length + 2, "the run stopped early:\n" + string.Join ("\n> ", screens));
 			foreach (var screen in screens)
 				Assert.DoesNotContain ("\nerror: ", "\n" + screen);

@@ -52,11 +52,11 @@ namespace Android.Host
 		internal static void AddDialog (Dialog dialog) => dialogs.Add (dialog);
 		internal static void RemoveDialog (Dialog dialog) => dialogs.Remove (dialog);
 
-		/// <summary>Presses Back: the top dialog that is showing gets it, else the top activity's OnBackPressed.</summary>
+		/// <summary>Presses Back: the top dialog that is showing and takes keys gets it, else the top activity's OnBackPressed.</summary>
 		public static void Back ()
 		{
 			Invoke (() => {
-				var dialog = dialogs.LastOrDefault ();
+				var dialog = dialogs.LastOrDefault (d => (d.Window.Attributes.Flags & Views.WindowManagerFlags.NotFocusable) == 0);
 				if (dialog != null)
 					dialog.OnBackPressed ();
 				else
