@@ -29,6 +29,9 @@ namespace Events.Tests
 
 		static string DayName (int n) => Day (n).ToString ("dddd", English);
 
+		// The app's short time of that hour and minute (the culture's separator before AM/PM, a narrow space on ICU).
+		static string ShortTime (int hour, int minute) => new DateTime (2000, 1, 1, hour, minute, 0).ToString ("t", English);
+
 		static string DayHeader (int n) => "\"" + Day (n).ToString ("dddd, MMMM d", English) + "\"";
 
 		static void InOrder (string screen, params string [] texts)
@@ -99,7 +102,7 @@ namespace Events.Tests
 				"back", "tap Chat without tears", "tap btnMyQuestions", "back", "tap Chen Wei", "tap Push at scale",
 				"tap Code of conduct for push" }).ToArray ());
 
-			InOrder (screens [6], "\"Chat without tears\"", "\"" + Day (1).ToString ("ddd", English) + " 9:30 AM\"", "\"10:30 AM\"", "\"Backend\"",
+			InOrder (screens [6], "\"Chat without tears\"", "\"" + Day (1).ToString ("ddd", English) + " " + ShortTime (9, 30) + "\"", "\"" + ShortTime (10, 30) + "\"", "\"Backend\"",
 				"\"Hall B\"", "image_star", "btnRate", "\"Rate\"", "btnMyQuestions", "\"Ask a question\"", "\"Rosters, presence and offline messages.\"",
 				"\"Chen Wei\"", "\"Backend architect\"");
 			InOrder (screens [7], "\"Hall B\"", "touch_view ImageViewTouch (image");
@@ -189,9 +192,9 @@ namespace Events.Tests
 
 			// A notice may come a little after its command's screen: what a tap waits for is checked with the next one.
 			Assert.Contains ("== (no activity) ==", screens [8]);
-			Assert.Contains ("notification #9: \"Events\" \"\"Chat without tears\" starts at 9:30 AM\"", screens [10] + screens [11]);
+			Assert.Contains ("notification #9: \"Events\" \"\"Chat without tears\" starts at " + ShortTime (9, 30) + "\"", screens [10] + screens [11]);
 			InOrder (screens [11], "tapped notification", "== ConferencePresentationView");
-			InOrder (screens [11] + screens [12], "-- dialog", "\"\"Chat without tears\" starts at 9:30 AM\"", "\"Open\"", "tapped Button1");
+			InOrder (screens [11] + screens [12], "-- dialog", "\"\"Chat without tears\" starts at " + ShortTime (9, 30) + "\"", "\"Open\"", "tapped Button1");
 			InOrder (screens [12], "\"Chat without tears\"", "btnRate");
 			InOrder (screens [14], "-- dialog", "\"See you at the Terrace Bar at 16:00.\"");
 		}
