@@ -24,9 +24,9 @@ namespace DeviceStandIn
     public sealed partial class Phone
     {
         /// <summary>
-        /// How long a command waits for the device to settle.
+        /// How long a command waits for the device to settle (long enough for a loaded machine running several devices).
         /// </summary>
-        public static readonly TimeSpan SettleTimeout = TimeSpan.FromSeconds(10);
+        public static readonly TimeSpan SettleTimeout = TimeSpan.FromSeconds(30);
 
         const string ActionReceive = "com.google.android.c2dm.intent.RECEIVE";
 
