@@ -25,7 +25,8 @@ namespace BackendStandIn
     ///   conferences/{id}/content/{locale}/  the update folder of a conference (files named as the app asks for them)
     /// Text files served from it may carry {{scheme}}, {{base}}, {{storage}}, {{networking}}, {{chat}} (host name only),
     /// {{folder}} (the update folder's URL), filled in for the host and scheme of each request, and {{day+N}} /
-    /// {{day-N}}, the date (yyyy-MM-dd, UTC) N days from today, so that a sample conference can be running now.
+    /// {{day-N}}, the date (yyyy-MM-dd) N days from today in Berlin, the zone of the sample conference that runs now, so
+    /// that it is running now where it takes place.
     /// Conferences, attendees and meetings are read once at start; content files on every request.
     /// </summary>
     public sealed class Data
@@ -105,7 +106,8 @@ namespace BackendStandIn
         /// </summary>
         public static string Days(string text)
         {
-            return text == null ? null : DayMark.Replace(text, m => DateTime.UtcNow.Date.AddDays(int.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture)).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+            var today = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, TimeZoneInfo.FindSystemTimeZoneById("Europe/Berlin")).Date;
+            return text == null ? null : DayMark.Replace(text, m => today.AddDays(int.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture)).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
         }
 
         static readonly Regex DayMark = new Regex("\\{\\{day([+-]\\d+)\\}\\}");

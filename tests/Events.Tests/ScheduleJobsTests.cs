@@ -9,12 +9,13 @@ namespace Events.Tests
 	/// <summary>
 	/// The drawer menu, schedule and timetable, session details, favourites, what's on and reminders of the first sample
 	/// conference, run from the start on the device stand-in against the backend stand-in. The sample conference starts
-	/// today (UTC): its days are today and the two after. screens [i + 1] is the screen after commands [i].
+	/// today in Berlin: its days are today and the two after. screens [i + 1] is the screen after commands [i].
 	/// </summary>
 	public sealed class ScheduleJobsTests
 	{
 		static readonly string [] Open = { "tap Mobile DevDays", "tap Open", "tap Skip" };
 		static readonly CultureInfo English = CultureInfo.GetCultureInfo ("en-US");
+		static readonly TimeZoneInfo Berlin = TimeZoneInfo.FindSystemTimeZoneById ("Europe/Berlin");
 
 		static string [] Run (string backend, params string [] commands)
 		{
@@ -25,7 +26,7 @@ namespace Events.Tests
 			return screens;
 		}
 
-		static DateTime Day (int n) => DateTime.UtcNow.Date.AddDays (n);
+		static DateTime Day (int n) => TimeZoneInfo.ConvertTimeFromUtc (DateTime.UtcNow, Berlin).Date.AddDays (n);
 
 		static string DayName (int n) => Day (n).ToString ("dddd", English);
 
@@ -144,7 +145,7 @@ namespace Events.Tests
 			try {
 				Copy (Path.Combine (AppContext.BaseDirectory, "data"), backend);
 				var content = Path.Combine (backend, "conferences", "101", "content", "en", "UpdatedContent.json");
-				var now = TimeZoneInfo.ConvertTimeFromUtc (DateTime.UtcNow, TimeZoneInfo.FindSystemTimeZoneById ("Europe/Berlin"));
+				var now = TimeZoneInfo.ConvertTimeFromUtc (DateTime.UtcNow, Berlin);
 				string Time (int minutes) => now.AddMinutes (minutes).ToString ("yyyy-MM-ddTHH:mm:00", CultureInfo.InvariantCulture);
 				var text = File.ReadAllText (content);
 				foreach (var (day, from, to, start) in new [] { ("1", "09:30", "10:30", -10), ("0", "10:30", "11:30", 10), ("1", "13:30", "14:30", 10) }) {
@@ -185,8 +186,8 @@ namespace Events.Tests
 		public void A_starred_session_reminds_through_the_status_bar_and_a_conference_notice_shows_in_the_app ()
 		{
 			// The reminder is due five minutes before 9:30 in Berlin tomorrow; the notice at 15:45 the day after.
-			var first = (int) (Day (1).AddHours (8).AddMinutes (26) - DateTime.UtcNow).TotalMinutes + 1;
-			var second = (int) (Day (2).AddHours (14).AddMinutes (46) - DateTime.UtcNow).TotalMinutes + 1 - first;
+			var first = (int) (TimeZoneInfo.ConvertTimeToUtc (Day (1).AddHours (9).AddMinutes (26), Berlin) - DateTime.UtcNow).TotalMinutes + 1;
+			var second = (int) (TimeZoneInfo.ConvertTimeToUtc (Day (2).AddHours (15).AddMinutes (46), Berlin) - DateTime.UtcNow).TotalMinutes + 1 - first;
 			var screens = Run (null, Open.Concat (new [] { "tap " + DayName (1), "tap Chat without tears", "tap image_star", "back", "back",
 				"wait " + first, "alarms", "tap Chat without tears", "tap Open", "wait " + second, "alarms" }).ToArray ());
 
