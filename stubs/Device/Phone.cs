@@ -317,17 +317,20 @@ namespace DeviceStandIn
         }
 
         /// <summary>
-        /// The user sets the device clock forward (or back) by the minutes, or picks a time zone.
+        /// The user sets the device clock forward (or back) by the minutes.
         /// </summary>
-        public void Clock(int minutes, string zone = null)
+        public void Clock(int minutes)
         {
-            Device.Invoke(() =>
-            {
-                if (zone != null)
-                    Device.SetTimeZone(zone);
-                else
-                    Device.SetClock(TimeSpan.FromMinutes(minutes));
-            });
+            Device.Invoke(() => Device.SetClock(TimeSpan.FromMinutes(minutes)));
+            WaitForIdle();
+        }
+
+        /// <summary>
+        /// The user picks a time zone.
+        /// </summary>
+        public void TimeZone(string zone)
+        {
+            Device.Invoke(() => Device.SetTimeZone(zone));
             WaitForIdle();
         }
 

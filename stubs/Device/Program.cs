@@ -116,7 +116,7 @@ namespace DeviceStandIn
                     phone.Clock(int.Parse(rest));
                     return "the clock is set to " + Android.Host.Device.Now.ToString("u");
                 case "timezone":
-                    phone.Clock(0, rest);
+                    phone.TimeZone(rest);
                     return "the time zone is " + TimeZoneInfo.Local.Id;
                 case "reports":
                     return phone.Reports();

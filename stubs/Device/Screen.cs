@@ -182,7 +182,7 @@ namespace DeviceStandIn
             if (!(label.TextFormatted is Android.Text.ISpanned spanned))
                 return "";
             var spans = spanned.GetSpans(0, spanned.Length(), null);
-            string Covered(Java.Lang.Object span) => Quote(label.Text.Substring(spanned.GetSpanStart(span), spanned.GetSpanEnd(span) - spanned.GetSpanStart(span)));
+            string Covered(Java.Lang.Object span) => Quote(LinkText(label, span));
             var links = spans.OfType<Android.Text.Style.ClickableSpan>().Select(Covered).ToList();
             var colored = spans.OfType<Android.Text.Style.ForegroundColorSpan>().Select(Covered).ToList();
             return (links.Count == 0 ? "" : " links: " + string.Join(" ", links)) + (colored.Count == 0 ? "" : " coloured: " + string.Join(" ", colored));
@@ -273,11 +273,11 @@ namespace DeviceStandIn
                         link.Span.OnClick(link.View);
                         return "link " + Quote(LinkText(link.View, link.Span));
                     }
-                    var marker = views.OfType<Android.Gms.Maps.MapView>().Where(m => m.Map != null).SelectMany(m => m.Map.Markers).FirstOrDefault(m => Matches(m.Title, idOrText, pass));
+                    var (map, marker) = views.OfType<Android.Gms.Maps.MapView>().Where(m => m.Map != null).SelectMany(m => m.Map.Markers.Select(k => (m.Map, k)))
+                        .FirstOrDefault(m => Matches(m.k.Title, idOrText, pass));
                     if (marker != null)
                     {
                         // A marker's first tap shows its info window; a tap on that window is the window's click.
-                        var map = views.OfType<Android.Gms.Maps.MapView>().First(m => m.Map != null && m.Map.Markers.Contains(marker)).Map;
                         var shown = marker.IsInfoWindowShown;
                         if (shown)
                             map.PerformInfoWindowClick(marker);
@@ -323,6 +323,9 @@ namespace DeviceStandIn
             return true;
         }
 
+        /// <summary>
+        /// The part of the text a span covers.
+        /// </summary>
         static string LinkText(TextView view, Java.Lang.Object span)
         {
             var spanned = (Android.Text.ISpanned)view.TextFormatted;

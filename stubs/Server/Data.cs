@@ -27,7 +27,7 @@ namespace BackendStandIn
     /// {{folder}} (the update folder's URL), filled in for the host and scheme of each request, and {{day+N}} /
     /// {{day-N}}, the date (yyyy-MM-dd) N days from today in Berlin, the zone of the sample conference that runs now, so
     /// that it is running now where it takes place.
-    /// Conferences, attendees and meetings are read once at start; content files on every request.
+    /// Conferences, attendees, meetings, tweets and social accounts are read once at start; content files on every request.
     /// </summary>
     public sealed class Data
     {
@@ -48,6 +48,7 @@ namespace BackendStandIn
             foreach (var meeting in Meetings)
                 meeting.Time = Days(meeting.Time);
             Tweets = File.Exists(Path.Combine(Dir, "tweets.json")) ? Read<TweetsData>("tweets.json") : new TweetsData();
+            SocialAccounts = File.Exists(Path.Combine(Dir, "social.json")) ? Read<List<SocialAccountData>>("social.json") : new List<SocialAccountData>();
         }
 
         public string Dir { get; }
@@ -69,6 +70,8 @@ namespace BackendStandIn
         public List<MeetingData> Meetings { get; }
 
         public TweetsData Tweets { get; }
+
+        public List<SocialAccountData> SocialAccounts { get; }
 
         public ConferenceData Conference(int id) => Conferences.FirstOrDefault(c => c.Id == id);
 

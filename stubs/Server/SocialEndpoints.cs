@@ -2,8 +2,6 @@
 // users.get and Facebook's Graph "me".
 
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.Json.Nodes;
@@ -21,7 +19,6 @@ namespace BackendStandIn
     public sealed class SocialEndpoints
     {
         readonly Site _site;
-        List<SocialAccountData> _accounts;
 
         public SocialEndpoints(Site site)
         {
@@ -33,7 +30,7 @@ namespace BackendStandIn
             var vk = call.Role.Role == "vk";
             if (!(vk ? call.Path == "/method/users.get.xml" : call.Path == "/me") || call.Method != "GET") return false;
             var token = call.Query("access_token");
-            var account = Accounts().FirstOrDefault(a => a.Network == call.Role.Role && !string.IsNullOrEmpty(token) && a.AccessToken == token);
+            var account = _site.Data.SocialAccounts.FirstOrDefault(a => a.Network == call.Role.Role && !string.IsNullOrEmpty(token) && a.AccessToken == token);
             if (vk)
                 await call.Text(200, account == null
                     ? "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<error><error_code>5</error_code><error_msg>User authorization failed: invalid access_token.</error_msg></error>"
@@ -45,12 +42,6 @@ namespace BackendStandIn
             else
                 await call.Json(200, new JsonObject { ["id"] = account.Id, ["first_name"] = account.FirstName, ["last_name"] = account.LastName });
             return true;
-        }
-
-        List<SocialAccountData> Accounts()
-        {
-            var file = _site.Data.FilePath("social.json");
-            return _accounts ??= file != null && File.Exists(file) ? Data.Parse<List<SocialAccountData>>(File.ReadAllText(file)) : new List<SocialAccountData>();
         }
     }
 

@@ -14,14 +14,7 @@ namespace Events.Tests
 	/// </summary>
 	public sealed class ConferenceJobsTests
 	{
-		static string [] Run (string data, params string [] commands)
-		{
-			var screens = DeviceRun.Run (data, commands.Concat (new [] { "quit" }).ToArray ());
-			Assert.True (screens.Length == commands.Length + 2, "the run stopped early:\n" + string.Join ("\n> ", screens));
-			foreach (var screen in screens)
-				Assert.DoesNotContain ("\nerror: ", "\n" + screen);
-			return screens;
-		}
+		static string [] Run (string data, params string [] commands) => DeviceRun.RunChecked (null, data, commands);
 
 		static int Scalar (string data, string database, string sql)
 		{

@@ -18,15 +18,8 @@ namespace Events.Tests
 
 		static readonly string Content = Path.Combine (AppContext.BaseDirectory, "data", "conferences", "101", "content", "en");
 
-		static string [] Run (string data, params string [] commands)
-		{
-			var all = Drawer.Concat (commands).ToArray ();
-			var screens = DeviceRun.Run (data, all.Concat (new [] { "quit" }).ToArray ());
-			Assert.True (screens.Length == all.Length + 2, "the run stopped early:\n" + string.Join ("\n> ", screens));
-			foreach (var screen in screens)
-				Assert.DoesNotContain ("\nerror: ", "\n" + screen);
-			return screens.Skip (Drawer.Length + 1).ToArray ();
-		}
+		static string [] Run (string data, params string [] commands) =>
+			DeviceRun.RunChecked (null, data, Drawer.Concat (commands).ToArray ()).Skip (Drawer.Length + 1).ToArray ();
 
 		static string NewData () => Path.Combine (Path.GetTempPath (), "events-content-" + Guid.NewGuid ().ToString ("N"));
 

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using Xunit;
 
 namespace Events.Tests
 {
@@ -12,6 +14,18 @@ namespace Events.Tests
 	static class DeviceRun
 	{
 		public static string [] Run (string dataDirectory, params string [] commands) => RunWithBackend (null, dataDirectory, commands);
+
+		/// <summary>
+		/// Runs the commands, then quit, and checks that the run went through them all with no error on any screen.
+		/// </summary>
+		public static string [] RunChecked (string backendDirectory, string dataDirectory, params string [] commands)
+		{
+			var screens = RunWithBackend (backendDirectory, dataDirectory, commands.Concat (new [] { "quit" }).ToArray ());
+			Assert.True (screens.Length == commands.Length + 2, "the run stopped early:\n" + string.Join ("\n> ", screens));
+			foreach (var screen in screens)
+				Assert.DoesNotContain ("\nerror: ", "\n" + screen);
+			return screens;
+		}
 
 		/// <summary>
 		/// Run with the backend stand-in serving the data folder backendDirectory (null: its sample data).

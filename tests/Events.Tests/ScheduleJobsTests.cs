@@ -17,14 +17,7 @@ namespace Events.Tests
 		static readonly CultureInfo English = CultureInfo.GetCultureInfo ("en-US");
 		static readonly TimeZoneInfo Berlin = TimeZoneInfo.FindSystemTimeZoneById ("Europe/Berlin");
 
-		static string [] Run (string backend, params string [] commands)
-		{
-			var screens = DeviceRun.RunWithBackend (backend, null, commands.Concat (new [] { "quit" }).ToArray ());
-			Assert.True (screens.Length == commands.Length + 2, "the run stopped early:\n" + string.Join ("\n> ", screens));
-			foreach (var screen in screens)
-				Assert.DoesNotContain ("\nerror: ", "\n" + screen);
-			return screens;
-		}
+		static string [] Run (string backend, params string [] commands) => DeviceRun.RunChecked (backend, null, commands);
 
 		static DateTime Day (int n) => TimeZoneInfo.ConvertTimeFromUtc (DateTime.UtcNow, Berlin).Date.AddDays (n);
 
