@@ -65,6 +65,7 @@ namespace Events.Tests
 				Assert.Contains ("\"No internet connection. Please check your connection and try again.\"", screens [3]);
 				Assert.Contains ("== OpenConferenceView", screens [3]);
 				Assert.Contains ("\"Register\"", screens [7]);
+				Assert.Contains ("description TextView \"Three days of talks and workshops on building mobile apps: design, offline data, chat and push.\"", screens [7]);
 				Assert.Contains ("universalWebView WebView https://test.example/pages/register.html?event=101", screens [8]);
 				Assert.Contains ("== NetworkingLoginStartView", screens [10]);
 

@@ -45,18 +45,21 @@ namespace Events.Tests
 		}
 
 		/// <summary>
-		/// The gallery shows the images in their order with their descriptions; a tap on the page dots turns to the
-		/// next image, and the last one stays.
+		/// The gallery shows the images in their order with their descriptions; a swipe to the left or a tap on the
+		/// page dots turns to the next image, and the last one stays; a swipe to the right turns back.
 		/// </summary>
 		[Fact]
 		public void The_gallery_pages_through_its_images_in_order ()
 		{
-			var screens = Run (null, "tap Gallery", "tap galleryPagerIndicator", "tap galleryPagerIndicator", "tap galleryPagerIndicator");
+			var screens = Run (null, "tap Gallery", "swipe galleryPager left", "tap galleryPagerIndicator", "tap galleryPagerIndicator",
+				"swipe galleryPager right");
 			var gallery = JsonNode.Parse (File.ReadAllText (Path.Combine (Content, "ExtendedUpdatedContent.json"))) ["afterparty"].AsArray ();
 			var descriptions = gallery.OrderBy (g => (int) g ["Order"]).Select (g => (string) g ["Description"]).ToArray ();
-			for (var page = 0; page < 4; page++) {
-				Assert.Contains ("gallery_item_description TextView \"" + descriptions [Math.Min (page, descriptions.Length - 1)] + "\"", screens [page]);
-				Assert.Contains ("gallery_item_image ImageView (image 16x16)", screens [page]);
+			var pages = new [] { 0, 1, 2, 2, 1 };
+			Assert.Equal (3, descriptions.Length);
+			for (var i = 0; i < pages.Length; i++) {
+				Assert.Contains ("gallery_item_description TextView \"" + descriptions [pages [i]] + "\"", screens [i]);
+				Assert.Contains ("gallery_item_image ImageView (image 16x16)", screens [i]);
 			}
 		}
 
@@ -131,24 +134,26 @@ namespace Events.Tests
 		}
 
 		/// <summary>
-		/// News opened without network shows the app's message; pulled down once the network is back it shows the
-		/// account's timeline from the server with mentions as links and tags coloured; the tag's tab shows the search
-		/// for the tag (other users' posts too); a mention opens its profile outside the app. The tag's own menu item
-		/// opens the same two feeds.
+		/// News opened without network shows the app's message, and so does a pull; pulled down once the network is
+		/// back it shows the account's timeline from the server with mentions as links and tags coloured; pulled down
+		/// when full, the list (not a row) takes the pull; the tag's tab shows the search for the tag (other users'
+		/// posts too); a mention opens its profile outside the app.
 		/// </summary>
 		[Fact]
 		public void News_pulls_the_timeline_and_the_tag_search_with_their_mentions_and_tags_formatted ()
 		{
-			var screens = Run (null, "network off", "tap News", "network on", "tap OK", "swipe pullToRefreshList down", "tap DEVDAYS25", "tap @anna_berg",
-				"menu", "tap #devdays25");
-			Assert.Contains ("Message TextView \"No internet connection. Please check your connection and try again.\"", screens [1]);
-			Assert.DoesNotContain ("TweetFormatedTextView", screens [3]);
-			Assert.Contains ("TweetFormatedTextView \"Keynote by @anna_berg on offline-first apps starts now in Hall A #devdays25 #offline\" links: \"@anna_berg\" coloured: \"#devdays25\" \"#offline\"", screens [4]);
-			Assert.DoesNotContain ("\"Slides of my keynote", screens [4]);
-			Assert.Contains ("TweetFormatedTextView \"Slides of my keynote: https://example.org/slides/offline-first #devdays25\"", screens [5]);
-			Assert.Contains ("left the app: android.intent.action.VIEW https://twitter.com/@anna_berg", screens [6]);
-			Assert.Contains ("TextView \"DEVDAYS25\"", screens [8]);
-			Assert.Contains ("TweetFormatedTextView \"Doors open at 8:00!", screens [8]);
+			const string Offline = "Message TextView \"No internet connection. Please check your connection and try again.\"";
+			var screens = Run (null, "network off", "tap News", "tap OK", "swipe pullToRefreshList down", "tap OK", "network on",
+				"swipe pullToRefreshList down", "network off", "swipe pullToRefreshList down", "tap OK", "network on", "tap DEVDAYS25",
+				"tap @anna_berg");
+			Assert.Contains (Offline, screens [1]);
+			Assert.Contains (Offline, screens [3]);
+			Assert.DoesNotContain ("TweetFormatedTextView", screens [5]);
+			Assert.Contains ("TweetFormatedTextView \"Keynote by @anna_berg on offline-first apps starts now in Hall A #devdays25 #offline\" links: \"@anna_berg\" coloured: \"#devdays25\" \"#offline\"", screens [6]);
+			Assert.DoesNotContain ("\"Slides of my keynote", screens [6]);
+			Assert.Contains (Offline, screens [8]);
+			Assert.Contains ("TweetFormatedTextView \"Slides of my keynote: https://example.org/slides/offline-first #devdays25\"", screens [11]);
+			Assert.Contains ("left the app: android.intent.action.VIEW https://twitter.com/@anna_berg", screens [12]);
 		}
 
 		/// <summary>

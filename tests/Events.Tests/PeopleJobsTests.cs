@@ -114,9 +114,10 @@ namespace Events.Tests
 		}
 
 		/// <summary>
-		/// Signing in on the questions of a session: a blank name is refused, a name signs in (shown on the question
-		/// asked), signing out clears it; then VK and Facebook (the sign-in screen's answer, the user from the
-		/// network's API); the last user is the one stored.
+		/// Signing in on the questions of a session: a question sent while signed out opens the sign-in, where a blank
+		/// name is refused and a name signs in, and the question is then posted under that name; signing out clears it;
+		/// then VK and Facebook (the sign-in screen's answer, the user from the network's API); the last user is the one
+		/// stored.
 		/// </summary>
 		[Fact]
 		public void Signing_in_by_name_vk_and_facebook_stores_the_user_and_signing_out_clears_it ()
@@ -124,19 +125,19 @@ namespace Events.Tests
 			var data = Path.Combine (Path.GetTempPath (), "events-signin-" + Guid.NewGuid ().ToString ("N"));
 			try {
 				var s = Run (data, "tap Northern Health Summit", "tap Open", "menu", "tap Speakers", "tap Helmi Virtanen", "tap Remote care that works",
-					"tap btnMyQuestions", "tap Log in", "type editText \"   \"", "tap buttonSendForm", "type editText Kari Nordmann",
-					"tap buttonSendForm", "type edit_question How many patients took part?", "tap send", "tap Log out", "tap Yes", "tap Log in",
+					"tap btnMyQuestions", "type edit_question How many patients took part?", "tap send", "type editText \"   \"", "tap buttonSendForm",
+					"type editText Kari Nordmann", "tap buttonSendForm", "tap Log out", "tap Yes", "tap Log in",
 					"signin access_token=vk-token-mira user_id=52001", "tap VK", "type edit_question And the costs?", "tap send", "tap Log out",
 					"tap Yes", "tap Log in", "signin access_token=fb-token-tom", "tap Facebook");
 				Assert.Contains ("\"Log in\"", s [7]);
-				Assert.Contains ("buttonSendForm Button \"Sign up\" (disabled)", s [9]);
-				Assert.Contains ("(disabled: nothing happens)", s [10]);
-				Assert.Contains ("\"Log out\"", s [12]);
-				Assert.Contains ("\"Kari Nordmann\"", s [14]);
-				Assert.Contains ("\"Log in\"", s [16]);
-				Assert.Contains ("\"Log out\"", s [19]);
-				Assert.Contains ("\"Mira Sokolova\"", s [21]);
-				Assert.Contains ("\"Log out\"", s [26]);
+				Assert.Contains ("buttonSendForm Button \"Sign up\" (disabled)", s [10]);
+				Assert.Contains ("(disabled: nothing happens)", s [11]);
+				Assert.Contains ("\"Log out\"", s [13]);
+				Assert.Matches ("\"Kari Nordmann\"\\s+.*\"How many patients took part\\?\"", s [13]);
+				Assert.Contains ("\"Log in\"", s [15]);
+				Assert.Contains ("\"Log out\"", s [18]);
+				Assert.Contains ("\"Mira Sokolova\"", s [20]);
+				Assert.Contains ("\"Log out\"", s [25]);
 				using (var db = new SQLiteConnection (Path.Combine (data, "databases", "client.db"))) {
 					Assert.Equal (1, db.ExecuteScalar<int> ("select count(*) from users where ConferenceId = 102"));
 					Assert.Equal ("Tom Becker", db.ExecuteScalar<string> ("select FirstName || ' ' || LastName from users where ConferenceId = 102"));

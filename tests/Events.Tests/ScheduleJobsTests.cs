@@ -85,16 +85,17 @@ namespace Events.Tests
 		/// <summary>
 		/// A session (the device in another time zone): its times in the conference's zone, track, location (its map),
 		/// rating and questions buttons, speaker. A rating is sent (the button shows the server's mean of the ratings);
-		/// one made offline stays with the app and is sent once the network is back. The questions open for the
-		/// session; the speaker opens his contact, whose other session has an attachment that downloads and opens.
+		/// one made offline stays with the app and is sent once the network is back. The session opens offline too.
+		/// The questions open for the session; the speaker opens his contact, whose other session has an attachment
+		/// that downloads and opens.
 		/// </summary>
 		[Fact]
 		public void A_session_shows_its_details_and_its_rating_is_sent_even_when_made_offline ()
 		{
 			var screens = Run (null, Open.Concat (new [] { "timezone America/New_York", "tap " + DayName (1), "tap Chat without tears",
-				"tap Hall B", "back", "tap btnRate", "tap report_rating4", "network off", "tap btnRate", "tap report_rating2", "network on",
-				"back", "tap Chat without tears", "tap btnMyQuestions", "back", "tap Chen Wei", "tap Push at scale",
-				"tap Code of conduct for push" }).ToArray ());
+				"tap Hall B", "back", "tap btnRate", "tap report_rating4", "network off", "tap btnRate", "tap report_rating2", "back",
+				"tap Chat without tears", "network on", "back", "tap Chat without tears", "tap btnMyQuestions", "back", "tap Chen Wei",
+				"tap Push at scale", "tap Code of conduct for push" }).ToArray ());
 
 			InOrder (screens [6], "\"Chat without tears\"", "\"" + Day (1).ToString ("ddd", English) + " " + ShortTime (9, 30) + "\"", "\"" + ShortTime (10, 30) + "\"", "\"Backend\"",
 				"\"Hall B\"", "image_star", "btnRate", "\"Rate\"", "btnMyQuestions", "\"Ask a question\"", "\"Rosters, presence and offline messages.\"",
@@ -103,12 +104,13 @@ namespace Events.Tests
 			Assert.Contains ("report_rating4 Button \"4\"", screens [9]);
 			Assert.Contains ("btnRate Button \"4.0\"", screens [10]);
 			Assert.Contains ("btnRate Button \"4.0\"", screens [13]);
-			Assert.Contains ("btnRate Button \"2.0\"", screens [16]);
-			InOrder (screens [17], "\"Questions\"", "\"Chat without tears\"", "edit_question");
-			InOrder (screens [19], "\"Chen Wei\"", "\"Push at scale\"", "\"Chat without tears\"");
-			InOrder (screens [20], "\"Push at scale\"", "\"Code of conduct for push\"");
-			Assert.Contains ("left the app: android.intent.action.VIEW file://", screens [21]);
-			Assert.Contains ("Code%20of%20conduct%20for%20push.txt", screens [21]);
+			InOrder (screens [15], "\"Chat without tears\"", "btnRate", "btnMyQuestions");
+			Assert.Contains ("btnRate Button \"2.0\"", screens [18]);
+			InOrder (screens [19], "\"Questions\"", "\"Chat without tears\"", "edit_question");
+			InOrder (screens [21], "\"Chen Wei\"", "\"Push at scale\"", "\"Chat without tears\"");
+			InOrder (screens [22], "\"Push at scale\"", "\"Code of conduct for push\"");
+			Assert.Contains ("left the app: android.intent.action.VIEW file://", screens [23]);
+			Assert.Contains ("Code%20of%20conduct%20for%20push.txt", screens [23]);
 		}
 
 		/// <summary>

@@ -12,7 +12,7 @@ namespace Events.Android.Controls
 	/// <summary>
 	/// A bindable list with pull-to-refresh at both ends: pulling down at the top runs
 	/// RefreshHeadCommand, pulling up at the bottom runs RefreshTailCommand, and the list springs
-	/// back when the bound IsRefreshingHead / IsRefreshingTail turns false.
+	/// back when the bound IsRefreshingHead / IsRefreshingTail turns false (or the command left it unset).
 	/// </summary>
 	[Register("events.android.controls.BindingPullToRefreshListView")]
 	internal class BindingPullToRefreshListView : MvxListView
@@ -25,8 +25,8 @@ namespace Events.Android.Controls
 			: base(context, attrs)
 		{
 			_pullToRefresh = new PullToRefreshComponent(this,
-				new CommandRefreshListener(() => RefreshHeadCommand, () => IsRefreshingHead = false),
-				new CommandRefreshListener(() => RefreshTailCommand, () => IsRefreshingTail = false));
+				new CommandRefreshListener(() => RefreshHeadCommand, () => IsRefreshingHead, () => IsRefreshingHead = false),
+				new CommandRefreshListener(() => RefreshTailCommand, () => IsRefreshingTail, () => IsRefreshingTail = false));
 		}
 
 		public ICommand RefreshHeadCommand { get; set; }
@@ -62,28 +62,31 @@ namespace Events.Android.Controls
 
 		/// <summary>
 		/// Runs the bound command when a refresh starts; the end of the refresh comes through the
-		/// IsRefreshing properties.
+		/// IsRefreshing properties, or at once when the command did not set its flag.
 		/// </summary>
 		private sealed class CommandRefreshListener : IRefreshListener
 		{
 			private readonly Func<ICommand> _command;
+			private readonly Func<bool> _isRefreshing;
 			private readonly Action _notRun;
 
-			public CommandRefreshListener(Func<ICommand> command, Action notRun)
+			public CommandRefreshListener(Func<ICommand> command, Func<bool> isRefreshing, Action notRun)
 			{
 				_command = command;
+				_isRefreshing = isRefreshing;
 				_notRun = notRun;
 			}
 
 			/// <summary>
-			/// A command that is missing or cannot run ends the refresh at once.
+			/// A command that is missing, cannot run, or ran without setting the refreshing flag ends
+			/// the refresh at once.
 			/// </summary>
 			public void DoRefresh()
 			{
 				var command = _command();
 				if (command != null && command.CanExecute(null))
 					command.Execute(null);
-				else
+				if (!_isRefreshing())
 					_notRun();
 			}
 

@@ -166,17 +166,24 @@ namespace Events.ViewModels
         {
             if (QuestionsEnabled)
             {
-                var conferenceId = _conferenceManager.CurrentConference.Id;
-                QuestionsCount = (int)await _questionsSyncService.GetNumberOfQuestionsAsync(conferenceId, _source.Id);
-                // The sync runs off the calling thread. QuestionsCount may therefore be set from a
-                // thread-pool thread.
-                await Task.Run(async () =>
+                try
                 {
-                    if (await _questionsSyncService.SyncQuestionsAndLikesAsync(conferenceId, _deviceService.DeviceId))
+                    var conferenceId = _conferenceManager.CurrentConference.Id;
+                    QuestionsCount = (int)await _questionsSyncService.GetNumberOfQuestionsAsync(conferenceId, _source.Id);
+                    // The sync runs off the calling thread. QuestionsCount may therefore be set from a
+                    // thread-pool thread.
+                    await Task.Run(async () =>
                     {
-                        QuestionsCount = (int)await _questionsSyncService.GetNumberOfQuestionsAsync(conferenceId, _source.Id);
-                    }
-                }).ConfigureAwait(false);
+                        if (await _questionsSyncService.SyncQuestionsAndLikesAsync(conferenceId, _deviceService.DeviceId))
+                        {
+                            QuestionsCount = (int)await _questionsSyncService.GetNumberOfQuestionsAsync(conferenceId, _source.Id);
+                        }
+                    }).ConfigureAwait(false);
+                }
+                catch (Exception e)
+                {
+                    MvxTrace.TaggedError(GetType().Name, () => $"Failed to load questions count: {e.Message}");
+                }
             }
         }
 

@@ -125,7 +125,14 @@ namespace Sharp.Xmpp.Client
             if (Connected)
             {
                 Connected = false;
-                Send(HttpMethod.Post, "logout", new JObject { ["session"] = _session }, false, CancellationToken.None);
+                // The session ends on this side whether or not the relay hears of the logout.
+                try
+                {
+                    Send(HttpMethod.Post, "logout", new JObject { ["session"] = _session }, false, CancellationToken.None);
+                }
+                catch (Exception e) when (e is System.IO.IOException || e is XmppException)
+                {
+                }
             }
         }
 

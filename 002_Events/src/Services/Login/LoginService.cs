@@ -77,7 +77,7 @@ namespace Events.Services.Login
         public IDisposable AuthorizationCompleteSubscribe(EventHandler handler)
         {
             // The returned object removes the handler when disposed.
-            return AuthorizationComplete.Subscribe(e => e += handler, e => e -= handler);
+            return handler.Subscribe(e => AuthorizationComplete += e, e => AuthorizationComplete -= e);
         }
 
         public void Authorize(string userName, string pincode, int conferenceId)

@@ -350,7 +350,7 @@ namespace Android.Widget
 
 		public override bool OnTouchEvent (MotionEvent ev)
 		{
-			if (ev.ActionMasked == MotionEventActions.Up) {
+			if (ev.ActionMasked == MotionEventActions.Up && !dragging) {
 				for (var i = 0; i < ChildCount; i++) {
 					var c = GetChildAt (i);
 					if (ev.GetY () >= c.Top && ev.GetY () < c.Bottom) {
@@ -364,7 +364,21 @@ namespace Android.Widget
 
 		internal virtual long ItemIdForRow (int position) => GetItemIdAtPosition (position);
 
-		public override bool OnInterceptTouchEvent (MotionEvent ev) => false;
+		const float TouchSlop = 16f;
+		float downY;
+		bool dragging;
+
+		// As on a phone, a vertical drag past the touch slop is taken from the rows: the list gets the rest of the
+		// gesture, and lifting the finger after it clicks no row.
+		public override bool OnInterceptTouchEvent (MotionEvent ev)
+		{
+			if (ev.ActionMasked == MotionEventActions.Down) {
+				downY = ev.GetY ();
+				dragging = false;
+			} else if (ev.ActionMasked == MotionEventActions.Move && Math.Abs (ev.GetY () - downY) > TouchSlop)
+				dragging = true;
+			return dragging;
+		}
 
 		protected override bool CheckLayoutParams (ViewGroup.LayoutParams p) => p is LayoutParams;
 		public override ViewGroup.LayoutParams GenerateLayoutParams (IAttributeSet attrs) => new LayoutParams (Context, attrs);

@@ -283,8 +283,32 @@ namespace Android.Support.V4.View
 			}
 		}
 
-		public override bool OnInterceptTouchEvent (MotionEvent ev) => false;
-		public override bool OnTouchEvent (MotionEvent ev) => true;
+		const float TouchSlop = 16f;
+		float downX;
+		bool dragging;
+
+		// As on a phone, a horizontal drag past the touch slop is taken from the pages; lifted after a fifth of the
+		// pager's width or more, it turns to the next page (dragged left) or the previous one (dragged right).
+		public override bool OnInterceptTouchEvent (MotionEvent ev)
+		{
+			if (ev.ActionMasked == MotionEventActions.Down) {
+				downX = ev.GetX ();
+				dragging = false;
+			} else if (ev.ActionMasked == MotionEventActions.Move && Math.Abs (ev.GetX () - downX) > TouchSlop)
+				dragging = true;
+			return dragging;
+		}
+
+		public override bool OnTouchEvent (MotionEvent ev)
+		{
+			if (ev.ActionMasked == MotionEventActions.Up && dragging) {
+				dragging = false;
+				var dx = ev.GetX () - downX;
+				if (Math.Abs (dx) >= Width / 5f)
+					SetCurrentItem (currentItem + (dx < 0 ? 1 : -1), true);
+			}
+			return true;
+		}
 		public override bool CanScrollHorizontally (int direction)
 			=> adapter != null && (direction < 0 ? currentItem > 0 : currentItem < adapter.Count - 1);
 

@@ -1,6 +1,6 @@
 // Stand-in for the support library's Android.Support.V7.Widget.RecyclerView. With an adapter and a layout
-// manager, a layout pass runs at once when either is set, the adapter tells of a change or a layout is
-// requested: the layout manager's OnLayoutChildren asks the recycler for views (the adapter's
+// manager, a layout pass runs at once when either is set or a layout is requested, and on the looper's next
+// turn when the adapter tells of a change (as on Android, where that only requests a layout): the layout manager's OnLayoutChildren asks the recycler for views (the adapter's
 // OnCreateViewHolder / OnBindViewHolder, reusing scrapped and pooled holders) and adds them as children.
 // LinearLayoutManager and GridLayoutManager lay out every item, so rows are real children.
 using System;
@@ -127,6 +127,20 @@ namespace Android.Support.V7.Widget
 		}
 
 		protected override void OnLayout (bool changed, int l, int t, int r, int b) => DoLayout ();
+
+		bool layoutPosted;
+
+		// A change of the adapter's data lays out on the next pass, after what the caller does next.
+		void PostLayout ()
+		{
+			if (layoutPosted)
+				return;
+			layoutPosted = true;
+			Android.Host.Device.Post (() => {
+				layoutPosted = false;
+				DoLayout ();
+			});
+		}
 
 		protected override void OnMeasure (int widthSpec, int heightSpec)
 		{
@@ -353,7 +367,7 @@ namespace Android.Support.V7.Widget
 				for (var i = 0; i < rv.ChildCount; i++)
 					HolderOf (rv.GetChildAt (i))?.Invalidate ();
 				rv.TheRecycler.InvalidateCached ();
-				rv.DoLayout ();
+				rv.PostLayout ();
 			}
 
 			public override void OnItemRangeChanged (int positionStart, int itemCount, Java.Lang.Object payload)
@@ -363,7 +377,7 @@ namespace Android.Support.V7.Widget
 					if (h != null && h.LayoutPosition >= positionStart && h.LayoutPosition < positionStart + itemCount)
 						h.Invalidate ();
 				}
-				rv.DoLayout ();
+				rv.PostLayout ();
 			}
 
 			public override void OnItemRangeInserted (int positionStart, int itemCount) => Shift (positionStart, itemCount, positionStart);
@@ -383,7 +397,7 @@ namespace Android.Support.V7.Widget
 						h.Position += itemCount;
 				}
 				rv.TheRecycler.InvalidateCached ();
-				rv.DoLayout ();
+				rv.PostLayout ();
 			}
 
 			// Holders at or after 'from' move by 'delta'; removed ones (between removedStart and from) are dropped.
@@ -399,7 +413,7 @@ namespace Android.Support.V7.Widget
 						h.Position += delta;
 				}
 				rv.TheRecycler.InvalidateCached ();
-				rv.DoLayout ();
+				rv.PostLayout ();
 			}
 		}
 
