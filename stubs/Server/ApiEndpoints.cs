@@ -368,7 +368,8 @@ namespace BackendStandIn
                     ToSpeakerId = toSpeakerId,
                     Time = time,
                     Info = info,
-                    Status = "pending"
+                    Status = "pending",
+                    Changed = DateTime.UtcNow
                 };
                 Data.Meetings.Add(meeting);
                 return meeting;

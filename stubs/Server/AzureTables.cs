@@ -36,15 +36,17 @@ namespace BackendStandIn
             _site = site;
             lock (_lock)
             {
+                // Seeded rows are stamped with their file's time, so that a new start changes none of them.
+                var attendeesStamp = File.GetLastWriteTimeUtc(site.Data.FilePath("attendees.json"));
                 foreach (var attendee in site.Data.Attendees)
-                    Write("AttendeesV5", attendee.Id, AttendeeRow(attendee), false);
+                    Write("AttendeesV5", attendee.Id, AttendeeRow(attendee), false, attendeesStamp);
                 var dir = site.Data.FilePath("tables");
                 if (dir != null && Directory.Exists(dir))
                     foreach (var file in Directory.EnumerateFiles(dir, "*.json"))
                         foreach (var row in (JsonNode.Parse(File.ReadAllText(file)) as JsonArray ?? new JsonArray()).OfType<JsonObject>())
-                            Write(Path.GetFileNameWithoutExtension(file), (string)row["id"], (JsonObject)row.DeepClone(), false);
+                            Write(Path.GetFileNameWithoutExtension(file), (string)row["id"], (JsonObject)row.DeepClone(), false, File.GetLastWriteTimeUtc(file));
                 foreach (var like in Rows("QuestionLike").ToList())
-                    CountLikes((string)like["QuestionId"]);
+                    CountLikes((string)like["QuestionId"], true);
             }
         }
 
@@ -186,12 +188,13 @@ namespace BackendStandIn
         IEnumerable<JsonObject> Rows(string name) => Table(name).Values;
 
         /// <summary>
-        /// Inserts or merges an item; system fields given by the client are ignored except "deleted".
+        /// Inserts or merges an item; system fields given by the client are ignored except "deleted". A seeded row
+        /// takes the stamp it is given.
         /// </summary>
-        JsonObject Write(string tableName, string id, JsonObject item, bool touchLikes)
+        JsonObject Write(string tableName, string id, JsonObject item, bool touchLikes, DateTime? seeded = null)
         {
             var table = Table(tableName);
-            var now = NextStamp();
+            var now = seeded ?? NextStamp();
             if (!table.TryGetValue(id, out var stored))
             {
                 stored = new JsonObject { ["id"] = id, ["createdAt"] = Format(now), ["deleted"] = false };
@@ -214,12 +217,12 @@ namespace BackendStandIn
             return stored;
         }
 
-        void CountLikes(string questionId)
+        void CountLikes(string questionId, bool seeding = false)
         {
             if (questionId == null || !Table("Questions").TryGetValue(questionId, out var question)) return;
             var count = Rows("QuestionLike").Count(l => (string)l["QuestionId"] == questionId && (bool?)l["deleted"] != true);
             if ((int?)question["LikeCount"] != count)
-                Write("Questions", questionId, new JsonObject { ["LikeCount"] = count }, false);
+                Write("Questions", questionId, new JsonObject { ["LikeCount"] = count }, false, seeding ? Stamp(question) : (DateTime?)null);
         }
 
         IEnumerable<JsonObject> CalculatedRatings()

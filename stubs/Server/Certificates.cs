@@ -41,7 +41,10 @@ namespace BackendStandIn
                 }
             }
             _ca = X509CertificateLoader.LoadPkcs12FromFile(pfxPath, null, X509KeyStorageFlags.Exportable);
-            File.WriteAllText(CaCertificatePath, CaPem);
+            // Written aside and moved in too, so that a server starting beside a running one never shows it half written.
+            var pemAside = CaCertificatePath + "." + Guid.NewGuid().ToString("N");
+            File.WriteAllText(pemAside, CaPem);
+            File.Move(pemAside, CaCertificatePath, true);
         }
 
         public X509Certificate2 CaCertificate => X509CertificateLoader.LoadCertificate(_ca.RawData);

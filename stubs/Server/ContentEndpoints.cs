@@ -18,7 +18,8 @@ namespace BackendStandIn
     ///   GET /event-{id}/{locale}/{version}/{file}  the file of data/conferences/{id}/content/{locale}/ (the version
     ///       is not kept apart; a locale the conference does not have, such as the folder names "ru-RU" and "ru-pp"
     ///       that the app builds itself for published and preview content, is its first locale), with:
-    ///       ConferenceInfo.json  made here: {"updateServerPaths": [folder URL], "dataVersion": newest file time}
+    ///       ConferenceInfo.json  made here: {"updateServerPaths": [folder URL], "dataVersion": newest file time or
+    ///                            meeting change of the conference}
     ///       Timezone.txt         made here: the conference's time zone as TimeZoneInfo.ToSerializedString()
     ///       {name}.zip           the folder {name}/ zipped, when there is no such file
     ///   GET /images/{file}    data/images/
@@ -69,6 +70,8 @@ namespace BackendStandIn
             {
                 case "ConferenceInfo.json":
                     var newest = Directory.EnumerateFiles(dir, "*", SearchOption.AllDirectories).Select(File.GetLastWriteTimeUtc).DefaultIfEmpty(DateTime.UnixEpoch).Max();
+                    lock (_site.Data.Meetings)
+                        newest = _site.Data.Meetings.Where(m => m.ConferenceId == conference.Id).Select(m => m.Changed).Append(newest).Max();
                     await call.Json(200, new JsonObject
                     {
                         ["updateServerPaths"] = new JsonArray(folderUrl),

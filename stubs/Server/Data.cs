@@ -253,6 +253,11 @@ namespace BackendStandIn
         /// "pending", "confirmed" or "cancelled".
         /// </summary>
         public string Status { get; set; }
+
+        /// <summary>
+        /// When it was asked for, accepted or cancelled while the server runs (UTC); unset for a seeded meeting.
+        /// </summary>
+        public DateTime Changed { get; set; }
     }
 
     public sealed class TweetsData

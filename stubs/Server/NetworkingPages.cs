@@ -283,13 +283,13 @@ namespace BackendStandIn
             var action = ctx.Field("action");
             if (action == "accept" && meeting.Status == "pending" && meeting.ToSpeakerId == attendee.SpeakerId)
             {
-                lock (_site.Data.Meetings) meeting.Status = "confirmed";
+                lock (_site.Data.Meetings) (meeting.Status, meeting.Changed) = ("confirmed", DateTime.UtcNow);
                 await MeetingDone(ctx, meeting, attendee, "updateMeeting", "The meeting is confirmed.");
                 return;
             }
             if (action == "cancel" && meeting.Status != "cancelled")
             {
-                lock (_site.Data.Meetings) meeting.Status = "cancelled";
+                lock (_site.Data.Meetings) (meeting.Status, meeting.Changed) = ("cancelled", DateTime.UtcNow);
                 await MeetingDone(ctx, meeting, attendee, "updateMeeting", "The meeting is cancelled.");
                 return;
             }

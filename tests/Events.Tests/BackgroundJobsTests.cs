@@ -29,8 +29,9 @@ namespace Events.Tests
 		static string NewFolder () => Path.Combine (Path.GetTempPath (), "events-jobs-" + Guid.NewGuid ().ToString ("N"));
 
 		/// <summary>
-		/// The update check at the five-minute tick finds the same version and downloads nothing. After the server got a
-		/// new version, the next start's check downloads it, the timetable on screen applies it (its locations reload,
+		/// The update check at the five-minute tick finds the same version and downloads nothing; so does the next start
+		/// (the server started again, nothing changed: no notice of an update). After the server got a new version,
+		/// the next start's check downloads it, the timetable on screen applies it (its locations reload,
 		/// "Content updated" goes to analytics) and the next tick downloads nothing again.
 		/// </summary>
 		[Fact]
@@ -49,6 +50,7 @@ namespace Events.Tests
 				Assert.Contains ("\"Workshop room\"", After (first, "wait 6"));
 				Assert.DoesNotContain (Updated, After (first, "wait 6"));
 				Assert.DoesNotContain ("Content updated", After (first, "reports"));
+				Assert.DoesNotContain (Updated, string.Concat (DeviceRun.RunWithBackend (backend, data, "quit")));
 
 				var content = Path.Combine (backend, "conferences", "101", "content", "en", "UpdatedContent.json");
 				File.WriteAllText (content, File.ReadAllText (content).Replace ("\"Workshop room\"", "\"Workshop room 2\""));

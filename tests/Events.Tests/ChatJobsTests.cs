@@ -21,12 +21,12 @@ namespace Events.Tests
 	{
 		const string Relay = "http://chat.test.example:5222/xmpp/", Tables = "http://mobile.test.example/tables/", Anna = "anna.berg@chat.test.example";
 		const string Link = "link bravodor1://bravodor.com/startup/101/networking?action=autologin&pin=4711";
-		static readonly string [] SignIn = { "tap Mobile DevDays", "tap Open", "tap Skip", Link, "back" };
+		internal static readonly string [] SignIn = { "tap Mobile DevDays", "tap Open", "tap Skip", Link, "back" };
 
 		/// <summary>
 		/// The device, given its commands as the test goes on; its screens follow "> command".
 		/// </summary>
-		sealed class Live : IDisposable
+		internal sealed class Live : IDisposable
 		{
 			readonly Process _device;
 			readonly StringBuilder _output = new StringBuilder ();
@@ -91,6 +91,15 @@ namespace Events.Tests
 
 			public JsonArray Rows (string table) => (JsonArray) Call (HttpMethod.Get, Tables + table);
 
+			/// <summary>
+			/// Posts a form, as a browser does.
+			/// </summary>
+			public void Post (string url, params (string Name, string Value) [] fields)
+			{
+				using (var response = _http.PostAsync (url, new FormUrlEncodedContent (fields.Select (f => System.Collections.Generic.KeyValuePair.Create (f.Name, f.Value)))).Result)
+					Assert.True (response.IsSuccessStatusCode, url + ": " + response.StatusCode);
+			}
+
 			public void Quit ()
 			{
 				Do ("quit");
@@ -143,7 +152,7 @@ namespace Events.Tests
 		/// <summary>
 		/// Ben and Clara write: the app adds them as contacts and its list, opened again, shows their last messages. Ben's
 		/// dialog has Accept, Decline and the not-accepted notice; accepted, Anna's reply reaches him once and his answer
-		/// shows; after the network came back (the retry a minute on) his next one too; his block shows its notice. Clara,
+		/// shows; after the server and then the device's network came back (the retry a minute on) his next one too; his block shows its notice. Clara,
 		/// declined and blocked, leaves the list. The messages are kept in the client database; a chat push opens a dialog.
 		/// </summary>
 		[Fact]
@@ -180,6 +189,9 @@ namespace Events.Tests
 
 				mark = live.Mark;
 				live.Do ("server down", "server up", "wait 1");
+				live.Screen (s => s.StartsWith ("wait 1"), mark);
+				mark = live.Mark;
+				live.Do ("network off", "network on", "wait 1");
 				live.Screen (s => s.StartsWith ("wait 1"), mark);
 				ben.Send ("Back online?");
 				live.Screen (s => s.Contains ("\"Back online?\""), mark);

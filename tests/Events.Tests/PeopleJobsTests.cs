@@ -68,7 +68,8 @@ namespace Events.Tests
 
 		/// <summary>
 		/// Signing in from the networking start (a wrong PIN refused), asking an attendee for a meeting on the meeting
-		/// page, the request's status in the attendees list and on the card, and the meetings page.
+		/// page, the request's status in the attendees list and on the card, and the meetings page; a meeting that the
+		/// other attendee cancels.
 		/// </summary>
 		[Fact]
 		public void A_meeting_asked_for_after_the_networking_sign_in_shows_its_status ()
@@ -86,6 +87,17 @@ namespace Events.Tests
 			Assert.Contains ("connection_text TextView \"WAITING FOR CONFIRMATION\"", s [17]);
 			Assert.Contains ("Meetings Anna Berg, ", s [19]);
 			Assert.Contains ("(Confirmed)", s [19]);
+
+			// Clara cancels her meeting with Anna on the networking pages: Anna's app gets it with its next content update.
+			using (var live = new ChatJobsTests.Live ()) {
+				var mark = live.Mark;
+				live.Do (ChatJobsTests.SignIn);
+				live.Screen (s => s.StartsWith ("back"), mark);
+				live.Post ("http://networking.test.example/1/101/en-US/attendee/meetings/1", ("pin", "6933"), ("action", "cancel"));
+				live.Do ("wait 6", "menu", "tap Networking");
+				var list = live.Screen (s => s.StartsWith ("tap Networking"), mark);
+				Assert.Contains ("NetworkingContactStatusTextView \"Canceled\"", list.Substring (list.IndexOf ("\"Clara Hoffmann\"")).Split ("(row") [0]);
+			}
 		}
 
 		/// <summary>
