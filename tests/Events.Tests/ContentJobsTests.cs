@@ -74,7 +74,7 @@ namespace Events.Tests
 			try {
 				var screens = Run (data, "tap Documents", "tap Code of conduct", "server down", "tap Venue guide");
 				Assert.Contains ("TextView \"Code of conduct\"", screens [0]);
-				Assert.Contains ("TextView \"182\"", screens [0]);
+				Assert.Contains ("TextView \"186\"", screens [0]);
 				Assert.Contains ("left the app: android.intent.action.VIEW file://", screens [1]);
 				var kept = File.ReadAllBytes (Path.Combine (data, "files", "Documents", "602_code-of-conduct.txt"));
 				Assert.Equal (File.ReadAllBytes (Path.Combine (Content, "docs", "code-of-conduct.txt")), kept);

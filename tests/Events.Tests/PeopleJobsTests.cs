@@ -21,14 +21,14 @@ namespace Events.Tests
 
 		/// <summary>
 		/// The speakers (the contacts of role Speaker, by last name); a speaker's card with the city, description,
-		/// Twitter link (leaving the app), sessions and favourite star; a session opens; the list then shows the
-		/// speaker as a favourite.
+		/// Twitter link and e-mail address (both leaving the app), sessions and favourite star; a session opens; the
+		/// list then shows the speaker as a favourite.
 		/// </summary>
 		[Fact]
 		public void A_speaker_shows_details_links_sessions_and_becomes_a_favourite ()
 		{
 			var s = Run (null, Then (OpenDevDays, "tap Skip", "menu", "tap Speakers", "tap Anna Berg", "tap Twitter",
-				"tap actionbar_favorite_false", "tap Release day", "menu", "tap Speakers"));
+				"tap anna.berg@nordlicht.example.org", "tap actionbar_favorite_false", "tap Release day", "menu", "tap Speakers"));
 			var list = s [5];
 			Assert.True (list.IndexOf ("\"Anna Berg\"") < list.IndexOf ("\"Ben Okafor\"") && list.IndexOf ("\"Ben Okafor\"") < list.IndexOf ("\"Chen Wei\""), list);
 			Assert.DoesNotContain ("Dana Keller", list);
@@ -37,9 +37,10 @@ namespace Events.Tests
 				Assert.Contains (text, s [6]);
 			Assert.DoesNotContain ("Button \"Facebook\"", s [6]);
 			Assert.Contains ("left the app: android.intent.action.VIEW https://twitter.com/anna_berg", s [7]);
-			Assert.Contains ("(actionbar_favorite_true)", s [8]);
-			Assert.Contains ("btnRate", s [9]);
-			var again = s [11];
+			Assert.Contains ("left the app: android.intent.action.VIEW mailto:anna.berg@nordlicht.example.org", s [8]);
+			Assert.Contains ("(actionbar_favorite_true)", s [9]);
+			Assert.Contains ("btnRate", s [10]);
+			var again = s [12];
 			Assert.Contains ("[x] \"Favourite\"", again.Substring (again.IndexOf ("\"Anna Berg\""), again.IndexOf ("\"Ben Okafor\"") - again.IndexOf ("\"Anna Berg\"")));
 			Assert.Single (again.Split ("[x]").Skip (1));
 		}
@@ -116,7 +117,7 @@ namespace Events.Tests
 			foreach (var text in new [] { "\"Anna Berg\"", "\"Lead developer\"", "ImageView (image 250x250)", "\"My profile\"", "\"Personal info\"" })
 				Assert.Contains (text, s [10]);
 			Assert.Contains ("\"Speaker badge 1\"", s [11]);
-			Assert.Contains ("\"anna.berg@nordlicht.example\"", s [13]);
+			Assert.Contains ("\"anna.berg@nordlicht.example.org\"", s [13]);
 			Assert.Contains ("sendLayout LinearLayout (disabled)", s [15]);
 			Assert.Contains ("sendLayout LinearLayout\n", s [16]);
 			Assert.Contains ("sendTitleTextView TextView \"Sent\"", s [17]);

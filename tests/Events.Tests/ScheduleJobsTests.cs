@@ -61,25 +61,29 @@ namespace Events.Tests
 		}
 
 		/// <summary>
-		/// The timetable of the first day: its days as tabs, its locations, the day header, a common event, a track with
-		/// its description, a filler; swiped over, the advertisement in the third location, which opens its page; another
-		/// day shows its own sessions (with speaker) and locations.
+		/// The timetable of the first day (signed in by PIN, with the attendee's workshops): its days as tabs, its
+		/// locations, the day header, a common event, sessions, a filler; swiped over, the advertisement in the third
+		/// location, which opens its page, and the described track as one block. Back from there and scrolled down,
+		/// another day shows its own sessions (with speaker) and locations, and swipes over.
 		/// </summary>
 		[Fact]
 		public void The_timetable_shows_a_day_in_its_locations_and_switching_day_shows_that_day ()
 		{
-			var screens = Run (null, Open.Concat (new [] { "swipe gridRecicleView left", "tap clickable_area", "back", "tap " + DayName (1) }).ToArray ());
+			var screens = Run (null, "tap Mobile DevDays", "tap Open", "tap Sign in", "type pin 4711", "tap Sign in", "swipe gridRecicleView left",
+				"tap clickable_area", "back", "swipe gridRecicleView up", "tap " + DayName (1), "swipe gridRecicleView left");
 
-			var first = screens [3];
-			InOrder (first, DayHeader (0), "\"8:00\"", "\"Registration and breakfast\"", "\"9:00 - 5:00\"", "\"Building and shipping apps.\"",
-				"\"Coffee break\"", "\"Hall A\"", "\"Hall B\"", "\"Workshop room\"", "\"" + DayName (0) + "\"", "\"" + DayName (1) + "\"", "\"" + DayName (2) + "\"");
+			var first = screens [5];
+			InOrder (first, DayHeader (0), "\"8:00\"", "\"Registration and breakfast\"", "\"9:00\"", "\"Opening\"", "\"Keynote: offline first\"",
+				"\"Coffee break\"", "\"10:30\"", "\"Local databases that scale down\"", "\"Hall A\"", "\"Hall B\"", "\"Workshop room\"",
+				"\"" + DayName (0) + "\"", "\"" + DayName (1) + "\"", "\"" + DayName (2) + "\"");
 			Assert.DoesNotContain ("Coffee by Roastery", first);
-			Assert.Contains ("title TextView \"Coffee by Roastery\"", screens [4]);
-			Assert.Contains ("universalWebView WebView https://test.example/pages/sponsor.html", screens [5]);
-			var second = screens [7];
-			InOrder (second, DayHeader (1), "\"9:30\"", "\"Chat without tears\"", "\"Chen Wei\"", "\"Hall A\"", "\"Hall B\"");
-			Assert.DoesNotContain ("Registration and breakfast", second);
-			Assert.DoesNotContain ("Workshop room", second);
+			Assert.DoesNotContain ("Hands-on design workshops.", first);
+			InOrder (screens [6], "title TextView \"Coffee by Roastery\"", "\"10:30 - 12:30\"", "\"Hands-on design workshops.\"");
+			Assert.Contains ("universalWebView WebView https://test.example/pages/sponsor.html", screens [7]);
+			InOrder (screens [10], DayHeader (1), "\"9:30\"", "\"Chat without tears\"", "\"Chen Wei\"", "\"Hall A\"", "\"Hall B\"", "\"Workshop room\"");
+			InOrder (screens [11], "\"Chat without tears\"", "\"Workshop: accessible colours\"", "\"Hall A\"", "\"Hall B\"", "\"Workshop room\"");
+			foreach (var second in new [] { screens [10], screens [11] })
+				Assert.DoesNotContain ("Registration and breakfast", second);
 		}
 
 		/// <summary>

@@ -124,7 +124,7 @@ namespace Events.Tests
 			var conference = _app.Open (101);
 			var login = Mvx.Resolve<ILoginService> ();
 			var schedule = Mvx.Resolve<IScheduleCalculatorService> ();
-			bool WorkshopShown () => schedule.Schedule.ScheduleForDay (schedule.Schedule.Days [0]).Events.Any (e => e.Title == "Workshop: sketching app flows");
+			bool WorkshopShown () => schedule.Schedule.ScheduleForDay (schedule.Schedule.Days [1]).Events.Any (e => e.Title == "Workshop: accessible colours");
 			Assert.False (WorkshopShown ());
 
 			login.Authorize ("ignored", "6933", 101, JObject.Parse ("{id: 'clara.hoffmann', firstName: 'Clara', lastName: 'Hoffmann', acl: {permissions: [1, 2]}}"));
@@ -162,11 +162,11 @@ namespace Events.Tests
 			string Item (ScheduledViewModel e) => e.Title + " " + e.X + "+" + e.Width + " @" + e.Y + " " + e.Minutes;
 
 			Assert.Equal (new [] { "Hall A", "Hall B", "Workshop room" }, day.Locations.Select (l => l.Title));
-			Assert.Equal (new [] { "Registration and breakfast 0+3 @14 60", "Coffee break 0+2 @134 30", "Lunch 0+3 @284 30", "Push at scale 1+1 @314 60" },
-				day.Events.OrderBy (e => e.Y).Select (Item));
+			Assert.Equal (new [] { "Registration and breakfast 0+3 @14 60", "Opening 0+1 @74 15", "Keynote: offline first 0+1 @89 45", "Coffee break 0+2 @134 30",
+				"Local databases that scale down 0+1 @164 60", "Lunch 0+3 @284 30", "Push at scale 1+1 @314 60" }, day.Events.OrderBy (e => e.Y).Select (Item));
 			Assert.Equal ("2+1 @134", day.Advertising.Select (a => a.X + "+" + a.Width + " @" + a.Y).Single ());
-			Assert.Equal ("Building and shipping apps. 0+1 @74", day.VisibleTracks.Select (t => t.Title + " " + t.X + "+" + t.Width + " @" + t.Y).Single ());
-			Assert.Equal (new [] { "Chat without tears" }, schedule.ScheduleForDay (schedule.Days [1]).Events.Select (e => e.Title));
+			Assert.Equal ("Hands-on design workshops. 2+1 @164", day.VisibleTracks.Select (t => t.Title + " " + t.X + "+" + t.Width + " @" + t.Y).Single ());
+			Assert.Equal (new [] { "Chat without tears", "Designing for one hand" }, schedule.ScheduleForDay (schedule.Days [1]).Events.Select (e => e.Title));
 
 			_app.Open (102);
 			var single = Mvx.Resolve<IScheduleCalculatorService> ().Schedule;

@@ -33,7 +33,7 @@ namespace Events.Tests
 			var settings = XDocument.Load (Path.Combine (AppContext.BaseDirectory, "data", "conferences", "101", "content", "en", "Settings.xml"));
 			var names = settings.Root.Element ("UIComponents").Elements ()
 				.Where (c => c.Attribute ("name") != null && c.Element ("ACL") == null).Select (c => "\"" + c.Attribute ("name").Value + "\"").ToList ();
-			Assert.Equal (21, names.Count);
+			Assert.Equal (17, names.Count);
 			var at = 0;
 			foreach (var name in names) {
 				at = menu.IndexOf (name, at, StringComparison.Ordinal);

@@ -324,16 +324,20 @@ namespace Android.Support.V7.Widget
 		public override bool CanScrollVertically (int direction) => layout?.CanScrollVertically () ?? false;
 		public override bool CanScrollHorizontally (int direction) => layout?.CanScrollHorizontally () ?? false;
 
-		// A drag (a move after a down) is taken from the rows and scrolls the content by the finger's way.
+		// A drag (a move after a down) is taken from the rows, up to the finger's lifting, and scrolls the content
+		// by the finger's way.
 		float lastX, lastY;
+		bool dragging;
 
 		public override bool OnInterceptTouchEvent (MotionEvent e)
 		{
 			if (e.ActionMasked == MotionEventActions.Down) {
 				lastX = e.GetX ();
 				lastY = e.GetY ();
-			}
-			return e.ActionMasked == MotionEventActions.Move;
+				dragging = false;
+			} else if (e.ActionMasked == MotionEventActions.Move)
+				dragging = true;
+			return dragging;
 		}
 
 		public override bool OnTouchEvent (MotionEvent e)
