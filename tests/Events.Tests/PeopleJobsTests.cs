@@ -68,22 +68,22 @@ namespace Events.Tests
 		}
 
 		/// <summary>
-		/// Signing in from the networking start (a wrong PIN refused), asking an attendee for a meeting on the meeting
-		/// page, the request's status in the attendees list and on the card, and the meetings page; a meeting that the
-		/// other attendee cancels.
+		/// Signing in from the networking start (a wrong PIN refused), asking an attendee with no meeting yet for one on
+		/// the meeting page, the request's status in the attendees list and on the card, and the meetings page; a
+		/// meeting that the other attendee cancels.
 		/// </summary>
 		[Fact]
 		public void A_meeting_asked_for_after_the_networking_sign_in_shows_its_status ()
 		{
 			var s = Run (null, Then (OpenDevDays, "tap Sign in", "type pin 0000", "tap Sign in", "type pin 6933", "tap Sign in", "menu",
-				"tap Networking", "tap David Lindqvist", "tap MAKE AN APPOINTMENT", "type time 2030-01-01T10:00", "type info Coffee corner",
-				"tap Send request", "menu", "tap Networking", "tap David Lindqvist", "menu", "tap Meetings"));
+				"tap Networking", "tap Eva Novak", "tap MAKE AN APPOINTMENT", "type time 2030-01-01T10:00", "type info Coffee corner",
+				"tap Send request", "menu", "tap Networking", "tap Eva Novak", "menu", "tap Meetings"));
 			Assert.Contains ("start/login", s [3]);
 			Assert.Contains ("The PIN is not known for this conference.", s [5]);
 			Assert.Contains ("== ConferencePresentationView", s [7]);
 			Assert.Contains ("\"MAKE AN APPOINTMENT\"", s [10]);
-			Assert.Contains ("Meeting with David Lindqvist", s [11]);
-			var row = s [16].Substring (s [16].IndexOf ("\"David Lindqvist\""));
+			Assert.Contains ("Meeting with Eva Novak", s [11]);
+			var row = s [16].Substring (s [16].IndexOf ("\"Eva Novak\""));
 			Assert.Contains ("NetworkingContactStatusTextView \"Waiting for confirmation\"", row.Substring (0, row.IndexOf ("(row")));
 			Assert.Contains ("connection_text TextView \"WAITING FOR CONFIRMATION\"", s [17]);
 			Assert.Contains ("Meetings Anna Berg, ", s [19]);
