@@ -68,13 +68,13 @@ namespace Events.Android.Controls
 		{
 			private readonly Func<ICommand> _command;
 			private readonly Func<bool> _isRefreshing;
-			private readonly Action _notRun;
+			private readonly Action _endRefresh;
 
-			public CommandRefreshListener(Func<ICommand> command, Func<bool> isRefreshing, Action notRun)
+			public CommandRefreshListener(Func<ICommand> command, Func<bool> isRefreshing, Action endRefresh)
 			{
 				_command = command;
 				_isRefreshing = isRefreshing;
-				_notRun = notRun;
+				_endRefresh = endRefresh;
 			}
 
 			/// <summary>
@@ -87,7 +87,7 @@ namespace Events.Android.Controls
 				if (command != null && command.CanExecute(null))
 					command.Execute(null);
 				if (!_isRefreshing())
-					_notRun();
+					_endRefresh();
 			}
 
 			public void RefreshFinished()

@@ -1,7 +1,8 @@
 // Stand-in for the support library's Android.Support.V7.Widget.RecyclerView. With an adapter and a layout
 // manager, a layout pass runs at once when either is set or a layout is requested, and on the looper's next
-// turn when the adapter tells of a change (as on Android, where that only requests a layout): the layout manager's OnLayoutChildren asks the recycler for views (the adapter's
-// OnCreateViewHolder / OnBindViewHolder, reusing scrapped and pooled holders) and adds them as children.
+// turn when the adapter tells of a change (as on Android, where that only requests a layout): the layout
+// manager's OnLayoutChildren asks the recycler for views (the adapter's OnCreateViewHolder /
+// OnBindViewHolder, reusing scrapped and pooled holders) and adds them as children.
 // LinearLayoutManager and GridLayoutManager lay out every item, so rows are real children.
 using System;
 using System.Collections.Generic;
