@@ -27,7 +27,7 @@ namespace BackendStandIn
     /// {{folder}} (the update folder's URL), filled in for the host and scheme of each request, and {{day+N}} /
     /// {{day-N}}, the date (yyyy-MM-dd) N days from today in Berlin, the zone of the sample conference that runs now, so
     /// that it is running now where it takes place.
-    /// Conferences, attendees, meetings, tweets and social accounts are read once at start; content files on every request.
+    /// Conferences, attendees, meetings and social accounts are read once at start; content files and tweets on every request.
     /// </summary>
     public sealed class Data
     {
@@ -47,7 +47,6 @@ namespace BackendStandIn
             Meetings = File.Exists(Path.Combine(Dir, "meetings.json")) ? Read<List<MeetingData>>("meetings.json") : new List<MeetingData>();
             foreach (var meeting in Meetings)
                 meeting.Time = Days(meeting.Time);
-            Tweets = File.Exists(Path.Combine(Dir, "tweets.json")) ? Read<TweetsData>("tweets.json") : new TweetsData();
             SocialAccounts = File.Exists(Path.Combine(Dir, "social.json")) ? Read<List<SocialAccountData>>("social.json") : new List<SocialAccountData>();
         }
 
@@ -69,7 +68,7 @@ namespace BackendStandIn
 
         public List<MeetingData> Meetings { get; }
 
-        public TweetsData Tweets { get; }
+        public TweetsData Tweets => File.Exists(Path.Combine(Dir, "tweets.json")) ? Read<TweetsData>("tweets.json") : new TweetsData();
 
         public List<SocialAccountData> SocialAccounts { get; }
 

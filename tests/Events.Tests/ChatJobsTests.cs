@@ -33,13 +33,17 @@ namespace Events.Tests
 			readonly HttpClient _http;
 			public readonly string Data = Directory.CreateDirectory (Path.Combine (Path.GetTempPath (), "events-live-" + Guid.NewGuid ().ToString ("N"))).FullName;
 
-			public Live ()
+			public Live (string backend = null)
 			{
 				var start = new ProcessStartInfo (Environment.GetEnvironmentVariable ("DOTNET_HOST_PATH") ?? "dotnet") {
 					RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false, WorkingDirectory = Data
 				};
 				foreach (var arg in new [] { Path.Combine (AppContext.BaseDirectory, "Device.dll"), "--data", Data, "--script", "/dev/stdin" })
 					start.ArgumentList.Add (arg);
+				if (backend != null) {
+					start.ArgumentList.Add ("--backend");
+					start.ArgumentList.Add (backend);
+				}
 				var port = new TaskCompletionSource<int> ();
 				_device = Process.Start (start);
 				_device.ErrorDataReceived += (s, e) => { if (e.Data?.StartsWith ("backend 127.0.0.1:") == true) port.TrySetResult (int.Parse (e.Data.Substring (18))); };
@@ -150,7 +154,7 @@ namespace Events.Tests
 		}
 
 		/// <summary>
-		/// Ben and Clara write: the app adds them as contacts and its list, opened again, shows their last messages. Ben's
+		/// Signed out, Chat asks the user to sign in. Ben and Clara write: the app adds them as contacts and its list, opened again, shows their last messages. Ben's
 		/// dialog has Accept, Decline and the not-accepted notice; accepted, Anna's reply reaches him once and his answer
 		/// shows; after the server and then the device's network came back (the retry a minute on) his next one too; his block shows its notice. Clara,
 		/// declined and blocked, leaves the list. The messages are kept in the client database; a chat push opens a dialog.
@@ -162,8 +166,10 @@ namespace Events.Tests
 				var ben = new ChatUser (live, "ben.okafor", "5822");
 				var clara = new ChatUser (live, "clara.hoffmann", "6933");
 				var mark = live.Mark;
-				live.Do (SignIn);
-				live.Do ("menu", "tap Chat");
+				live.Do ("tap Mobile DevDays", "tap Open", "tap Skip", "menu", "tap Chat");
+				Assert.Contains ("text_view TextView \"Sign in to chat with other attendees.\"", live.Screen (s => s.StartsWith ("tap Chat"), mark));
+				mark = live.Mark;
+				live.Do (Link, "back", "menu", "tap Chat");
 				Assert.Contains ("\"No contacts yet\"", live.Screen (s => s.StartsWith ("tap Chat"), mark));
 				ben.Send ("Hello Anna, coffee later?");
 				clara.Send ("Hi from Clara");

@@ -137,7 +137,9 @@ namespace Events.Tests
 		/// News opened without network shows the app's message, and so does a pull; pulled down once the network is
 		/// back it shows the account's timeline from the server with mentions as links and tags coloured; pulled down
 		/// when full, the list (not a row) takes the pull; the tag's tab shows the search for the tag (other users'
-		/// posts too); a mention opens its profile outside the app.
+		/// posts too); a mention opens its profile outside the app. With 40 more tweets than a page, the list scrolls by the
+		/// finger to its end, where a pull up brings the older ones; a tweet the server gets while the app runs comes with a
+		/// pull down.
 		/// </summary>
 		[Fact]
 		public void News_pulls_the_timeline_and_the_tag_search_with_their_mentions_and_tags_formatted ()
@@ -154,6 +156,33 @@ namespace Events.Tests
 			Assert.Contains (Offline, screens [8]);
 			Assert.Contains ("TweetFormatedTextView \"Slides of my keynote: https://example.org/slides/offline-first #devdays25\"", screens [11]);
 			Assert.Contains ("left the app: android.intent.action.VIEW https://twitter.com/@anna_berg", screens [12]);
+
+			var backend = Path.Combine (Path.GetTempPath (), "events-backend-" + Guid.NewGuid ().ToString ("N"));
+			try {
+				ScheduleJobsTests.Copy (Path.Combine (AppContext.BaseDirectory, "data"), backend);
+				var feed = Path.Combine (backend, "tweets.json");
+				var tweets = JsonNode.Parse (File.ReadAllText (feed));
+				JsonNode Tweet (int i) => new JsonObject { ["id"] = (900000000000001000 + i).ToString (), ["createdAt"] = "2025-06-03T10:00:00Z", ["user"] = "devdays", ["text"] = "Update " + i };
+				for (var i = 0; i < 40; i++)
+					tweets ["tweets"].AsArray ().Add (Tweet (i));
+				File.WriteAllText (feed, tweets.ToJsonString ());
+				using (var live = new ChatJobsTests.Live (backend)) {
+					var mark = live.Mark;
+					live.Do (Drawer.Append ("tap News").Concat (Enumerable.Repeat ("swipe pullToRefreshList up", 25)).ToArray ());
+					Assert.DoesNotContain ("\"Update 9\"", live.Screen (s => s.StartsWith ("tap News") && s.Contains ("\"Update 10\""), mark));
+					live.Screen (s => s.Contains ("\"Update 0\""), mark);
+
+					tweets ["tweets"].AsArray ().Add (Tweet (40));
+					File.WriteAllText (feed, tweets.ToJsonString ());
+					mark = live.Mark;
+					live.Do ("menu", "tap Schedule", "menu", "tap News", "swipe pullToRefreshList down");
+					Assert.DoesNotContain ("\"Update 40\"", live.Screen (s => s.StartsWith ("tap News"), mark));
+					live.Screen (s => s.Contains ("\"Update 40\""), mark);
+					live.Quit ();
+				}
+			} finally {
+				Directory.Delete (backend, true);
+			}
 		}
 
 		/// <summary>

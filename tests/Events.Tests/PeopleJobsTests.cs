@@ -113,6 +113,7 @@ namespace Events.Tests
 				"type emailEditText someone@partner.example", "tap sendLayout", "menu", "tap My office", "tap Edit profile", "tap Sign out",
 				"tap Yes", "menu", "tap My office"));
 			Assert.Contains ("login_button Button \"Log in\"", s [5]);
+			Assert.Contains ("text_view TextView \"Sign in to open your office.\"", s [5]);
 			Assert.Contains ("offlineoffice/login", s [6]);
 			foreach (var text in new [] { "\"Anna Berg\"", "\"Lead developer\"", "ImageView (image 250x250)", "\"My profile\"", "\"Personal info\"" })
 				Assert.Contains (text, s [10]);

@@ -167,7 +167,7 @@ namespace Events.Tests
 			}
 		}
 
-		static void Copy (string from, string to)
+		internal static void Copy (string from, string to)
 		{
 			Directory.CreateDirectory (to);
 			foreach (var dir in Directory.GetDirectories (from, "*", SearchOption.AllDirectories))

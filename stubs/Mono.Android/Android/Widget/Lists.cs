@@ -350,6 +350,10 @@ namespace Android.Widget
 
 		public override bool OnTouchEvent (MotionEvent ev)
 		{
+			if (ev.ActionMasked == MotionEventActions.Move && dragging) {
+				ScrollListBy ((int) (lastY - ev.GetY ()));
+				lastY = ev.GetY ();
+			}
 			if (ev.ActionMasked == MotionEventActions.Up && !dragging) {
 				for (var i = 0; i < ChildCount; i++) {
 					var c = GetChildAt (i);
@@ -365,15 +369,15 @@ namespace Android.Widget
 		internal virtual long ItemIdForRow (int position) => GetItemIdAtPosition (position);
 
 		const float TouchSlop = 16f;
-		float downY;
+		float downY, lastY;
 		bool dragging;
 
 		// As on a phone, a vertical drag past the touch slop is taken from the rows: the list gets the rest of the
-		// gesture, and lifting the finger after it clicks no row.
+		// gesture and scrolls by the finger's travel (within its ends), and lifting the finger after it clicks no row.
 		public override bool OnInterceptTouchEvent (MotionEvent ev)
 		{
 			if (ev.ActionMasked == MotionEventActions.Down) {
-				downY = ev.GetY ();
+				downY = lastY = ev.GetY ();
 				dragging = false;
 			} else if (ev.ActionMasked == MotionEventActions.Move && Math.Abs (ev.GetY () - downY) > TouchSlop)
 				dragging = true;
