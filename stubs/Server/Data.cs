@@ -68,7 +68,10 @@ namespace BackendStandIn
 
         public List<MeetingData> Meetings { get; }
 
-        public TweetsData Tweets => File.Exists(Path.Combine(Dir, "tweets.json")) ? Read<TweetsData>("tweets.json") : new TweetsData();
+        /// <summary>
+        /// The news feed as tweets.json holds it now (an empty one without the file).
+        /// </summary>
+        public TweetsData ReadTweets() => File.Exists(Path.Combine(Dir, "tweets.json")) ? Read<TweetsData>("tweets.json") : new TweetsData();
 
         public List<SocialAccountData> SocialAccounts { get; }
 

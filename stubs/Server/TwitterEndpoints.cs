@@ -20,8 +20,8 @@ namespace BackendStandIn
     ///   GET  /1.1/search/tweets.json?q=%23tag&since_id=..&max_id=..&count=..  -> {"statuses": [tweet], "search_metadata"}
     ///   Both need "Authorization: Bearer {a token issued here}" (else 401).
     /// On a twitterImages host: GET /profile_images/{name}_{size}.png -> data/images/{name}.png.
-    /// Tweets come from data/tweets.json; their entities (hashtags, user_mentions, urls, with indices) are worked out
-    /// from the text.
+    /// Tweets come from data/tweets.json, read for each request; their entities (hashtags, user_mentions, urls, with
+    /// indices) are worked out from the text.
     /// </summary>
     public sealed class TwitterEndpoints
     {
@@ -62,11 +62,12 @@ namespace BackendStandIn
                 await TwitterError(call, 401, 89, "Invalid or expired token.");
                 return true;
             }
-            IEnumerable<TweetData> tweets = _site.Data.Tweets.Tweets;
+            var feed = _site.Data.ReadTweets();
+            IEnumerable<TweetData> tweets = feed.Tweets;
             if (timeline)
             {
                 var screenName = call.Query("screen_name").TrimStart('@');
-                if (!_site.Data.Tweets.Users.Keys.Any(u => string.Equals(u, screenName, StringComparison.OrdinalIgnoreCase)))
+                if (!feed.Users.Keys.Any(u => string.Equals(u, screenName, StringComparison.OrdinalIgnoreCase)))
                 {
                     await TwitterError(call, 404, 34, "Sorry, that page does not exist.");
                     return true;
@@ -76,12 +77,12 @@ namespace BackendStandIn
             else
             {
                 var words = call.Query("q").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                tweets = tweets.Where(t => words.All(w => Regex.IsMatch(Text(t), "(^|[^\\w])" + Regex.Escape(w) + "($|[^\\w])", RegexOptions.IgnoreCase)));
+                tweets = tweets.Where(t => words.All(w => Regex.IsMatch(Text(feed, t), "(^|[^\\w])" + Regex.Escape(w) + "($|[^\\w])", RegexOptions.IgnoreCase)));
             }
             if (ulong.TryParse(call.Query("since_id"), out var since)) tweets = tweets.Where(t => ulong.Parse(t.Id) > since);
             if (ulong.TryParse(call.Query("max_id"), out var max)) tweets = tweets.Where(t => ulong.Parse(t.Id) <= max);
             var count = int.TryParse(call.Query("count"), out var c) ? Math.Max(1, Math.Min(200, c)) : 20;
-            var page = new JsonArray(tweets.OrderByDescending(t => ulong.Parse(t.Id)).Take(count).Select(t => (JsonNode)TweetJson(t)).ToArray());
+            var page = new JsonArray(tweets.OrderByDescending(t => ulong.Parse(t.Id)).Take(count).Select(t => (JsonNode)TweetJson(feed, t)).ToArray());
             if (timeline)
                 await call.Json(200, page);
             else
@@ -117,33 +118,33 @@ namespace BackendStandIn
             return call.Json(status, new JsonObject { ["errors"] = new JsonArray(new JsonObject { ["code"] = code, ["message"] = message }) });
         }
 
-        string Text(TweetData tweet)
+        string Text(TweetsData feed, TweetData tweet)
         {
-            var original = tweet.RetweetOf == null ? null : _site.Data.Tweets.Tweets.FirstOrDefault(t => t.Id == tweet.RetweetOf);
+            var original = tweet.RetweetOf == null ? null : feed.Tweets.FirstOrDefault(t => t.Id == tweet.RetweetOf);
             return original == null ? tweet.Text : "RT @" + original.User + ": " + original.Text;
         }
 
-        JsonObject TweetJson(TweetData tweet)
+        JsonObject TweetJson(TweetsData feed, TweetData tweet)
         {
-            var text = Text(tweet);
+            var text = Text(feed, tweet);
             var json = new JsonObject
             {
                 ["created_at"] = tweet.CreatedAt.ToUniversalTime().ToString("ddd MMM dd HH:mm:ss +0000 yyyy", CultureInfo.InvariantCulture),
                 ["id"] = ulong.Parse(tweet.Id),
                 ["id_str"] = tweet.Id,
                 ["text"] = text,
-                ["user"] = UserJson(tweet.User),
-                ["entities"] = Entities(text)
+                ["user"] = UserJson(feed, tweet.User),
+                ["entities"] = Entities(feed, text)
             };
-            var original = tweet.RetweetOf == null ? null : _site.Data.Tweets.Tweets.FirstOrDefault(t => t.Id == tweet.RetweetOf);
+            var original = tweet.RetweetOf == null ? null : feed.Tweets.FirstOrDefault(t => t.Id == tweet.RetweetOf);
             if (original != null)
-                json["retweeted_status"] = TweetJson(original);
+                json["retweeted_status"] = TweetJson(feed, original);
             return json;
         }
 
-        JsonObject UserJson(string screenName)
+        JsonObject UserJson(TweetsData feed, string screenName)
         {
-            var pair = _site.Data.Tweets.Users.FirstOrDefault(u => string.Equals(u.Key, screenName, StringComparison.OrdinalIgnoreCase));
+            var pair = feed.Users.FirstOrDefault(u => string.Equals(u.Key, screenName, StringComparison.OrdinalIgnoreCase));
             var id = (ulong)Math.Abs((long)StringComparer.OrdinalIgnoreCase.GetHashCode(screenName));
             return new JsonObject
             {
@@ -155,7 +156,7 @@ namespace BackendStandIn
             };
         }
 
-        JsonObject Entities(string text)
+        JsonObject Entities(TweetsData feed, string text)
         {
             var hashtags = new JsonArray();
             foreach (Match m in Regex.Matches(text, "(?<![\\w&])#(\\w+)"))
@@ -163,7 +164,7 @@ namespace BackendStandIn
             var mentions = new JsonArray();
             foreach (Match m in Regex.Matches(text, "(?<!\\w)@(\\w+)"))
             {
-                var user = UserJson(m.Groups[1].Value);
+                var user = UserJson(feed, m.Groups[1].Value);
                 mentions.Add(new JsonObject
                 {
                     ["screen_name"] = user["screen_name"]?.DeepClone(),

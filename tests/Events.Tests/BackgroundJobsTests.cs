@@ -39,11 +39,7 @@ namespace Events.Tests
 		{
 			var backend = Path.Combine (AppContext.BaseDirectory, "backend-" + Guid.NewGuid ().ToString ("N"));
 			var data = NewFolder ();
-			foreach (var file in Directory.GetFiles (Path.Combine (AppContext.BaseDirectory, "data"), "*", SearchOption.AllDirectories)) {
-				var copy = Path.Combine (backend, Path.GetRelativePath (Path.Combine (AppContext.BaseDirectory, "data"), file));
-				Directory.CreateDirectory (Path.GetDirectoryName (copy));
-				File.Copy (file, copy);
-			}
+			ScheduleJobsTests.Copy (Path.Combine (AppContext.BaseDirectory, "data"), backend);
 			try {
 				var first = DeviceRun.RunWithBackend (backend, data, Script ("wait 6", "reports"));
 				Assert.Contains ("the clock is now", After (first, "wait 6"));
