@@ -10,7 +10,7 @@ namespace Events.Android.Bindings
 	{
 		public ViewVisibilityWithAnimation (View target) : base (target) { }
 
-		public override Type TargetType { get { return typeof (View); } }
+		public override Type TargetType { get { return typeof (ViewStates); } }
 
 		/// <summary>
 		/// async void: the binding does not wait for the animation, and values that arrive quickly
