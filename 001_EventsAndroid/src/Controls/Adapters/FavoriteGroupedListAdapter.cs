@@ -26,6 +26,7 @@ namespace Events.Android.Controls.Adapters
         /// </summary>
         protected override void SetItemsSource(IEnumerable list)
         {
+            _sectionsPositions = null;
             var reports = list as List<FavoriteReportViewModel>;
 
             if (reports == null)
@@ -52,8 +53,8 @@ namespace Events.Android.Controls.Adapters
 
         List<int> _sectionsPositions;
         /// <summary>
-        /// Computed once and cached; SetItemsSource does not reset the cache, so positions reflect
-        /// the list as it was at first access.
+        /// Computed on first access and cached; SetItemsSource resets the cache, so positions reflect
+        /// the current list.
         /// </summary>
         public List<int> SectionsPositions
         {

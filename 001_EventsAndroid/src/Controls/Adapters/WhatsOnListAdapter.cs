@@ -42,6 +42,7 @@ namespace Events.Android.Controls.Adapters
             // Only a List of FavoriteReportViewModel is accepted; anything else empties the list.
             // The rows are built from the view model's Sections and Cells, not from the list
             // passed in.
+            _sectionsPositions = null;
             var reports = list as List<Events.ViewModels.FavoriteReportViewModel>;
             if (reports == null)
             {
@@ -64,8 +65,8 @@ namespace Events.Android.Controls.Adapters
         }
 
         /// <summary>
-        /// Worked out on first read and never reset, so the positions stay as they were when a
-        /// later item source is set.
+        /// Worked out on first read and cached; SetItemsSource resets the cache, so the positions
+        /// follow the current item source.
         /// </summary>
         public List<int> SectionsPositions
         {
