@@ -47,8 +47,8 @@ namespace Events.Android.Controls
 					// the offered height.
 					int measuredHeight = (int) Math.Round(1f*parentWidth.Size*drawable.IntrinsicHeight/drawable.IntrinsicWidth);
 					SetMeasuredDimension(parentWidth.Size,
-						Math.Min(Math.Min(measuredHeight, drawable.IntrinsicHeight) + PaddingTop + PaddingBottom,
-							parentHeight.Size));
+						ResolveSize(Math.Min(measuredHeight, drawable.IntrinsicHeight) + PaddingTop + PaddingBottom,
+							heightMeasureSpec));
 				}
 				else if ((int) parentWidth.Mode != (int) MeasureSpecMode.Exactly &&
 					(int) parentHeight.Mode == (int) MeasureSpecMode.Exactly)
@@ -56,7 +56,7 @@ namespace Events.Android.Controls
 					// Same rule with the axes swapped: the fixed height sets the width.
 					int measuredWidth = (int) Math.Round(1f*parentHeight.Size*drawable.IntrinsicWidth/drawable.IntrinsicHeight);
 					SetMeasuredDimension(
-						Math.Min(Math.Min(measuredWidth, drawable.IntrinsicWidth) + PaddingLeft + PaddingRight, parentWidth.Size),
+						ResolveSize(Math.Min(measuredWidth, drawable.IntrinsicWidth) + PaddingLeft + PaddingRight, widthMeasureSpec),
 						parentHeight.Size);
 				}
 				else
