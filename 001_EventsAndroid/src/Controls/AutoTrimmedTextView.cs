@@ -30,7 +30,7 @@ namespace Events.Android.Controls
         }
 
         /// <summary>
-        /// Keeps its own copies of the spacing values because LineHeightFull needs them when
+        /// Keeps its own copies of the spacing values; LineHeight already includes them when
         /// measuring.
         /// </summary>
         public override void SetLineSpacing(float add, float mult)
@@ -43,7 +43,7 @@ namespace Events.Android.Controls
 
         private float LineHeightFull
         {
-            get { return LineHeight*_lineSpacingMultiplier + _lineAdditionalVerticalPadding; }
+            get { return LineHeight; }
         }
 
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
