@@ -39,6 +39,7 @@ namespace Events.Android.Controls
 
         const long ProfileInfoAnimationDuration = 300L;
         private ChatDialogHeaderState _headerState = ChatDialogHeaderState.Pending;
+        private ChatDialogHeaderState? _appliedHeaderState;
 
         [InjectView(Resource.Id.mol_chat_header)]
         RelativeLayout _navigationHeader;
@@ -248,7 +249,8 @@ namespace Events.Android.Controls
 
         /// <summary>
         /// Runs on each global layout pass, so placeholder positions are measured again after every
-        /// size change and the header is snapped to its current state without animation.
+        /// size change; the header is snapped to its current state without animation only when that
+        /// state has not been applied yet.
         /// </summary>
         public void OnGlobalLayout()
         {
@@ -256,7 +258,8 @@ namespace Events.Android.Controls
 
             _navigationRightButton.Enabled = HeaderState == ChatDialogHeaderState.CollapsedState;
 
-            SwitchHeaderToState(HeaderState, false);
+            if (_appliedHeaderState != HeaderState)
+                SwitchHeaderToState(HeaderState, false);
             _navigationTitlePlaceholder.Visibility = ViewStates.Invisible;
 
             if (HeaderState != ChatDialogHeaderState.Pending)
@@ -304,6 +307,7 @@ namespace Events.Android.Controls
         /// <param name="animated">Indicates that changes should be animated.</param>
         private void SwitchHeaderToState(ChatDialogHeaderState newState, bool animated)
         {
+            _appliedHeaderState = newState;
             int sizeFrom = _headerCollapsedHeight;
             int sizeTo = _headerExpandedHeight;
 
