@@ -24,7 +24,7 @@ namespace Events.Android.Controls
             // Base styling runs first so the underline and colour set here override it.
             base.UpdateDrawState(ds);
             ds.UnderlineText = _underline;
-            ds.LinkColor = (int)_linkColor;
+            ds.Color = _linkColor;
         }
     }
 }
