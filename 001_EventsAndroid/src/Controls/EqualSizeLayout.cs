@@ -91,7 +91,7 @@ namespace Events.Android.Controls
 				} else {
 					// When only one side changes, the other side reuses the size already measured
 					// as an exact spec.
-					measuredHeightSpec = child.MeasuredHeightAndState;
+					measuredHeightSpec = (int)MeasureSpecStruct.Exactly(child.MeasuredHeight);
 				}
 
 				int measuredWidthSpec;
@@ -99,7 +99,7 @@ namespace Events.Android.Controls
 					measuredWidthSpec = (int)MeasureSpecStruct.Exactly(toWidth);
 					remeasure = true;
 				} else {
-					measuredWidthSpec = child.MeasuredWidthAndState;
+					measuredWidthSpec = (int)MeasureSpecStruct.Exactly(child.MeasuredWidth);
 				}
 
 				if (remeasure) {
