@@ -88,6 +88,8 @@ namespace Events.Android.Controls
                 {
                     OnViewModelSet(value.Model);
                 }
+                _highlightedColor = default(global::Android.Graphics.Color);
+                _defaultColor = default(global::Android.Graphics.Color);
                 _node = value;
             }
         }
@@ -252,8 +254,8 @@ namespace Events.Android.Controls
                 {
                     if (!_statePressed)
                     {
-                        // Colours are cached the first time they are used, so later changes to the
-                        // model colours do not reach this view.
+                        // Colours are cached the first time they are used for a node, so later
+                        // changes to that node's model colours do not reach this view.
                         if (_highlightedColor == default(global::Android.Graphics.Color))
                         {
                             _highlightedColor = (global::Android.Graphics.Color)vm.HighlightedColor;
