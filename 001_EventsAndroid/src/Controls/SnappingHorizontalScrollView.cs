@@ -141,6 +141,7 @@ namespace Events.Android.Controls
             {
                 case MotionEventActions.Down:
                     SmoothingRightNow = false;
+                    prevScrollX = touchStartX;
                     InvokeTouched(true);
                     break;
                 case MotionEventActions.Move:
