@@ -31,11 +31,7 @@ namespace Events.Android.Controls
         {
             if (e.Action == MotionEventActions.Down)
             {
-                var columnWidth = GridLayoutManager.ColumnWidth;
-                // Column index measured with the right-hand part of the screen beyond one column
-                // added in: with Width 1000, column 400 and ScrollX 800 this gives (800 + 600)/400
-                // = 3.
-                _positionOnTouchDown = (GridLayoutManager.ScrollX + (Width - columnWidth))/columnWidth;
+                _positionOnTouchDown = NearestColumn();
             }
             return base.DispatchTouchEvent(e);
         }
@@ -75,35 +71,43 @@ namespace Events.Android.Controls
 
         public void SnapToNearestColumnOnScroll()
         {            
-            // Fractional column under the scroll offset, rounded to the nearest: ScrollX 500 with
-            // column 400 is 1.25, which snaps to 1.
-            var scrollX = (float) GridLayoutManager.ScrollX/GridLayoutManager.ColumnWidth;
-         
-            var s = (int) Math.Round(scrollX);            
-            var targetPosition = SafeTargetPosition(s, ColumnsNumber);
+            var targetPosition = SafeTargetPosition(NearestColumn(), ColumnsNumber);
             SmoothScrollToColumn(targetPosition);
         }
 
-        private void SmoothScrollToColumn(int column)
+        /// <summary>
+        /// The column whose snapped offset (see SmoothScrollToColumn) lies nearest the scroll
+        /// offset.
+        /// </summary>
+        private int NearestColumn()
         {
-            int deltaX;
+            var nearest = 0;
+            for (var column = 1; column < ColumnsNumber; column++)
+            {
+                if (Math.Abs(ColumnOffset(column) - GridLayoutManager.ScrollX) < Math.Abs(ColumnOffset(nearest) - GridLayoutManager.ScrollX))
+                    nearest = column;
+            }
+            return nearest;
+        }
+
+        private int ColumnOffset(int column)
+        {
             // The first column aligns flush left and the last flush right, and any column in
             // between is placed at an offset of half the spare width.
             if (column == 0)
             {
-                deltaX = -GridLayoutManager.ScrollX;
+                return 0;
             }
-            else if (column == GridLayoutManager.Layout.ColumnsCount - 1)
+            if (column == GridLayoutManager.Layout.ColumnsCount - 1)
             {
-                deltaX = column*GridLayoutManager.ColumnWidth - GridLayoutManager.ScrollX -
-                         (Width - GridLayoutManager.ColumnWidth);
+                return column*GridLayoutManager.ColumnWidth - (Width - GridLayoutManager.ColumnWidth);
             }
-            else
-            {
-                deltaX = column*GridLayoutManager.ColumnWidth - GridLayoutManager.ScrollX -
-                         (Width - GridLayoutManager.ColumnWidth)/2;
-            }
-            SmoothScrollBy(deltaX, 0);
+            return column*GridLayoutManager.ColumnWidth - (Width - GridLayoutManager.ColumnWidth)/2;
+        }
+
+        private void SmoothScrollToColumn(int column)
+        {
+            SmoothScrollBy(ColumnOffset(column) - GridLayoutManager.ScrollX, 0);
         }
 
         private int ColumnsNumber
