@@ -69,8 +69,8 @@ namespace Events.Android.Controls
             {
                 // Children are placed side by side at equal widths; the height is the full bounds
                 // passed in.
-                var left = l + itemWidth * i;
-                GetChildAt(i).Layout(left, t, left + itemWidth, b);
+                var left = itemWidth * i;
+                GetChildAt(i).Layout(left, 0, left + itemWidth, b - t);
             }
         }
 
