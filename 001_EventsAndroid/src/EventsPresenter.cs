@@ -116,6 +116,10 @@ namespace Events.Android
 				}
 				topActivity.Finish();
 			}
+			else
+			{
+				base.ChangePresentation(hint);
+			}
         }
 
         private void OnShow(MvxViewModelRequest request)
