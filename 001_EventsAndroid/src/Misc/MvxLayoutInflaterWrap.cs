@@ -19,9 +19,8 @@ namespace Events.Android.Misc
         {
             // Keeps the data context and inflater holder but binds against the new context.
             var bindingContext = new MvxAndroidBindingContext(newContext, _bindingContext.LayoutInflaterHolder, _bindingContext.DataContext);
-            // The wrapper itself is built on the old Context; only the binding context uses
-            // newContext.
-            return new MvxLayoutInflaterWrap(Context, bindingContext);
+            // The wrapper itself is built on newContext, as is the binding context.
+            return new MvxLayoutInflaterWrap(newContext, bindingContext);
         }
 
         public override View Inflate(int resource, ViewGroup root)
