@@ -50,7 +50,7 @@ namespace Events.Android.Plugins.FileStore
 
 		public IFileInfo GetFileInfo(string filename)
 		{
-			// Reading Length on a file that does not exist throws.
+			// Length is read only for an existing file; reading it on a missing one throws.
 			var file = new System.IO.FileInfo(filename);
 			return new Events.Plugins.FileStore.FileInfo()
 			{
@@ -60,7 +60,7 @@ namespace Events.Android.Plugins.FileStore
 				LastAccessTime = file.LastAccessTime,
 				LastWriteTime = file.LastWriteTime,
 				Name = file.Name,
-				Length = file.Length
+				Length = file.Exists ? file.Length : 0
 			};
 		}
 
