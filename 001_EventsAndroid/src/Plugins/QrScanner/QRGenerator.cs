@@ -50,9 +50,9 @@ namespace Events.Android.Plugins.QrScanner
 						: options.BackgroundColor.ARGB;
 				}
 			}
-			// The bitmap uses the requested size while the pixels use the matrix size; they agree
-			// only when the encoder returns a matrix of exactly that size.
-			var bitmap = Bitmap.CreateBitmap (options.Width, options.Height, Bitmap.Config.Argb8888);
+			// The bitmap and the pixels both use the matrix size, which may differ from the
+			// requested size.
+			var bitmap = Bitmap.CreateBitmap (matrix.Width, matrix.Height, Bitmap.Config.Argb8888);
 			bitmap.SetPixels (bits, 0, matrix.Width, 0, 0, matrix.Width, matrix.Height);
 
 			return bitmap;
