@@ -104,6 +104,8 @@ namespace Events.Android.Presentation
             if (request != null && request.ParameterValues != null && request.ParameterValues.ContainsKey("ShouldShowTimetable") && request.ParameterValues["ShouldShowTimetable"].Equals("true"))
             {
                 var screenRequest = new MvxViewModelRequest(typeof (ScheduleViewModel), null, null, new MvxRequestedBy (MvxRequestedByType.Bookmark));
+                CompatibilityBridge.BackStack.Clear();
+                CompatibilityBridge.BackStack.Push(screenRequest);
                 Show(screenRequest, true);
                 SetMenuItemSelect ();
                 return true;
@@ -136,7 +138,7 @@ namespace Events.Android.Presentation
 
             var fragmentView = (BaseFragmentView)_fragmentManager.FindFragmentById(Resource.Id.main_activity_content);
 
-            if (fragmentView == null || fragmentView.GetType() != viewType || shouldRecreateView)
+            if (fragmentView == null || fragmentView.GetType() != viewType || shouldRecreateView || pop)
             {
                 if (IsAutomatedAction(request) && IsUpdateEvent(request))
                 {
