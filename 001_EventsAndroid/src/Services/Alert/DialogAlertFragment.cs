@@ -125,14 +125,13 @@ namespace Events.Android.Services.Alert
         {
             using (var builder = new global::Android.App.AlertDialog.Builder(this.Activity))
             {
-                // Buttons are read after GetButton has compacted them. With only a cancel text, it
-                // appears as the positive button and reports 1. With positive and cancel texts,
-                // the cancel text becomes the negative button and reports -1.
+                // Buttons are read after GetButton has compacted them. Each slot keeps the handler
+                // of the text that moved into it, so the cancel text still reports 0.
                 var positiveButton = this.GetButton(DialogButtonType.Positive);
-                if (positiveButton != null) builder.SetPositiveButton(positiveButton, this.OnPositiveButtonClick);
+                if (positiveButton != null) builder.SetPositiveButton(positiveButton, this._positiveButton != null ? (EventHandler<DialogClickEventArgs>)this.OnPositiveButtonClick : this._negativeButton != null ? (EventHandler<DialogClickEventArgs>)this.OnNegativeButtonClick : this.OnCancelButtonClick);
 
                 var negativeButton = this.GetButton(DialogButtonType.Negative);
-                if (negativeButton != null) builder.SetNegativeButton(negativeButton, this.OnNegativeButtonClick);
+                if (negativeButton != null) builder.SetNegativeButton(negativeButton, this._positiveButton != null && this._negativeButton != null ? (EventHandler<DialogClickEventArgs>)this.OnNegativeButtonClick : this.OnCancelButtonClick);
 
                 var neutralButton = this.GetButton(DialogButtonType.Neutral);
                 if (neutralButton != null) builder.SetNeutralButton(neutralButton, this.OnCancelButtonClick);
