@@ -46,15 +46,13 @@ namespace Events.Android.Services.Alert
                     {
                         // The uniqueness check runs on the main thread, so the list is only
                         // touched there and needs no lock.
-                        if (alert.UniquenessId != null)
+                        if (alert.UniquenessId != null && Active)
                         {
                             if (_presentedUniqueAlerts.Contains(alert.UniquenessId))
                                 return;
                             _presentedUniqueAlerts.Add(alert.UniquenessId);
                         }
-                        // An inactive handler still records the uniqueness id but never shows the
-                        // dialog, so no Dismissed event will clear it, and later alerts with that
-                        // id stay suppressed.
+                        // An inactive handler records no uniqueness id and shows no dialog.
                         if (Active)
                         {
                             var alertFragment = DialogAlertFragment.Create(alert.Title, alert.Message, alert.PositiveButton, alert.NegativeButton, alert.CancelButton, alert.RequestId, alert.Bundle);
