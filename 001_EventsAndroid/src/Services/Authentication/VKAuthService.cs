@@ -14,8 +14,7 @@ namespace Events.Android.Services.Authentication
     internal sealed class VKAuthService : Events.Services.Authentication.BaseVKAuthService
     {
         /// <summary>
-        /// Each sign-in replaces this source, so with two overlapping calls the first task may
-        /// never complete.
+        /// Each sign-in replaces this source; each authenticator completes the source it was created with.
         /// </summary>
         private TaskCompletionSource<Events.Services.Authentication.IAuthUser> _taskSource;
 
@@ -28,6 +27,7 @@ namespace Events.Android.Services.Authentication
         {
             // The returned task completes only when the authenticator's Completed event fires.
             _taskSource = new TaskCompletionSource<Events.Services.Authentication.IAuthUser>();
+            var taskSource = _taskSource;
 
             var settings = MvvmCross.Platform.Mvx.Resolve<Events.Services.ISocialSettings>();
             var auth = new Xamarin.Auth.OAuth2Authenticator(
@@ -44,12 +44,14 @@ namespace Events.Android.Services.Authentication
             auth.Completed += (s, ee) => {
                 if (!ee.IsAuthenticated)
                 {
-                    _taskSource.SetException(AccessDeniedException);
+                    taskSource.SetException(AccessDeniedException);
                     return;
                 }
 
-                // Throws inside the event handler if the account lacks these properties, and then
-                // the task is never completed.
+                try
+                {
+                // Throws inside the event handler if the account lacks these properties; the catch
+                // below then fails the task.
                 var token = ee.Account.Properties["access_token"].ToString();
                 var userId = ee.Account.Properties["user_id"].ToString();
                 var xdoc = new XmlDocument();
@@ -62,17 +64,22 @@ namespace Events.Android.Services.Authentication
                 var responseStream = response.GetResponseStream();
                 xdoc.Load(responseStream);
                 // SelectSingleNode returns null when the path is absent, so a reply without a user
-                // element throws here and leaves the task pending.
+                // element throws here and fails the task.
                 var firstName = xdoc.SelectSingleNode("response/user/first_name").InnerText;
                 var lastName = xdoc.SelectSingleNode("response/user/last_name").InnerText;
                 var vkUser = new Events.Services.Authentication.VKUser { FirstName = firstName, LastName = lastName };
-                _taskSource.SetResult(vkUser);
+                taskSource.SetResult(vkUser);
+                }
+                catch (Exception ex)
+                {
+                    taskSource.TrySetException(ex);
+                }
             }; 
 
             var intent = auth.GetUI(MvvmCross.Platform.Mvx.Resolve<MvvmCross.Platform.Droid.Platform.IMvxAndroidCurrentTopActivity>().Activity);
             MvvmCross.Platform.Mvx.Resolve<MvvmCross.Platform.Droid.Platform.IMvxAndroidCurrentTopActivity>().Activity.StartActivity(intent);
 
-            return _taskSource.Task;
+            return taskSource.Task;
         }
 
         /// <summary>
