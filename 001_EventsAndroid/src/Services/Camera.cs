@@ -67,11 +67,15 @@ namespace Events.Android.Services
                 resultIntent = await _activityLauncher.StartActivityForResult(intent).ConfigureAwait(false);
                 return temporaryFile;
             }
+            catch
+            {
+                temporaryFile?.Dispose();
+                throw;
+            }
             finally
             {
-                // Disposing releases only the Java peer handle; the returned File object is no
-                // longer usable afterwards, while the file on disk is kept.
-                temporaryFile?.Dispose();
+                // Disposing releases only the Java peer handle, while the file on disk is kept;
+                // the returned File object stays usable for the caller.
                 contentUri?.Dispose();
                 intent?.Dispose();
                 resultIntent?.Dispose();
