@@ -58,7 +58,7 @@ namespace Events.Android.Services.Download
         public Task CancelAsync()
         {
             _cancellationRequested = true;
-            // If the download is running, the cancel task is completed by the read loop instead;
+            // If the download is running, the cancel task is completed when it stops instead;
             // if it already finished, the returned task never completes.
             if (!InProgress && !_finished)
             {
@@ -181,6 +181,11 @@ namespace Events.Android.Services.Download
             {
 				// Set on every exit path, including errors, so a second LoadAsync always throws.
 				_finished = true;
+                InProgress = false;
+                if (_cancellationRequested)
+                {
+                    _cancelTaskCompletionSource.TrySetResult();
+                }
             }
         }
 
