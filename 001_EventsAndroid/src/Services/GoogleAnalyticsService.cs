@@ -214,17 +214,17 @@ namespace Events.Android.Services
 
         private void SetTracker(string key, string value)
         {
-            Tracker.Set(key, value);
+            Tracker?.Set(key, value);
         }
 
         private void SetScreenName(string value)
         {
-            Tracker.SetScreenName(value);
+            Tracker?.SetScreenName(value);
         }
 
         private void Send(IDictionary<string, string> data)
         {
-            Tracker.Send(data);
+            Tracker?.Send(data);
         }
     }
 }
