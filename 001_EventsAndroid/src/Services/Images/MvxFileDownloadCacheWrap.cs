@@ -9,7 +9,7 @@ namespace Events.Android.Services.Images
 {
     /// <summary>
     /// Delays remote downloads and clearing until the cache has been prepared in the background,
-    /// while other sources go straight to the inner cache.
+    /// while other sources go straight to the inner cache once it is there.
     /// </summary>
     internal sealed class MvxFileDownloadCacheWrap : IMvxFileDownloadCache
     {
@@ -45,7 +45,7 @@ namespace Events.Android.Services.Images
         public void RequestLocalFilePath(string httpSource, Action<string> success, Action<Exception> error)
         {
             // Case-insensitive prefix check; both "http" and "https" URLs wait for initialization.
-            if (httpSource != null && httpSource.ToUpper().StartsWith("HTTP"))
+            if (_origin == null || (httpSource != null && httpSource.ToUpper().StartsWith("HTTP")))
                 RequestLocalFilePathAfterInitialization(httpSource, success, error);
             else
                 _origin.RequestLocalFilePath(httpSource, success, error);
