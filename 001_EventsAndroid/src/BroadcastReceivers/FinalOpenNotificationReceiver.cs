@@ -56,7 +56,7 @@ namespace Events.Android.BroadcastReceivers
                                   {
                                       // Rewriting the original intent to preserve extras data.
                                       context.SendOrderedBroadcast(
-                                          new Intent(srcIntent.Action).PutExtras(
+                                          new Intent(srcIntent.Action).SetPackage(context.PackageName).PutExtras(
                                               srcIntent.Extras).PutExtra(
                                                                           "appStarted",
                                                                           true)

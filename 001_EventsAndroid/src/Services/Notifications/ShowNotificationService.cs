@@ -24,10 +24,10 @@ namespace Events.Android.Services.Notifications
         {
             Log.Debug(GetType().Name, "OnHandleIntent: {0}", intent.Action);
 
-            // The rebuilt intent names no component, so any receiver registered for the action
-            // gets it.
+            // The rebuilt intent names no component but is limited to this app's package, so any
+            // receiver in this app registered for the action gets it.
             BaseContext.SendOrderedBroadcast(
-                new Intent(intent.Action).PutExtras(intent.Extras),
+                new Intent(intent.Action).PutExtras(intent.Extras).SetPackage(PackageName),
                 null);
         }
 
