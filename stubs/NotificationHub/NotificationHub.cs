@@ -3,6 +3,7 @@
 // "Endpoint=sb://{host}/;SharedAccessKeyName=..;SharedAccessKey=.." and the hub path {hub} give the hub's address
 // http://{host}/push/hubs/{hub}/ (reached through the process's default proxy):
 //   GET    registrations?tag={tag}&top={n}  -> [{"registrationId", "pnsHandle", "tags": [..]}, ..]
+//   GET    registrations?channel={pnsHandle}&top={n}  -> the same, for the registrations of that device token
 //   POST   registrations {"pnsHandle", "tags": [..]}  -> 201 {"registrationId", "pnsHandle", "tags"}
 //   DELETE registrations/{registrationId}  -> 200 ; 404 unknown
 // A non-2xx answer throws HttpRequestException.
@@ -49,11 +50,20 @@ namespace ByteSmith.WindowsAzure.Messaging
         }
 
         /// <summary>
-        /// The registrations that carry the tag (or whose device token is the tag), at most top of them.
+        /// The registrations that carry the tag, at most top of them.
         /// </summary>
         public async Task<List<Registration>> GetRegistrationsByTagAsync(string tag, int top)
         {
             var json = await Send(HttpMethod.Get, "registrations?tag=" + Uri.EscapeDataString(tag ?? string.Empty) + "&top=" + top, null).ConfigureAwait(false);
+            return json.AsArray().Select(Registration.FromJson).ToList();
+        }
+
+        /// <summary>
+        /// The registrations of the device token, at most top of them.
+        /// </summary>
+        public async Task<List<Registration>> GetRegistrationsByChannelAsync(string pnsHandle, int top)
+        {
+            var json = await Send(HttpMethod.Get, "registrations?channel=" + Uri.EscapeDataString(pnsHandle ?? string.Empty) + "&top=" + top, null).ConfigureAwait(false);
             return json.AsArray().Select(Registration.FromJson).ToList();
         }
 

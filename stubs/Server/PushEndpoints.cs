@@ -15,7 +15,7 @@
 //   POST   /push/hubs/{hub}/registrations  {"pnsHandle": registrationId, "tags": ["event-1", ..]}
 //                                          -> 201 {"registrationId", "pnsHandle", "tags"}
 //   GET    /push/hubs/{hub}/registrations?tag=..&top=N  -> 200 [registration, ..]; a tag matches the registration's tags
-//                                             or its pnsHandle (the app looks its old registrations up by its token)
+//   GET    /push/hubs/{hub}/registrations?channel=..&top=N  -> 200 [registration, ..] of that pnsHandle
 //   DELETE /push/hubs/{hub}/registrations/{registrationId}  -> 200 {} ; 404 unknown
 //   POST   /push/hubs/{hub}/messages?tag=..  body {"key": "value", ..}  -> 200 {"delivered": n}: the data go once to
 //                                             each device token that has a registration with the tag in that hub
@@ -83,10 +83,11 @@ namespace BackendStandIn
             if (hub.Success && hub.Groups[2].Value == "registrations" && !hub.Groups[3].Success && HttpMethods.IsGet(call.Method))
             {
                 var tag = call.Query("tag");
+                var channel = call.Query("channel");
                 var top = int.TryParse(call.Query("top"), out var n) ? n : 100;
                 JsonArray found;
                 lock (_lock)
-                    found = new JsonArray(_registrations.Where(r => r.Hub == hub.Groups[1].Value && (string.IsNullOrEmpty(tag) || r.Tags.Contains(tag) || r.Handle == tag))
+                    found = new JsonArray(_registrations.Where(r => r.Hub == hub.Groups[1].Value && (string.IsNullOrEmpty(tag) || r.Tags.Contains(tag)) && (string.IsNullOrEmpty(channel) || r.Handle == channel))
                         .Take(top).Select(r => (JsonNode)r.Json()).ToArray());
                 await call.Json(200, found);
                 return true;

@@ -33,7 +33,7 @@ namespace Events.Android.Plugins.PushNotifications
                 throw new System.InvalidOperationException("The notification hub could not be created");
             }
 
-            var registrations = await _notificationHub.GetRegistrationsByTagAsync(pnsHandle, 100).ConfigureAwait(false);
+            var registrations = await _notificationHub.GetRegistrationsByChannelAsync(pnsHandle, 100).ConfigureAwait(false);
             foreach (var registration in registrations)
             {
                 await _notificationHub.DeleteRegistrationAsync(registration).ConfigureAwait(false);

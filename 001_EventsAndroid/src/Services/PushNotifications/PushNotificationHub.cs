@@ -71,9 +71,9 @@ namespace Events.Android.Services.PushNotifications
             List<Registration> registrations;
             try
             {
-                // The device registration id is used as the tag to look up this device's earlier
+                // The device registration id is used as the channel to look up this device's earlier
                 // registrations, at most 100 of them.
-                registrations = await hub.GetRegistrationsByTagAsync(_client.RegistrationId, 100);
+                registrations = await hub.GetRegistrationsByChannelAsync(_client.RegistrationId, 100);
             }
             catch (Exception ex)
             {
