@@ -208,8 +208,13 @@ namespace Events.Android.UniversalComponent
 
         public void ConfirmGotoMainScreen(string title, string text, string positiveButton, string negativeButton)
         {
-            new AsyncOperation<ConfirmationResult>(() => 
+            var result = new AsyncOperation<ConfirmationResult>(() => 
                 _confirmationService.ShowConfirmationDialogAsync(title, text, positiveButton, negativeButton)).RunSync();
+
+            if (result == ConfirmationResult.Positive)
+            {
+                ToMainScreen();
+            }
         }
 
         public void SetLeftButtonEnabledState(bool enabled)
