@@ -32,8 +32,9 @@ namespace Events.Android.Utils
                 if (_disabledChars.Any(c => c == currentValue))
                 {
                     // Replace inside AfterTextChanged calls this watcher again; the nested pass
-                    // finds nothing left to remove, so it ends.
+                    // removes any remaining characters, so this pass ends here.
                     s.Replace(i - 1, i, string.Empty);
+                    return;
                 }
             }
         }
