@@ -29,13 +29,13 @@ namespace Events.Android.Utils.Extensions
 
 			// Sizes come from the view's current TextSize in pixels, so the rendered HTML follows
 			// the font size set in the layout.
-			var styleString = $@"<style>
+			var styleString = FormattableString.Invariant($@"<style>
 			* {{ margin: 0px; font-size: {view.TextSize}px; }}
 			ol, ul {{ margin-left: {ulLeftMarginInPixels}px; }}
 			.textlarge, .textlarge * {{ font-size: {view.TextSize + headerBonusSizePixels}px; }}
 			.textsmall, .textsmall * {{ font-size: {view.TextSize - headerBonusSizePixels}px; }}
 			.textheader, .textheader * {{ font-weight: bold; }}
-			</style>";
+			</style>");
 
 			return styleString;
 		}
