@@ -17,9 +17,9 @@ namespace Events.Android.ValuesConversion
 
         protected override int Convert(long value, Type targetType, object parameter, CultureInfo culture)
         {
-            // ComplexToDimensionPixelSize reads its input as a packed complex dimension, not as a
-            // plain dp count.
-            return (int)TypedValue.ComplexToDimensionPixelSize((int)value, _metrics);
+            // The bound value is a plain dp count, scaled by the display density and rounded to
+            // whole pixels.
+            return (int)Math.Round(TypedValue.ApplyDimension(ComplexUnitType.Dip, value, _metrics));
         }
     }
 }
