@@ -327,7 +327,7 @@ namespace Events.Android.Views
 
 		private void SetupToolbarView()
 		{
-			var color = ViewModel.TintColor != null ? Color.ParseColor(ViewModel.TintColor) : Color.Black;
+			var color = !string.IsNullOrEmpty(ViewModel.TintColor) ? Color.ParseColor(ViewModel.TintColor) : Color.Black;
 
 			_toolbar.TintColor = color;
 
