@@ -152,7 +152,7 @@ namespace Events.Android.Views
 	    {
             // Posted with no delay so the check runs after the list has laid out the new rows.
             // Before that, GetChildAt and the visible positions still describe the old data.
-            _listView.Handler.PostDelayed(() => CheckListForEmptySpace((IAdapter)sender), 0);
+            _listView.PostDelayed(() => CheckListForEmptySpace((IAdapter)sender), 0);
 	    }
 
 	    private void CheckListForEmptySpace(IAdapter adapter)
