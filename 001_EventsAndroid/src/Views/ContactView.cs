@@ -137,7 +137,7 @@ namespace Events.Android.Views
 			if (heightItems > navigationBarHeight) {
 				emptyHeight = Math.Max (0, navigationBarHeight + _headerHeight - heightItems);
 			} else {
-				emptyHeight = navigationBarHeight - heightItems;
+				emptyHeight = navigationBarHeight + _headerHeight - heightItems;
 			}
 			_emptyView.LayoutParameters = new LinearLayout.LayoutParams (LinearLayout.LayoutParams.MatchParent, emptyHeight);
 
