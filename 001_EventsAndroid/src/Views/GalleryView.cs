@@ -57,6 +57,7 @@ namespace Events.Android.Views
     {
       private readonly IList<GalleryItem> _items;
       private int _destroyedCount = 0;
+      private readonly List<Java.Lang.Object> _pendingDispose = new List<Java.Lang.Object>();
 
       public PagerAdapter(FragmentManager fm, IList<GalleryItem> items) : base(fm)
       {
@@ -81,8 +82,8 @@ namespace Events.Android.Views
       {
         base.DestroyItem(container, position, @object);
         // Frees the managed wrapper of the destroyed page fragment once the base adapter has
-        // removed it.
-        @object.Dispose();
+        // committed its removal.
+        _pendingDispose.Add(@object);
         ++_destroyedCount;
         // Forces a garbage collection after every 11 destroyed pages, then starts counting again.
         if (_destroyedCount > 10)
@@ -90,6 +91,14 @@ namespace Events.Android.Views
           System.GC.Collect();
           _destroyedCount = 0;
         }
+      }
+
+      public override void FinishUpdate(ViewGroup container)
+      {
+        base.FinishUpdate(container);
+        foreach (var item in _pendingDispose)
+          item.Dispose();
+        _pendingDispose.Clear();
       }
 
       public override int Count
