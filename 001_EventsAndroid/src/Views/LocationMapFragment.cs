@@ -195,13 +195,16 @@ namespace Events.Android.Views
         }
 
         /// <summary>
-        /// Disposes the view wrappers whether or not disposing is true.
+        /// Disposes the view wrappers when disposing is true.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            this._imageView.Dispose();
-            this._errorView.Dispose();
-            this._progressView.Dispose();
+            if (disposing)
+            {
+                this._imageView?.Dispose();
+                this._errorView?.Dispose();
+                this._progressView?.Dispose();
+            }
             base.Dispose(disposing);
         }
     }
