@@ -174,6 +174,7 @@ namespace Events.Android.Views
 			_root.ViewTreeObserver.SafeRemoveOnGlobalLayoutListener(this);
 			_googlaMapView.OnDestroy();
 			_googlaMapView = null;
+			_locationChangedSubscription = null;
 			base.OnDestroyView();
 		}
 
@@ -183,6 +184,8 @@ namespace Events.Android.Views
 			// The handler is attached only between OnStart and OnStop, so results that arrive
 			// while the fragment is stopped are not seen here.
 			Mvx.Resolve<IPermissionsRequestResultSource>().PermissionsRequestResultReceived += OnPermissionsResult;
+			if (_locationChangedSubscription != null)
+				_locationChangedSubscription = _locationChangedSubject.Subscribe(this);
 		}
 
 		public override void OnStop()
@@ -221,6 +224,8 @@ namespace Events.Android.Views
 		public override void OnLowMemory()
 		{
 			base.OnLowMemory();
+			if (_googlaMapView == null)
+				return;
 			_googlaMapView.OnLowMemory();
 		}
 
