@@ -140,7 +140,28 @@ namespace Events.Android.Views
             var @params = link.Params;
             @params.Add("appStarted", _isAppStarted.ToString());
 
-            OpenUrl(RequestBundle(@params));
+            IMvxBundle bundle;
+            try
+            {
+                bundle = RequestBundle(@params);
+            }
+            catch (KeyNotFoundException)
+            {
+                Finish();
+                return;
+            }
+            catch (FormatException)
+            {
+                Finish();
+                return;
+            }
+            catch (OverflowException)
+            {
+                Finish();
+                return;
+            }
+
+            OpenUrl(bundle);
         }
 
 		private void OpenUrl(IMvxBundle paramentersBundle)
