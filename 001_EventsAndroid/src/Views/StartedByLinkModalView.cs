@@ -82,7 +82,7 @@ namespace Events.Android.Views
         private void OpenLink(UrlLauncherBundle urlLauncherBundle)
         {
             amc.UrlLauncher launcher;
-            // A link that cannot be parsed throws, and nothing in this class catches it.
+            // A link that cannot be parsed throws, and OnLoadFinished catches it.
             if (amc.UrlLauncher.TryParse(urlLauncherBundle, out launcher))
             {
                 OpenLink(launcher);
@@ -178,7 +178,15 @@ namespace Events.Android.Views
             Mvx.Resolve<IMvxAndroidActivityLifetimeListener>().OnCreate(this);
             var container = FindViewById<UntouchableLayout>(Resource.Id.toolbar_actionbar_container);
             container.AllowTouches();
-            OpenUrl(Intent.DataString);
+            try
+            {
+                OpenUrl(Intent.DataString);
+            }
+            catch (UriFormatException e)
+            {
+                Mvx.Error("Failed to open link: {0}", e.Message);
+                Finish();
+            }
         }
 
         void IModalView.Close()
