@@ -23,9 +23,8 @@ namespace Events.Compares
 			{
 				if (x.Events != null && y.Events != null)
 				{
-					// Except is one-way and ignores duplicates, so the result only shows that
-					// every event in x also appears in y.
-					result &= !x.Events.Except(y.Events, _conferenceViewModelComparer).Any();
+					// The lists must hold equal events in the same order, matching GetHashCode.
+					result &= x.Events.SequenceEqual(y.Events, _conferenceViewModelComparer);
 				}
 				else
 				{
@@ -40,6 +39,7 @@ namespace Events.Compares
 		{
             int result = obj.Section?.GetHashCode() ?? 0;
 				 
+			if (obj.Events != null)
 			foreach (var item in obj.Events)
 			{
 				// Mixes each event's hash in list order, using the same comparer as Equals.
