@@ -17,9 +17,10 @@ namespace Events.Compares
 			{
 				if (x.Items != null && y.Items != null)
 				{
-					// Except checks only that x has no item missing from y, so extra items in y or
-					// differing counts still compare equal.
-					result &= !x.Items.Except(y.Items, _conferenceViewModelComparer).Any();
+					// Except checks both directions, so both lists must hold the same items; differing
+					// counts of duplicate items still compare equal.
+					result &= !x.Items.Except(y.Items, _conferenceViewModelComparer).Any()
+						&& !y.Items.Except(x.Items, _conferenceViewModelComparer).Any();
 				}
 				else
 				{
@@ -34,10 +35,10 @@ namespace Events.Compares
 		{
 			int code = obj.SectionName?.GetHashCode() ?? 0;
 
-			// Throws if Items is null, although Equals accepts null lists.
-			foreach (ConferenceViewModel item in obj.Items)
+			// Combines the distinct items independently of order; a null list adds nothing.
+			foreach (ConferenceViewModel item in (obj.Items ?? Enumerable.Empty<ConferenceViewModel>()).Distinct(_conferenceViewModelComparer))
 			{
-				code = code * 17 + _conferenceViewModelComparer.GetHashCode(item);
+				code ^= _conferenceViewModelComparer.GetHashCode(item);
 			}
 
 			return code;
