@@ -81,9 +81,8 @@ namespace Events.Components.Impl
         {
             get
             {
-                // An empty but non-null name still goes through Type.GetType, so IsValid and
-                // ViewModelType can disagree for "".
-                return ModelViewTypeName != null
+                // An empty or null name falls back to the default view model, as in IsValid.
+                return !string.IsNullOrEmpty(ModelViewTypeName)
                     ? Type.GetType(ModelViewTypeName)
                     : typeof (UniversalWebViewModel);
             }
