@@ -27,6 +27,7 @@ namespace Events.Components.Twitter
         public TweetCache(ICollection<ITweet> tweets)
         {
             _cache = new List<ITweet>();
+            _resultAwaiter = new ManualResetEvent(true);
 
             var index = 0;
 
@@ -99,7 +100,10 @@ namespace Events.Components.Twitter
 
         public void Clear()
         {
-            _cache.Clear();
+            lock (locker)
+            {
+                _cache.Clear();
+            }
         }
 
         #endregion
