@@ -265,6 +265,7 @@ namespace Events.Components.Twitter.ViewModel
             _logger.Debug(LTag, "start FetchOld");
             IsRefreshingTail = true;
             RaisePropertyChanged(() => UnavailableMessageIsVisible);
+            var service = _twitterService;
 
             _twitterService.FetchOldAsync(OldestId, (tweets) =>
                 {
@@ -275,13 +276,18 @@ namespace Events.Components.Twitter.ViewModel
                         InvokeOnMainThread(
                             () =>
                             {
+                                if (service != _twitterService)
+                                {
+                                    return;
+                                }
                                 // Older tweets arrive newest first and are appended after the
                                 // current oldest.
                                 Tweets.AddRange(tweets.Select(t => new TweetViewModel(t)));
                                 RaisePropertyChanged(() => Tweets);
                             });
                     }
-                    IsRefreshingTail = false;
+                    _isRefreshingTail[service] = false;
+                    InvokeOnMainThread(() => RaisePropertyChanged(() => IsRefreshingTail));
                     _logger.Debug(LTag, "finished FetchOld");
                 });
         }
@@ -309,6 +315,7 @@ namespace Events.Components.Twitter.ViewModel
             _logger.Debug(LTag, "start FetchNew");
             IsRefreshingHead = true;
             RaisePropertyChanged(() => UnavailableMessageIsVisible);
+            var service = _twitterService;
 
             _twitterService.FetchNewAsync(NewestId, (tweets) =>
                 {
@@ -318,6 +325,10 @@ namespace Events.Components.Twitter.ViewModel
                         InvokeOnMainThread(
                             () =>
                             {
+                                if (service != _twitterService)
+                                {
+                                    return;
+                                }
                                 // Inserting each at index 0 in reversed order keeps the batch
                                 // newest first: for a batch [c,b,a] on top of [z], the inserts a,
                                 // b, c give [c,b,a,z].
@@ -328,7 +339,8 @@ namespace Events.Components.Twitter.ViewModel
                                 RaisePropertyChanged(() => Tweets);
                             });
                     }
-                    IsRefreshingHead = false;
+                    _isRefreshingHead[service] = false;
+                    InvokeOnMainThread(() => RaisePropertyChanged(() => IsRefreshingHead));
                     _logger.Debug(LTag, "finished FetchNew");
                 });
         }
