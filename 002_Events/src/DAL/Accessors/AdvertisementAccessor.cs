@@ -62,7 +62,7 @@ namespace Events.DAL.Accessors
                                     .Select(a => a.GroupId)
                                     .ToList());
                                 return ad;
-                            });
+                            }).ToList();
             }
         }
     }
