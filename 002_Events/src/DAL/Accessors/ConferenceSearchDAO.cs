@@ -36,7 +36,7 @@ namespace Events.DAL.Accessors
 
 			// The query is cut to 1000 characters before escaping, so the escaped form can still
 			// be longer.
-			var escapedSearchString = Uri.EscapeUriString( StringsExt.TrimToLength(searchString, _maxSearchLength) );
+			var escapedSearchString = Uri.EscapeDataString( StringsExt.TrimToLength(searchString, _maxSearchLength) );
 			var searchUrl = ServerSettings.DefaultSettings.ApiUri
                             .AppendPath("search")
 							.WithQueryFormat("query={0}", escapedSearchString)
