@@ -18,10 +18,10 @@ namespace Events.DAL.Accessors
         }
 
         /// <summary>
-        /// This constructor never assigns _repositoryFactory, so the field is still null when the
+        /// This constructor resolves _repositoryFactory from the container before the
         /// using statement runs.
         /// </summary>
-        public TrackAccessor()
+        public TrackAccessor() : this(Mvx.Resolve<Repository.IRepositoryFactory>())
         {
             using (var session = _repositoryFactory.NewUnitOfWork(true))
             using (var repository = _repositoryFactory.NewRepository<TrackEntity>(session))
