@@ -24,7 +24,9 @@ namespace Events.DAL
 			// When an update is applied the whole map is replaced, so every table gets reloaded on
 			// its next request.
 			Mvx.Resolve<NotificationCenter>().AddObserverForNotification(StandartNotificationsList.UpdateApplied, (a, b) => {
-				map = new Dictionary<Type, List<IEntity>>();
+				lock (_lock) {
+					map = new Dictionary<Type, List<IEntity>>();
+				}
 			}, null, null);
         }
 
@@ -34,69 +36,87 @@ namespace Events.DAL
         public I Find<I>(I o) where I : class, IEntity
         {
             int id = o.Id;
-            if (!map.ContainsKey(typeof(I)))
+            lock (_lock)
             {
-                return null;
+                if (!map.ContainsKey(typeof(I)))
+                {
+                    return null;
+                }
+                var typeFilter = map[typeof(I)].Where(e => e.Id == id);
+                var entity = typeFilter.FirstOrDefault();
+                return entity as I;
             }
-            var typeFilter = map[typeof(I)].Where(e => e.Id == id);
-            var entity = typeFilter.FirstOrDefault();
-            return entity as I;
         }
 
         public I Find<I>(long id) where I : class, IEntity
         {
-            if (!map.ContainsKey(typeof(I)))
+            lock (_lock)
             {
-                return null;
+                if (!map.ContainsKey(typeof(I)))
+                {
+                    return null;
+                }
+                var typeFilter = map[typeof(I)].Where(e => e.Id == id);
+                var entity = typeFilter.FirstOrDefault();
+                return entity as I;
             }
-            var typeFilter = map[typeof(I)].Where(e => e.Id == id);
-            var entity = typeFilter.FirstOrDefault();
-            return entity as I;
         }
 
         public void Add(IEntity entity)
         {
-            if (!map.ContainsKey(entity.GetType()))
+            lock (_lock)
             {
-                map.Add(entity.GetType(), new List<IEntity>());
+                if (!map.ContainsKey(entity.GetType()))
+                {
+                    map.Add(entity.GetType(), new List<IEntity>());
+                }
+                var list = map[entity.GetType()];
+
+                // Replaces any cached entity with the same Id, so each Id appears at most once per
+                // type.
+                var existing = list.FirstOrDefault(e => entity.Id == e.Id);
+
+                if (existing != null)
+                {
+                    list.Remove(existing);
+                }
+
+                list.Add(entity);
             }
-            var list = map[entity.GetType()];
-
-            // Replaces any cached entity with the same Id, so each Id appears at most once per
-            // type.
-            var existing = list.FirstOrDefault(e => entity.Id == e.Id);
-
-            if (existing != null)
-            {
-                list.Remove(existing);
-            }
-
-            list.Add(entity);
         }
 
         public void Delete(IEntity entity)
         {
-            if (!map.ContainsKey(entity.GetType()))
+            lock (_lock)
             {
-                return;
-            }
-            var list = map[entity.GetType()];
+                if (!map.ContainsKey(entity.GetType()))
+                {
+                    return;
+                }
+                var list = map[entity.GetType()];
 
-            var existing = list.FirstOrDefault(e => entity.Id == e.Id);
-            if (existing != null)
-            {
-                list.Remove(existing);
+                var existing = list.FirstOrDefault(e => entity.Id == e.Id);
+                if (existing != null)
+                {
+                    list.Remove(existing);
+                }
             }
         }
 
         public void Clear<I>() where I : class, IEntity
         {
-            map.Remove(typeof(I));
+            lock (_lock)
+            {
+                map.Remove(typeof(I));
+            }
         }
 
         public void ClearAll()
         {
-            map.Clear();
+            lock (_lock)
+            {
+                map.Clear();
+            }
         }
 
         /// <summary>
@@ -106,28 +126,31 @@ namespace Events.DAL
         public void AddTable<I>(IEnumerable<I> tableData) where I : class, IEntity
         {
             var type = typeof(I);
-            try
+            lock (_lock)
             {
-                if (!map.ContainsKey(type))
+                try
                 {
-                    map.Add(type, new List<IEntity>(tableData));
+                    if (!map.ContainsKey(type))
+                    {
+                        map.Add(type, new List<IEntity>(tableData));
+                    }
+                    else
+                    {
+                        map[type] = new List<IEntity>(tableData);
+                    }
                 }
-                else
+                catch (Exception)
                 {
-                    map[type] = new List<IEntity>(tableData);
                 }
-            }
-            catch (Exception)
-            {
             }
         }
 
 		public IEnumerable<I> GetTable<I>(Func<IEnumerable<I>> loadIfNeeded = null) where I : class, IEntity
         {
-            // Only GetTable takes the lock; the other members change the map without it.
+            // Every member that changes the map takes the lock too.
             lock (_lock) {
                 if (map.ContainsKey (typeof(I))) {
-                    return	map [typeof(I)].Cast<I>();
+                    return	map [typeof(I)].Cast<I>().ToList();
                 }
                 if (loadIfNeeded != null) {
                     // The loader runs inside the lock, so concurrent callers wait for it rather
