@@ -108,7 +108,7 @@ namespace Events.DAL.Migrations.ClientMigrations
                     Phone = oldUserInfo.Phone,
                     PrivateInfo = privateInfo
                 };
-                connection.Insert(newUserInfo);
+                connection.InsertOrReplace(newUserInfo);
             }
 
             // Drop must run before the rename, since the new table takes the old name.
