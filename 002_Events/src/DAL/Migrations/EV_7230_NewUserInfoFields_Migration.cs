@@ -57,8 +57,8 @@ namespace Events.DAL.Migrations
                     }
                 }
 
-                // Id is copied explicitly so the primary key survives the copy despite
-                // AutoIncrement.
+                // Id is copied explicitly and written by InsertOrReplace, so the primary key
+                // survives the copy despite AutoIncrement.
                 var newUser = new NewUserInfo
                 {
                     Id = oldUser.Id,
@@ -72,7 +72,7 @@ namespace Events.DAL.Migrations
                     Position = position,
                     ThumbnailUrl = thumb
                 };
-                connection.Insert(newUser);
+                connection.InsertOrReplace(newUser);
             }
 
             // The old table is dropped only after every row is inserted, then the new one takes
