@@ -47,7 +47,7 @@ namespace Events.DAL.Migrations
                     newUser.FirstName = oldUser.Name;
                 }
 
-                connection.Insert(newUser);
+                connection.InsertOrReplace(newUser);
             }
 
             // The rename keeps the table name "users" for later code; the old Name column is
