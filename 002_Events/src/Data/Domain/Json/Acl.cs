@@ -31,12 +31,12 @@ namespace Events.Data.Domain.Json
 
 		/// <summary>
 		/// Hash of the ordered permissions, e.g. [1] gives 17*31+1 = 528. Null and empty lists hash
-		/// differently, but Equals treats them as equal.
+		/// alike, as Equals treats them as equal.
 		/// </summary>
 		public override int GetHashCode()
 		{
 			if ( Permissions == null )
-				return 0;
+				return 17;
 
 			unchecked
 			{
