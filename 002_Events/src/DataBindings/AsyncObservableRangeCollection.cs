@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.ComponentModel;
 
 namespace Events.DataBindings
 {
@@ -38,6 +39,8 @@ namespace Events.DataBindings
                     NotifyCollectionChangedAction.Add,
                     new List<T>(collection),
                     startIndex);
+                OnPropertyChanged(new PropertyChangedEventArgs("Count"));
+                OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
                 OnCollectionChanged(changedEventArgs);
             }
         }
@@ -61,6 +64,8 @@ namespace Events.DataBindings
                     NotifyCollectionChangedAction.Add,
                     new List<T>(collection),
                     index);
+                OnPropertyChanged(new PropertyChangedEventArgs("Count"));
+                OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
                 OnCollectionChanged(changedEventArgs);
             }
         }
