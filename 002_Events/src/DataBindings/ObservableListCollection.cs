@@ -32,14 +32,14 @@ namespace Events.DataBindings
         }
 
         /// <summary>
-        /// Always reports the action as Add with no items attached.
+        /// Always reports the action as Reset with no items attached.
         /// </summary>
         public void NotifyCollectionChanged()
         {
             NotifyCollectionChangedEventHandler eh = CollectionChanged;
             if (eh != null)
             {
-                eh(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add));
+                eh(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             }
         }
 
