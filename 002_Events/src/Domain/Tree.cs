@@ -16,6 +16,8 @@ namespace Events.Domain
 
         public void Reset()
         {
+            if (NodesArray == null)
+                return;
             foreach (var node in NodesArray)
             {
                 if (node.Model != null)
