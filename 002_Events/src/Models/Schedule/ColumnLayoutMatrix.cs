@@ -65,7 +65,9 @@ namespace Events.Models.Schedule
 		{
 			// Slots run 0..MaxEndPosition inclusive, so MaxEndPosition 5 gives 6 slots; an empty
 			// layout gives 0 slots.
-			var rows = columnLayout.MaxEndPosition != 0 ? columnLayout.MaxEndPosition + 1 : 0;
+			var rows = columnLayout.MaxEndPosition != 0
+				|| Enumerable.Range(0, columnLayout.ColumnsCount).Any(c => columnLayout.ColumnAtPosition(c).RowsCount > 0)
+				? columnLayout.MaxEndPosition + 1 : 0;
 			var matrix = new ColumnLayoutMatrix(columnLayout.ColumnsCount, rows);
 			matrix.populateFromColumnLayout(columnLayout);
 			matrix._layout = columnLayout;
