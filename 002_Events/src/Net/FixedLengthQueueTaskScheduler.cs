@@ -203,6 +203,14 @@ namespace Events.Net
 						// draining again.
 						_executing = false;
 					}
+
+					// Tasks queued while the flag was still set had their work items exit, so start
+					// another drain for them.
+					lock (_taskQueue)
+					{
+						if (_taskQueue.Count > 0)
+							ProcessQueue();
+					}
 				}
 			});
 		}
