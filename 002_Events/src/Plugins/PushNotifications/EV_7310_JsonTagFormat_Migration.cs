@@ -17,7 +17,7 @@ namespace Events.Plugins.PushNotifications
         /// </summary>
         public string Apply(string old)
         {
-            var tags = old
+            var tags = (old ?? string.Empty)
                 .Split(new [] {':'}, StringSplitOptions.RemoveEmptyEntries)
                 .Where(tag => !tag.StartsWith("user-"))
                 .Select(tag => new PushTag { Name = tag });
