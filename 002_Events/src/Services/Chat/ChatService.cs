@@ -185,7 +185,7 @@ namespace Events.Services.Chat
             ChatAccount account;
             // An account that is already connected is left alone, so a reachability event or retry
             // does not reconnect a live session.
-            if (_accounts.TryGetValue(username, out account) && account.Client != null && account.Client.IsConnected)
+            if (!_accounts.TryGetValue(username, out account) || (account.Client != null && account.Client.IsConnected))
             {
                 return;
             }
