@@ -309,7 +309,14 @@ namespace Events.Services.Chat.Client.Xmpp
             if (IsConnected)
             {
                 // Cleanup connection.
-                await Disconnect().ConfigureAwait(false);
+                try
+                {
+                    await Disconnect().ConfigureAwait(false);
+                }
+                catch (InvalidOperationException)
+                {
+                    // Another handler already disconnected.
+                }
             }
             else
             {
