@@ -33,7 +33,10 @@ namespace Events.Services.Download
 
         public IDownloadAsyncTask GetTask( String key )
         {
-            return _dictionary.ContainsKey( key ) ? _dictionary[ key ] : null;
+            lock( _sync )
+            {
+                return _dictionary.ContainsKey( key ) ? _dictionary[ key ] : null;
+            }
         }
 
         private void Task_OnCompleted( object sender, EventArgs e )

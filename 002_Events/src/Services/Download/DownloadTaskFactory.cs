@@ -34,7 +34,10 @@ namespace Events.Services.Download
 
 		public IDownloadAsyncTask GetTask(string key)
 		{
-			return _dictionary.ContainsKey(key) ? _dictionary[key] : null;
+			lock (_sync)
+			{
+				return _dictionary.ContainsKey(key) ? _dictionary[key] : null;
+			}
 		}
 
 		/// <summary>
