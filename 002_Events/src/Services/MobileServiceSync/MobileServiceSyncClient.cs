@@ -609,8 +609,19 @@ namespace Events.Services.MobileServiceSync
                 _logger.Debug("Started push");
                 var cts = new CancellationTokenSource();
                 cts.CancelAfter(TimeSpan.FromSeconds(30));
-                await _client.SyncContext.PushAsync(cts.Token).ConfigureAwait(false);
-                _logger.Debug("Completed push");
+                try
+                {
+                    await _client.SyncContext.PushAsync(cts.Token).ConfigureAwait(false);
+                    _logger.Debug("Completed push");
+                }
+                catch (OperationCanceledException)
+                {
+                    _logger.Warning("Push timeout exceeded");
+                }
+                catch (Exception e)
+                {
+                    _logger.Warning("Push failed with exception {0}", e);
+                }
             }
         }
 
