@@ -73,7 +73,9 @@ namespace Events.Services.Notifications
 			StopConferenceNotifications (conferenceId);
 			StopReportNotifications (conferenceId);
 			ScheduleConferenceNotifications (conferenceId);
-			ScheduleReportNotifications (conferenceId);
+			if (IsFavoritesNotificationsEnabled) {
+				ScheduleReportNotifications (conferenceId);
+			}
 		}
 
 		/// <summary>
@@ -123,9 +125,17 @@ namespace Events.Services.Notifications
 				_logger.Debug ("Switch favorites notifications to {0}", value);
 				Mvx.Resolve<IPreferences> ().PutPreference (_prefKeyIsFavoritesNotificationsEnabled, value);
 				if (_appSettings.ApplicationKind != ApplicationKind.Preview) {
-					// The args carry no ConferenceId in UserInfo, so NotificationsUpdated reads
-					// its entry from an empty dictionary.
-					NotificationsUpdated (this, new NotificationEventArgs ());
+					// Reschedules for the current conference directly, since no event args
+					// carrying its ConferenceId are available here.
+					if (_conferenceManager.CurrentConference != null) {
+						int conferenceId = _conferenceManager.CurrentConference.Id;
+						StopConferenceNotifications (conferenceId);
+						StopReportNotifications (conferenceId);
+						ScheduleConferenceNotifications (conferenceId);
+						if (value) {
+							ScheduleReportNotifications (conferenceId);
+						}
+					}
 				}
 			}
 		}
