@@ -104,8 +104,16 @@ namespace Events.Services
         /// </summary>
         private SQLiteConnectionLock CreateConnectionLock(string databasePath, IDisposable lockDisposable)
         {
-            var connection = Create(databasePath);
-            return new SQLiteConnectionLock(connection, lockDisposable);
+            try
+            {
+                var connection = Create(databasePath);
+                return new SQLiteConnectionLock(connection, lockDisposable);
+            }
+            catch
+            {
+                lockDisposable.Dispose();
+                throw;
+            }
         }
 
         /// <summary>
