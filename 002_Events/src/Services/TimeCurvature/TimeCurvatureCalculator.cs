@@ -165,13 +165,14 @@ namespace Events.Services.TimeCurvature
                 });
             }
 
-            // Drops a source interval if any day break lies inside it or strictly encloses it, so
-            // day breaks take priority.
+            // Drops a source interval that overlaps a day break (or an interval kept before it) in
+            // any way, so day breaks take priority.
             foreach (var s in source.Where(src =>
                                            !result.Any(
                                                e =>
                                                e.StartUtc >= src.StartUtc && e.EndUtc <= src.EndUtc ||
-                                               e.StartUtc < src.StartUtc && e.EndUtc > src.EndUtc)))
+                                               e.StartUtc < src.StartUtc && e.EndUtc > src.EndUtc ||
+                                               e.StartUtc < src.EndUtc && e.EndUtc > src.StartUtc)))
             {
                 result.Add(s);
             }
