@@ -121,6 +121,7 @@ namespace Events.Services.Update.Behavior
             }
             catch (Exception ex)
             {
+                _updateInProgress = false;
                 _logger.Error(ex);
                 throw;
             }
