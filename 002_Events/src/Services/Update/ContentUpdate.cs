@@ -106,7 +106,7 @@ namespace Events.Services.Update
                 sessionsToMerge.SelectMany(e => e.LocationIds != null ? e.LocationIds.Select(locationId => new SessionToLocationRelation { SessionId = e.Id, LocationId = locationId }) : new List<SessionToLocationRelation>()).ToList();
             //add  advertimensents to session locations
             sessionToLocationRelations.AddRange(
-                advertimensents.SelectMany(adv =>
+                advertimensents.SelectMany(adv => adv.LocationIds == null ? new List<SessionToLocationRelation>() :
                     adv.LocationIds.Select(l => new SessionToLocationRelation
                     {
                         SessionId = adv.Id,
