@@ -35,8 +35,8 @@ namespace Events.Services.Update
 		public static IndoorMapUpdate FromJsonString(string json)
 		{
 
-			// A JSON "null" deserializes to null content, which the merge and resource loader
-			// would then receive.
+			// A JSON "null" deserializes to null content; such an update reports that it
+			// cannot be applied.
 			var content = JsonConvert.DeserializeObject<List<IndoorMapEntity>>(json);
 		
 			return new IndoorMapUpdate(content);
@@ -53,7 +53,7 @@ namespace Events.Services.Update
 
 		}
 
-		public bool CanUpdate => true;
+		public bool CanUpdate => _content != null;
 
 
 		public ResourceLoader GetResourceLoader(ConferenceContext context, Uri baseUpdateUri)

@@ -58,9 +58,9 @@ namespace Events.Services.Update
 		[UpdateFromTxtFactoryMethod]
 		public static MeetingsUpdate CreateFromJsonString (string json)
 		{
-			// Null or empty input yields an empty list, which still clears all stored meetings on
+			// Null, empty or JSON null input yields an empty list, which still clears all stored meetings on
 			// Apply.
-			var r = JsonConvert.DeserializeObject<List<MeetingEntity>> (string.IsNullOrEmpty (json) ? "[]" : json);
+			var r = JsonConvert.DeserializeObject<List<MeetingEntity>> (string.IsNullOrEmpty (json) ? "[]" : json) ?? new List<MeetingEntity> ();
 			return new MeetingsUpdate (r);
 		}
 
