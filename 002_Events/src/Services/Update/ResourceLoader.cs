@@ -54,9 +54,9 @@ namespace Events.Services.Update
         {
             _logger.Debug("ResourceLoader started");
             _tasksToComplete = 0;
-            // Counts tasks with at least one file; files with blank URLs are still counted here
-            // but skipped later.
-            int total = _tasks.Count(t=>t.Files.Count()>0);
+            // Counts tasks with at least one file that has a remote URL; files with blank URLs
+            // are skipped later.
+            int total = _tasks.Count(t=>t.Files.Any(f => !String.IsNullOrWhiteSpace(f.RemoteUrl)));
             if (total == 0)
             {
                 _logger.Debug("Nothing to download");
