@@ -98,8 +98,8 @@ namespace Events.Utils
             Dictionary<StandartNotificationKeys, object> userInfo = null)
         {
             // Handlers without a scheduler run synchronously while the lock is held; a handler
-            // that adds or removes an observer for the same name changes the list being enumerated
-            // and the foreach throws.
+            // that adds or removes an observer for the same name changes the list, not the copy
+            // being enumerated.
             lock (_observersLocker)
             {
                 List<Holder> localObservers;
@@ -110,7 +110,7 @@ namespace Events.Utils
                     return;
                 }
 
-                foreach (Holder h in localObservers)
+                foreach (Holder h in localObservers.ToArray())
                 {
                     // Copied into locals so the closure sees this holder's values even if the task
                     // runs later.
