@@ -49,7 +49,7 @@ namespace Events.Utils.Threading
 
             if (this._preloadingAwaiter != null)
             {
-                this._preloadingAwaiter.Dispose();
+                (this._preloadingAwaiter as ManualResetEvent).Reset();
             }
 
             // Flags are reset before the new load starts, so GetValue waits for this load instead
@@ -58,24 +58,36 @@ namespace Events.Utils.Threading
             this._inProgress = true;
             // A manual-reset event stays set, so every waiter is released and later waits return
             // at once.
-            this._preloadingAwaiter = new ManualResetEvent(false);
+            if (this._preloadingAwaiter == null)
+            {
+                this._preloadingAwaiter = new ManualResetEvent(false);
+            }
+
             this._cts = new CancellationTokenSource();
+            var cts = this._cts;
 
             // The token only stops a load that has not started yet. A loader already running
-            // finishes, and its continuation then still stores its result.
+            // finishes, but its continuation then leaves the state of a newer load alone.
             this._taskFactory.StartNew(this._loaderFunc, this._cts.Token).ContinueWith(
                 (t) =>
                     {
-                        // A cancelled task must not touch the state of a newer load.
-                        if (t.IsCanceled)
+                        // A cancelled or superseded task must not touch the state of a newer load.
+                        if (t.IsCanceled || cts != this._cts)
                         {
                             return;
                         }
 
-                        this._inProgress = false;
-                        this._preloaded = true;
+                        if (t.Exception != null)
+                        {
+                            this._inProgress = false;
+                            (this._preloadingAwaiter as ManualResetEvent).Set();
+                            return;
+                        }
 
                         this.Value = t.Result;
+
+                        this._inProgress = false;
+                        this._preloaded = true;
 
                         (this._preloadingAwaiter as ManualResetEvent).Set();
                     });
