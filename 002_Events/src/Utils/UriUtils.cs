@@ -50,9 +50,8 @@ namespace Events.Utils
             }
             else
             {
-                // Path.Combine uses the platform separator and drops the base path if toAppend
-                // starts with one.
-                var combined = Path.Combine(builder.Path, toAppend);
+                // Joins with a single '/' and keeps the base path when toAppend starts with one.
+                var combined = builder.Path.TrimEnd('/') + "/" + toAppend.TrimStart('/');
                 builder.Path = combined;
             }
             return builder.Uri;
