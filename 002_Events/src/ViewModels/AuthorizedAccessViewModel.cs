@@ -251,6 +251,13 @@ namespace Events.ViewModels
 
 				var conference = await OpenAndNavigateToConferenceAsync(description, cancellationToken);
             }
+            catch (OperationCanceledException) when (cancellationToken.IsCancellationRequested)
+            {
+                // A cancelled load shows no alert and leaves the stage to any load that replaced it.
+                if (_cancellationSource == null)
+                    OpeningStage = OpenConferenceStage.None;
+                return;
+            }
             catch (Exception e)
             {
                 _logger.Warning("Unexpected error occured when tried to open conference by pincode: {0}", e.Message);
@@ -258,7 +265,7 @@ namespace Events.ViewModels
 				ShowNetworkUnreachableAlert();
             }
 
-            // The stage always returns to None, on success and on failure.
+            // The stage returns to None on success and on failure.
             OpeningStage = OpenConferenceStage.None;
 		}
 
