@@ -122,7 +122,10 @@ namespace Events.ViewModels
         {
             // An item whose Id matches no message attendee is left alone; only the first match is
             // updated.
-            var item = Items.Where(i => i.Id == msg.AttendeeId).FirstOrDefault();
+            var items = Items;
+            if (items == null)
+                return;
+            var item = items.Where(i => i.Id == msg.AttendeeId).FirstOrDefault();
             if (item == null)
                 return;
             item.UpdateMeeting(msg.Meeting);
