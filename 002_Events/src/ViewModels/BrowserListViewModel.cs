@@ -274,7 +274,7 @@ Events.DAL.Accessors.Interface.IConferencesHomePageDAO homePageDAO,
 
 		private void OnNetworkReachabilityChanged(object sender, NetworkReachabilityStatusChangedEventArgs e)
 		{
-			if (e.Status == NetworkStatus.Reachable)
+			if (e.Status == NetworkStatus.Reachable && _viewMode == ViewMode.Normal)
 			{
 				LoadHomePageAsync().ConfigureAwait(false);
 			}
