@@ -122,7 +122,15 @@ namespace Events.ViewModels
             // If the client is not yet connected, the Connected state change loads the list later.
             if (chatClient.IsConnected)
             {
-                await ReloadContactsListAsync().ConfigureAwait(false);
+                try
+                {
+                    await ReloadContactsListAsync().ConfigureAwait(false);
+                }
+                catch (Exception ex)
+                {
+                    MvxTrace.TaggedError("CCVM", "Contacts list update failed: {0}", ex);
+                    await ResetContactsListAsync().ConfigureAwait(false);
+                }
             }
         }
 
@@ -270,17 +278,25 @@ namespace Events.ViewModels
         /// </summary>
         private async void OnConnectionStateChanged(object sender, ConnectionStateChangedEventArgs e)
         {
-            switch (e.Status)
+            try
             {
-                case ChatConnectionStatus.Connected:
-                    await ReloadContactsListAsync().ConfigureAwait(false);
-                    break;
-                case ChatConnectionStatus.Disconnected:
-                    await ResetContactsListAsync().ConfigureAwait(false);
-                    break;
-                case ChatConnectionStatus.Connecting:
-                    IsLoading = true;
-                    break;
+                switch (e.Status)
+                {
+                    case ChatConnectionStatus.Connected:
+                        await ReloadContactsListAsync().ConfigureAwait(false);
+                        break;
+                    case ChatConnectionStatus.Disconnected:
+                        await ResetContactsListAsync().ConfigureAwait(false);
+                        break;
+                    case ChatConnectionStatus.Connecting:
+                        IsLoading = true;
+                        break;
+                }
+            }
+            catch (Exception ex)
+            {
+                MvxTrace.TaggedError("CCVM", "Contacts list update failed: {0}", ex);
+                await ResetContactsListAsync().ConfigureAwait(false);
             }
         }
 
@@ -378,9 +394,13 @@ namespace Events.ViewModels
 
         private async Task ResetContactsListAsync()
         {
-            // Setting Contacts to null makes IsValidContactList false and IsEmptyContactList true
-            // once loading has stopped.
-            await _chatEventsQueue.DispatchNotifyAsync(() => Contacts = null);
+            // Setting Contacts to null and stopping loading makes IsValidContactList false and
+            // IsEmptyContactList true.
+            await _chatEventsQueue.DispatchNotifyAsync(() =>
+            {
+                Contacts = null;
+                IsLoading = false;
+            });
         }
 
         /// <summary>
