@@ -419,13 +419,20 @@ namespace Events.ViewModels
 		}
 
 		/// <summary>
-		/// async void: an exception from AcceptContact is not caught here, and ShouldAcceptContact
+		/// async void: an exception from AcceptContact is logged here, and ShouldAcceptContact
 		/// stays true when it fails.
 		/// </summary>
 		async void OnDialogAccepted()
 		{
-			await CurrentChatClient.AcceptContact(_recepientIdentifier, _recepientName).ConfigureAwait(false);
-			ShouldAcceptContact = false;
+			try
+			{
+				await CurrentChatClient.AcceptContact(_recepientIdentifier, _recepientName).ConfigureAwait(false);
+				ShouldAcceptContact = false;
+			}
+			catch (Exception ex)
+			{
+				_logger.Debug("Cannot accept contact: {0}", ex.Message);
+			}
 		}
 
 		public void TrackAvatarIconClicked() {
