@@ -294,7 +294,17 @@ namespace Events.ViewModels
                 
             // ConfigureAwait(false) means the state changes and the file open below may run off
             // the UI thread.
-            await MoveTemporaryFileAsync().ConfigureAwait(false);
+            try
+            {
+                await MoveTemporaryFileAsync().ConfigureAwait(false);
+            }
+            catch (Exception ex)
+            {
+                _logger.Error("Moving downloaded file failed! Exception: " + ex);
+                State = DownloadStates.Idle;
+                Progress = 0;
+                return;
+            }
 
             State = DownloadStates.Idle;
             Progress = 0;
