@@ -125,10 +125,11 @@ namespace Events.ViewModels
 			result.IntersectionFlags.End = next != null && current.RealEndTimeUtc > next.RealStartTimeUtc;
 
 			// Location is shown for the first item, when the lowest-position location changes, or
-			// when the conference-local day changes. Min throws if either session has an empty
-			// LocationList.
+			// when the conference-local day changes. A session with an empty LocationList counts
+			// as having no lowest-position location.
 			result.ShouldDisplayLocation = previous == null ||
-			                               current.LocationList.Min(l => l.Position) != previous.LocationList.Min(l => l.Position) ||
+			                               !Equals(current.LocationList.OrderBy(l => l.Position).Select(l => (object)l.Position).FirstOrDefault(),
+			                                       previous.LocationList.OrderBy(l => l.Position).Select(l => (object)l.Position).FirstOrDefault()) ||
 			                               current.RealStartTimeUtc.ToConferenceTimeZone().Date !=
 			                               previous.RealStartTimeUtc.ToConferenceTimeZone().Date;
 

@@ -120,9 +120,10 @@ namespace Events.ViewModels
 
 			// The location is repeated only when the lowest location position or the
 			// conference-local day differs from the previous item, so consecutive rows in one room
-			// on one day show it once.
+			// on one day show it once; a session with no locations has no lowest position.
 			result.ShouldDisplayLocation = previous == null 
-				|| current.LocationList.Min(l => l.Position) != previous.LocationList.Min(l => l.Position)
+				|| !Equals(current.LocationList.OrderBy(l => l.Position).Select(l => (object)l.Position).FirstOrDefault(),
+				           previous.LocationList.OrderBy(l => l.Position).Select(l => (object)l.Position).FirstOrDefault())
 				|| current.RealStartTimeUtc.ToConferenceTimeZone().Date != previous.RealStartTimeUtc.ToConferenceTimeZone().Date;
 
 			return result;
