@@ -62,8 +62,13 @@ namespace Events.ViewModels
 
             // The expected check digit folds the first five digits with XOR, masking to the low
             // three bits after each step, so it is always 0..7. Example: 1,2,3,4,5 gives 1, 3, 0,
-            // 4, 1, so a valid PIN is 123451. Non-digit characters make int.Parse throw rather
-            // than return false.
+            // 4, 1, so a valid PIN is 123451. Non-digit characters return false before any digit
+            // is parsed.
+            if (pin.Any(c => c < '0' || c > '9'))
+            {
+                return false;
+            }
+
             var hashSumExpected = Enumerable.Range(0, pin.Length - 1).Select(idx => int.Parse(pin.Substring(idx, 1))).Aggregate(0, (prod, next) => (prod ^ next) & 7);
             var hashSumActual = int.Parse(pin.Substring(pin.Length - 1, 1));
 
