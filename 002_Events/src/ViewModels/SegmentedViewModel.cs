@@ -48,7 +48,11 @@ namespace Events.ViewModels
                 if (_segmentItem == value)
                     return;
 
+                if (_segmentItem != null)
+                    _segmentItem.IsItemSelected = false;
                 _segmentItem = value;
+                if (_segmentItem != null)
+                    _segmentItem.IsItemSelected = true;
 
 				RaisePropertyChanged(() => Title); 
                 RaisePropertyChanged(() => SelectedItem);
