@@ -222,6 +222,10 @@ namespace Events.ViewModels
             {
                 return false;
             }
+            if (pin.Any(c => c < '0' || c > '9'))
+            {
+                return false;
+            }
             // The first five digits are folded with XOR, then masked to 3 bits each step, so the
             // check digit is 0 to 7. For example, 1,2,3,4,5 gives 1, 3, 0, 4, 1, so "123451" is
             // valid.
@@ -277,7 +281,7 @@ namespace Events.ViewModels
             }
             catch (Exception ex)
             {
-                // OpeningStage is not reset to Idle on this path.
+                OpeningStage = OpenConferenceStage.Idle;
                 _alertService.Show(Strings.Alert_Error, Strings.ErrorPreview);
                 _logger.Error(ex.ToString());
             }
@@ -320,6 +324,7 @@ namespace Events.ViewModels
             }
             catch (Exception ex)
             {
+                OpeningStage = OpenConferenceStage.Idle;
                 _alertService.Show(Strings.Alert_Error, Strings.ErrorPreview);
                 _logger.Error(ex.ToString());
             }
@@ -351,6 +356,7 @@ namespace Events.ViewModels
             }
             catch (Exception exc)
             {
+                OpeningStage = OpenConferenceStage.Idle;
                 _logger.Warning(exc.Message);
                 _alertService.Show(Strings.Error, Strings.Error_Preview_Network);
             }
@@ -390,6 +396,7 @@ namespace Events.ViewModels
             }
             catch (Exception ex)
             {
+                OpeningStage = OpenConferenceStage.Idle;
                 _alertService.Show("Error", ex.Message);
                 _logger.Error(ex.ToString());
             }
