@@ -76,7 +76,7 @@ namespace Events.ViewModels
 			}
 			else if (restore)
 			{
-				// A stored index past the end resets to 0 and is saved, and an empty schedule
+				// A stored index that is negative or past the end resets to 0 and is saved, and an empty schedule
 				// gives -1 so CurrentSchedule becomes null.
 				newDayIdx = (int)Conference.PreferencesStore.GetPreference(SelectedDayKey, 0);
 
@@ -84,7 +84,7 @@ namespace Events.ViewModels
 				{
 					newDayIdx = -1;
 				}
-				else if (newDayIdx >= _service.Schedule.Days.Count)
+				else if (newDayIdx < 0 || newDayIdx >= _service.Schedule.Days.Count)
 				{
 					newDayIdx = 0;
 
