@@ -106,9 +106,13 @@ namespace Net.Braremex.Htmlspanner
 			if (id_applySpans_Lnet_braremex_htmlspanner_HtmlSpanner_Landroid_text_SpannableStringBuilder_ == IntPtr.Zero)
 				id_applySpans_Lnet_braremex_htmlspanner_HtmlSpanner_Landroid_text_SpannableStringBuilder_ = JNIEnv.GetMethodID (class_ref, "applySpans", "(Lnet/braremex/htmlspanner/HtmlSpanner;Landroid/text/SpannableStringBuilder;)V");
 			try {
-				// Uses a virtual Java call, so the Java object's own applySpans implementation is
-				// the one that runs.
-				JNIEnv.CallVoidMethod (Handle, id_applySpans_Lnet_braremex_htmlspanner_HtmlSpanner_Landroid_text_SpannableStringBuilder_, new JValue (p0), new JValue (p1));
+				// For the exact type a virtual Java call is used, so the Java object's own applySpans
+				// implementation runs. A managed subclass calls the Java base implementation
+				// non-virtually.
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_applySpans_Lnet_braremex_htmlspanner_HtmlSpanner_Landroid_text_SpannableStringBuilder_, new JValue (p0), new JValue (p1));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, id_applySpans_Lnet_braremex_htmlspanner_HtmlSpanner_Landroid_text_SpannableStringBuilder_, new JValue (p0), new JValue (p1));
 			} finally {
 			}
 		}
