@@ -195,13 +195,14 @@ namespace Events.Tests
 
 		/// <summary>
 		/// The preview PIN's last digit is the other five folded with XOR into 3 bits: a good PIN goes on to the server,
-		/// a wrong one stops with the app's error.
+		/// a wrong one, or one with a character other than a digit, stops with the app's error.
 		/// </summary>
 		[Theory]
 		[InlineData ("123451", true)]
 		[InlineData ("202514", true)]
 		[InlineData ("123452", false)]
 		[InlineData ("12345", false)]
+		[InlineData (" 12345", false)]
 		public void Preview_PIN_check_digit_accepts_a_good_PIN_and_refuses_a_wrong_one (string pin, bool accepted)
 		{
 			var screen = new StartScanViewModel (null, Mvx.Resolve<IConferenceAccessor> (), null, Logging.LoggerFactory.Create ("test"),
