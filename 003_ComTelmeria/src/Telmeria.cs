@@ -1,287 +1,809 @@
 using System;
 using Android.Runtime;
 
+
 namespace Com.Telmeria
 {
-	// Metadata.xml XPath class reference: path="/api/package[@name='com.telmeria']/class[@name='BuildConfig']"
-	[global::Android.Runtime.Register ("com/telmeria/BuildConfig", DoNotGenerateAcw=true)]
-	public sealed class BuildConfig : global::Java.Lang.Object {
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='BuildConfig']/field[@name='APPLICATION_ID']"
-		[Register ("APPLICATION_ID")]
-		public const string ApplicationId = "com.telmeria";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='BuildConfig']/field[@name='BUILD_TYPE']"
-		[Register ("BUILD_TYPE")]
-		public const string BuildType = "release";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='BuildConfig']/field[@name='DEBUG']"
-		[Register ("DEBUG")]
-		public const bool Debug = false;
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='BuildConfig']/field[@name='FLAVOR']"
-		[Register ("FLAVOR")]
-		public const string Flavor = "vanilla";
-
+	[global::Android.Runtime.RegisterAttribute ("com/telmeria/Telmeria", DoNotGenerateAcw=true)]
+	public sealed partial class Telmeria : global::Java.Lang.Object
+	{
 		/// <summary>
-		/// Unlike the const fields, this value is read from the Java static field on every access,
-		/// and each read builds a new managed string. The "Ljava/lang/String;" signature must match
-		/// the Java field's type, or the field lookup fails.
-		/// </summary>
-		[Register ("TEST_ANNOTATION")]
-		public static string TestAnnotation {
-			get {
-				if (TEST_ANNOTATION_jfieldId == IntPtr.Zero)
-					TEST_ANNOTATION_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "TEST_ANNOTATION", "Ljava/lang/String;");
-				IntPtr __ret = JNIEnv.GetStaticObjectField (class_ref, TEST_ANNOTATION_jfieldId);
-				// TransferLocalRef lets GetString release the local reference once the characters
-				// are copied, so no DeleteLocalRef follows.
-				return JNIEnv.GetString (__ret, JniHandleOwnership.TransferLocalRef);
-			}
-		}
-
-		static IntPtr TEST_ANNOTATION_jfieldId;
-
-		/// <summary>
-		/// This is read the same way as TestAnnotation, but it keeps its own cached field ID, so
-		/// the two lookups never share a slot.
-		/// </summary>
-		[Register ("TEST_SIZE")]
-		public static string TestSize {
-			get {
-				if (TEST_SIZE_jfieldId == IntPtr.Zero)
-					TEST_SIZE_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "TEST_SIZE", "Ljava/lang/String;");
-				IntPtr __ret = JNIEnv.GetStaticObjectField (class_ref, TEST_SIZE_jfieldId);
-				return JNIEnv.GetString (__ret, JniHandleOwnership.TransferLocalRef);
-			}
-		}
-
-		static IntPtr TEST_SIZE_jfieldId;
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='BuildConfig']/field[@name='VERSION_CODE']"
-		[Register ("VERSION_CODE")]
-		public const int VersionCode = (int) 1;
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='BuildConfig']/field[@name='VERSION_NAME']"
-		[Register ("VERSION_NAME")]
-		public const string VersionName = (string) "";
-
-		/// <summary>
-		/// FindClass fills java_class_handle on first use and returns the stored handle afterwards,
-		/// so later accesses skip the class lookup.
+		/// Filled in by FindClass on first use and reused on later calls, so the class lookup
+		/// happens only once per process.
 		/// </summary>
 		internal static IntPtr java_class_handle;
 		internal static IntPtr class_ref {
 			get {
-				return JNIEnv.FindClass ("com/telmeria/BuildConfig", ref java_class_handle);
+				// Every static call and field read on this type goes through this property, so the
+				// Java class must be loadable before any member here is used.
+				return JNIEnv.FindClass ("com/telmeria/Telmeria", ref java_class_handle);
 			}
 		}
 
 		/// <summary>
-		/// ThresholdClass and ThresholdType name the exact Java class and managed type this wrapper
-		/// binds. The runtime compares them with the instance's real type to tell this class apart
-		/// from a subclass.
+		/// Handle-based constructor used by the runtime when a Java reference has to be surfaced as
+		/// this type; the transfer flag decides whether this wrapper becomes responsible for
+		/// deleting the reference.
+		/// </summary>
+		internal Telmeria (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+
+		/// <summary>
+		/// ThresholdClass and ThresholdType tell the runtime which Java class and managed type mark
+		/// the boundary between Java-side and managed-side method dispatch.
 		/// </summary>
 		protected override IntPtr ThresholdClass {
 			get { return class_ref; }
 		}
 
 		protected override global::System.Type ThresholdType {
-			get { return typeof (BuildConfig); }
+			get { return typeof (Telmeria); }
 		}
 
-		static IntPtr id_ctor;
-
-		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.telmeria']/class[@name='BuildConfig']/constructor[@name='BuildConfig' and count(parameter)=0]"
-		[Register (".ctor", "()V", "")]
-		public BuildConfig () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
-		{
-			// A nonzero Handle means a Java object is already bound to this wrapper, for example
-			// when the Java side created the object first. Creating a second one here would leave
-			// the first without its managed peer.
-			if (Handle != IntPtr.Zero)
-				return;
-
-			try {
-				if (GetType () != typeof (BuildConfig)) {
-					SetHandle (JNIEnv.StartCreateInstance (GetType (), "()V"), JniHandleOwnership.TransferLocalRef);
-					JNIEnv.FinishCreateInstance (Handle, "()V");
-					return;
-				}
-
-				// The method ID is cached in a static, and IntPtr.Zero means it has not been
-				// looked up yet. A repeat lookup returns the same ID, so two threads reaching this
-				// line together only repeat the work.
-				if (id_ctor == IntPtr.Zero)
-					id_ctor = JNIEnv.GetMethodID (class_ref, "<init>", "()V");
-				// StartCreateInstance allocates the Java object without running its constructor.
-				// SetHandle binds it to this wrapper first, so calls made from inside the Java
-				// constructor can already find their managed peer. FinishCreateInstance then runs
-				// the "()V" constructor on that same object.
-				SetHandle (JNIEnv.StartCreateInstance (class_ref, id_ctor), JniHandleOwnership.TransferLocalRef);
-				JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor);
-			} finally {
-			}
-		}
-
-		/// <summary>
-		/// This constructor wraps a Java object that already exists. transfer states whether this
-		/// wrapper takes over the reference or leaves it with the caller.
-		/// </summary>
-		internal BuildConfig (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
-		{
-		}
-	}
-}
-
-namespace Com.Telmeria {
-	// Metadata.xml XPath class reference: path="/api/package[@name='com.telmeria']/class[@name='ContactUsFilter']"
-	[global::Android.Runtime.Register ("com/telmeria/ContactUsFilter", DoNotGenerateAcw=true)]
-	public sealed class ContactUsFilter : global::Java.Lang.Object {
-
-
-		internal static IntPtr java_class_handle;
-		internal static IntPtr class_ref {
+		static IntPtr id_getDelegate;
+		static IntPtr id_setDelegate_Lcom_telmeria_Telmeria_TelmeriaDelegate_;
+		public static global::Com.Telmeria.Telmeria.ITelmeriaDelegate Delegate {
+			[global::Android.Runtime.RegisterAttribute ("getDelegate", "()Lcom/telmeria/Telmeria$TelmeriaDelegate;", "GetGetDelegateHandler")]
 			get {
-				return JNIEnv.FindClass ("com/telmeria/ContactUsFilter", ref java_class_handle);
+				// Method IDs stay valid while the class is loaded, so each is looked up once and
+				// cached in a static field. Concurrent first calls may both perform the lookup,
+				// which is harmless because they obtain the same ID.
+				if (id_getDelegate == IntPtr.Zero)
+					id_getDelegate = JNIEnv.GetStaticMethodID (class_ref, "getDelegate", "()Lcom/telmeria/Telmeria$TelmeriaDelegate;");
+				try {
+					// TransferLocalRef hands the returned local reference to the wrapper, which
+					// releases it. A null Java return yields null here, meaning no delegate is
+					// registered.
+					return global::Java.Lang.Object.GetObject<global::Com.Telmeria.Telmeria.ITelmeriaDelegate> (JNIEnv.CallStaticObjectMethod  (class_ref, id_getDelegate), JniHandleOwnership.TransferLocalRef);
+				} finally {
+				}
 			}
 		}
 
-		protected override IntPtr ThresholdClass {
-			get { return class_ref; }
-		}
-
-		protected override global::System.Type ThresholdType {
-			get { return typeof (ContactUsFilter); }
-		}
-
-		static IntPtr id_init_Landroid_content_Context_;
-		static IntPtr id_setConfig_Ljava_util_HashMap_;
-		static IntPtr id_showContactUs_Lcom_telmeria_ContactUsFilter_LOCATION_;
-		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.telmeria']/class[@name='ContactUsFilter']/constructor[@name='ContactUsFilter' and count(parameter)=1 and parameter[1][@type='android.content.Context']]"
-		[Register (".ctor", "(Landroid/content/Context;)V", "")]
-		public ContactUsFilter (global::Android.Content.Context p0) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		[global::Android.Runtime.RegisterAttribute ("setDelegate", "(Lcom/telmeria/Telmeria$TelmeriaDelegate;)V", "")]
+		public static void setDelegate (global::Com.Telmeria.Telmeria.ITelmeriaDelegate p0)
 		{
-			// A Java object already bound to this instance is kept as is, for the same reason as
-			// in BuildConfig.
-			if (Handle != IntPtr.Zero)
-				return;
-
+			if (id_setDelegate_Lcom_telmeria_Telmeria_TelmeriaDelegate_ == IntPtr.Zero)
+				id_setDelegate_Lcom_telmeria_Telmeria_TelmeriaDelegate_ = JNIEnv.GetStaticMethodID (class_ref, "setDelegate", "(Lcom/telmeria/Telmeria$TelmeriaDelegate;)V");
 			try {
-				if (GetType () != typeof (ContactUsFilter)) {
-					SetHandle (JNIEnv.StartCreateInstance (GetType (), "(Landroid/content/Context;)V", new JValue (p0)), JniHandleOwnership.TransferLocalRef);
-					JNIEnv.FinishCreateInstance (Handle, "(Landroid/content/Context;)V", new JValue (p0));
-					return;
-				}
-
-				if (id_init_Landroid_content_Context_ == IntPtr.Zero)
-					id_init_Landroid_content_Context_ = JNIEnv.GetMethodID (class_ref, "<init>", "(Landroid/content/Context;)V");
-				// The same two-step creation as in BuildConfig, with the Context passed to both
-				// steps. The signature string must match the Java constructor exactly, or the
-				// method lookup fails.
-				SetHandle (JNIEnv.StartCreateInstance (class_ref, id_init_Landroid_content_Context_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
-				JNIEnv.FinishCreateInstance (Handle, class_ref, id_init_Landroid_content_Context_, new JValue (p0));
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_setDelegate_Lcom_telmeria_Telmeria_TelmeriaDelegate_, new JValue (p0));
 			} finally {
 			}
 		}
 
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria']/class[@name='ContactUsFilter']/method[@name='setConfig' and count(parameter)=1 and parameter[1][@type='java.util.HashMap&lt;java.lang.String, ? extends java.lang.Object&gt;']]"
-		[Register ("setConfig", "(Ljava/util/HashMap;)V", "")]
-		public void SetConfig (global::System.Collections.IDictionary p0)
-		{
-			if (id_setConfig_Ljava_util_HashMap_ == IntPtr.Zero)
-				id_setConfig_Ljava_util_HashMap_ = JNIEnv.GetMethodID (class_ref, "setConfig", "(Ljava/util/HashMap;)V");
-			// ToLocalJniHandle builds a Java map from the dictionary's entries and returns a local
-			// reference that this method owns.
-			IntPtr native_p0 = global::Android.Runtime.JavaDictionary.ToLocalJniHandle (p0);
-			JNIEnv.CallVoidMethod  (Handle, id_setConfig_Ljava_util_HashMap_, new JValue (native_p0));
-			// The local reference is deleted once the call returns. Repeated calls from the same
-			// native frame would otherwise fill the thread's local reference table.
-			JNIEnv.DeleteLocalRef (native_p0);
+		static IntPtr id_getNotificationCount;
+		public static global::Java.Lang.Integer notificationCount {
+			[global::Android.Runtime.RegisterAttribute ("getNotificationCount", "()Ljava/lang/Integer;", "GetGetNotificationCountHandler")]
+			get {
+				if (id_getNotificationCount == IntPtr.Zero)
+					id_getNotificationCount = JNIEnv.GetStaticMethodID (class_ref, "getNotificationCount", "()Ljava/lang/Integer;");
+				try {
+					// Returns a boxed Java Integer rather than an int, so callers must check for
+					// null before reading the value.
+					return global::Java.Lang.Object.GetObject<global::Java.Lang.Integer> (JNIEnv.CallStaticObjectMethod  (class_ref, id_getNotificationCount), JniHandleOwnership.TransferLocalRef);
+				} finally {
+				}
+			}
 		}
 
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria']/class[@name='ContactUsFilter']/method[@name='showContactUs' and count(parameter)=1 and parameter[1][@type='com.telmeria.ContactUsFilter.LOCATION']]"
-		[Register ("showContactUs", "(Lcom/telmeria/ContactUsFilter$LOCATION;)V", "")]
-		internal void ShowContactUs (global::Com.Telmeria.ContactUsFilter.LOCATION p0)
+		static IntPtr id_clearBreadCrumbs;
+		[global::Android.Runtime.RegisterAttribute ("clearBreadCrumbs", "()V", "")]
+		public static void clearBreadCrumbs ()
 		{
-			if (id_showContactUs_Lcom_telmeria_ContactUsFilter_LOCATION_ == IntPtr.Zero)
-				id_showContactUs_Lcom_telmeria_ContactUsFilter_LOCATION_ = JNIEnv.GetMethodID (class_ref, "showContactUs", "(Lcom/telmeria/ContactUsFilter$LOCATION;)V");
-			// The LOCATION constant goes to Java as an object reference and chooses where the
-			// contact-us option is placed. Both this method and LOCATION are limited to this
-			// assembly, so outside callers cannot reach it.
-			JNIEnv.CallVoidMethod (Handle, id_showContactUs_Lcom_telmeria_ContactUsFilter_LOCATION_, new JValue (p0));
+			if (id_clearBreadCrumbs == IntPtr.Zero)
+				id_clearBreadCrumbs = JNIEnv.GetStaticMethodID (class_ref, "clearBreadCrumbs", "()V");
+			try {
+				// Static void call with no arguments; any Java exception raised here is surfaced
+				// to managed code by the runtime.
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_clearBreadCrumbs);
+			} finally {
+			}
 		}
 
-		internal ContactUsFilter (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		static IntPtr id_getNotificationCount_Landroid_os_Handler_Landroid_os_Handler_;
+		static IntPtr id_handlePush_Landroid_content_Context_Landroid_content_Intent_;
+		static IntPtr id_install_Landroid_app_Application_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_;
+		static IntPtr id_install_Landroid_app_Application_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_Ljava_util_HashMap_;
+		static IntPtr id_leaveBreadCrumb_Ljava_lang_String_;
+		static IntPtr id_login_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_;
+
+		[global::Android.Runtime.RegisterAttribute ("getNotificationCount", "(Landroid/os/Handler;Landroid/os/Handler;)V", "")]
+		public static void getNotificationCount (global::Android.OS.Handler p0, global::Android.OS.Handler p1)
 		{
+			if (id_getNotificationCount_Landroid_os_Handler_Landroid_os_Handler_ == IntPtr.Zero)
+				id_getNotificationCount_Landroid_os_Handler_Landroid_os_Handler_ = JNIEnv.GetStaticMethodID (class_ref, "getNotificationCount", "(Landroid/os/Handler;Landroid/os/Handler;)V");
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_getNotificationCount_Landroid_os_Handler_Landroid_os_Handler_, new JValue (p0), new JValue (p1));
+			} finally {
+			}
 		}
 
-		// Metadata.xml XPath class reference: path="/api/package[@name='com.telmeria']/class[@name='ContactUsFilter.LOCATION']"
-		[global::Android.Runtime.Register ("com/telmeria/ContactUsFilter$LOCATION", DoNotGenerateAcw=true)]
-		protected internal sealed class LOCATION : global::Java.Lang.Enum {
-			// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='ContactUsFilter.LOCATION']/field[@name='ACTION_BAR']"
-			[Register ("ACTION_BAR")]
-			public static global::Com.Telmeria.ContactUsFilter.LOCATION ActionBar {
-				// Every access reads the Java static field again. GetObject takes over the
-				// returned local reference through TransferLocalRef.
-				get {
-					if (ACTION_BAR_jfieldId == IntPtr.Zero)
-						ACTION_BAR_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "ACTION_BAR", "Lcom/telmeria/ContactUsFilter$LOCATION;");
-					IntPtr __ret = JNIEnv.GetStaticObjectField (class_ref, ACTION_BAR_jfieldId);
-					return global::Java.Lang.Object.GetObject<global::Com.Telmeria.ContactUsFilter.LOCATION> (__ret, JniHandleOwnership.TransferLocalRef);
+		[global::Android.Runtime.RegisterAttribute ("handlePush", "(Landroid/content/Context;Landroid/content/Intent;)V", "")]
+		public static void handlePush (global::Android.Content.Context p0, global::Android.Content.Intent p1)
+		{
+			if (id_handlePush_Landroid_content_Context_Landroid_content_Intent_ == IntPtr.Zero)
+				id_handlePush_Landroid_content_Context_Landroid_content_Intent_ = JNIEnv.GetStaticMethodID (class_ref, "handlePush", "(Landroid/content/Context;Landroid/content/Intent;)V");
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_handlePush_Landroid_content_Context_Landroid_content_Intent_, new JValue (p0), new JValue (p1));
+			} finally {
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("install", "(Landroid/app/Application;Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;)V", "")]
+		public static void install (global::Android.App.Application p0, string p1, string p2, string p3)
+		{
+			if (id_install_Landroid_app_Application_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_ == IntPtr.Zero)
+				id_install_Landroid_app_Application_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "install", "(Landroid/app/Application;Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;)V");
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			IntPtr native_p2 = JNIEnv.NewString (p2);
+			IntPtr native_p3 = JNIEnv.NewString (p3);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_install_Landroid_app_Application_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_, new JValue (p0), new JValue (native_p1), new JValue (native_p2), new JValue (native_p3));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+				JNIEnv.DeleteLocalRef (native_p2);
+				JNIEnv.DeleteLocalRef (native_p3);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("install", "(Landroid/app/Application;Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;Ljava/util/HashMap;)V", "")]
+		public static void install (global::Android.App.Application p0, string p1, string p2, string p3, global::System.Collections.IDictionary p4)
+		{
+			if (id_install_Landroid_app_Application_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_Ljava_util_HashMap_ == IntPtr.Zero)
+				id_install_Landroid_app_Application_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_Ljava_util_HashMap_ = JNIEnv.GetStaticMethodID (class_ref, "install", "(Landroid/app/Application;Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;Ljava/util/HashMap;)V");
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			IntPtr native_p2 = JNIEnv.NewString (p2);
+			IntPtr native_p3 = JNIEnv.NewString (p3);
+			IntPtr native_p4 = global::Android.Runtime.JavaDictionary.ToLocalJniHandle (p4);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_install_Landroid_app_Application_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_Ljava_util_HashMap_, new JValue (p0), new JValue (native_p1), new JValue (native_p2), new JValue (native_p3), new JValue (native_p4));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+				JNIEnv.DeleteLocalRef (native_p2);
+				JNIEnv.DeleteLocalRef (native_p3);
+				JNIEnv.DeleteLocalRef (native_p4);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("leaveBreadCrumb", "(Ljava/lang/String;)V", "")]
+		public static void leaveBreadCrumb (string p0)
+		{
+			if (id_leaveBreadCrumb_Ljava_lang_String_ == IntPtr.Zero)
+				id_leaveBreadCrumb_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "leaveBreadCrumb", "(Ljava/lang/String;)V");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_leaveBreadCrumb_Ljava_lang_String_, new JValue (native_p0));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("login", "(Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;)V", "")]
+		public static void login (string p0, string p1, string p2)
+		{
+			if (id_login_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_ == IntPtr.Zero)
+				id_login_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "login", "(Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;)V");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			IntPtr native_p2 = JNIEnv.NewString (p2);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_login_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_, new JValue (native_p0), new JValue (native_p1), new JValue (native_p2));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+				JNIEnv.DeleteLocalRef (native_p1);
+				JNIEnv.DeleteLocalRef (native_p2);
+			}
+		}
+
+		static IntPtr id_logout;
+		[global::Android.Runtime.RegisterAttribute ("logout", "()V", "")]
+		public static void logout ()
+		{
+			if (id_logout == IntPtr.Zero)
+				id_logout = JNIEnv.GetStaticMethodID (class_ref, "logout", "()V");
+			try {
+				// Clears the logged-in user on the Java side; the call takes no arguments and
+				// returns nothing.
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_logout);
+			} finally {
+			}
+		}
+
+		static IntPtr id_registerDeviceToken_Landroid_content_Context_Ljava_lang_String_;
+		static IntPtr id_setMetadataCallback_Lcom_telmeria_HSCallable_;
+		static IntPtr id_setNameAndEmail_Ljava_lang_String_Ljava_lang_String_;
+		static IntPtr id_setSDKLanguage_Ljava_lang_String_;
+		static IntPtr id_setUserIdentifier_Ljava_lang_String_;
+		static IntPtr id_showAlertToRateApp_Ljava_lang_String_Lcom_telmeria_HSAlertToRateAppListener_;
+		static IntPtr id_showConversation_Landroid_app_Activity_;
+		static IntPtr id_showConversation_Landroid_app_Activity_Ljava_util_HashMap_;
+		static IntPtr id_showFAQSection_Landroid_app_Activity_Ljava_lang_String_;
+		static IntPtr id_showFAQSection_Landroid_app_Activity_Ljava_lang_String_Ljava_util_HashMap_;
+		static IntPtr id_showFAQs_Landroid_app_Activity_;
+		static IntPtr id_showFAQs_Landroid_app_Activity_Ljava_util_HashMap_;
+		static IntPtr id_showSingleFAQ_Landroid_app_Activity_Ljava_lang_String_;
+		static IntPtr id_showSingleFAQ_Landroid_app_Activity_Ljava_lang_String_Ljava_util_HashMap_;
+
+		[global::Android.Runtime.RegisterAttribute ("registerDeviceToken", "(Landroid/content/Context;Ljava/lang/String;)V", "")]
+		public static void registerDeviceToken (global::Android.Content.Context p0, string p1)
+		{
+			if (id_registerDeviceToken_Landroid_content_Context_Ljava_lang_String_ == IntPtr.Zero)
+				id_registerDeviceToken_Landroid_content_Context_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "registerDeviceToken", "(Landroid/content/Context;Ljava/lang/String;)V");
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_registerDeviceToken_Landroid_content_Context_Ljava_lang_String_, new JValue (p0), new JValue (native_p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("setMetadataCallback", "(Lcom/telmeria/HSCallable;)V", "")]
+		public static void setMetadataCallback (global::Java.Lang.Object p0)
+		{
+			if (id_setMetadataCallback_Lcom_telmeria_HSCallable_ == IntPtr.Zero)
+				id_setMetadataCallback_Lcom_telmeria_HSCallable_ = JNIEnv.GetStaticMethodID (class_ref, "setMetadataCallback", "(Lcom/telmeria/HSCallable;)V");
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_setMetadataCallback_Lcom_telmeria_HSCallable_, new JValue (p0));
+			} finally {
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("setNameAndEmail", "(Ljava/lang/String;Ljava/lang/String;)V", "")]
+		public static void setNameAndEmail (string p0, string p1)
+		{
+			if (id_setNameAndEmail_Ljava_lang_String_Ljava_lang_String_ == IntPtr.Zero)
+				id_setNameAndEmail_Ljava_lang_String_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "setNameAndEmail", "(Ljava/lang/String;Ljava/lang/String;)V");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_setNameAndEmail_Ljava_lang_String_Ljava_lang_String_, new JValue (native_p0), new JValue (native_p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+				JNIEnv.DeleteLocalRef (native_p1);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("setSDKLanguage", "(Ljava/lang/String;)V", "")]
+		public static void setSDKLanguage (string p0)
+		{
+			if (id_setSDKLanguage_Ljava_lang_String_ == IntPtr.Zero)
+				id_setSDKLanguage_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "setSDKLanguage", "(Ljava/lang/String;)V");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_setSDKLanguage_Ljava_lang_String_, new JValue (native_p0));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("setUserIdentifier", "(Ljava/lang/String;)V", "")]
+		public static void setUserIdentifier (string p0)
+		{
+			if (id_setUserIdentifier_Ljava_lang_String_ == IntPtr.Zero)
+				id_setUserIdentifier_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "setUserIdentifier", "(Ljava/lang/String;)V");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_setUserIdentifier_Ljava_lang_String_, new JValue (native_p0));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showAlertToRateApp", "(Ljava/lang/String;Lcom/telmeria/HSAlertToRateAppListener;)V", "")]
+		public static void showAlertToRateApp (string p0, global::Java.Lang.Object p1)
+		{
+			if (id_showAlertToRateApp_Ljava_lang_String_Lcom_telmeria_HSAlertToRateAppListener_ == IntPtr.Zero)
+				id_showAlertToRateApp_Ljava_lang_String_Lcom_telmeria_HSAlertToRateAppListener_ = JNIEnv.GetStaticMethodID (class_ref, "showAlertToRateApp", "(Ljava/lang/String;Lcom/telmeria/HSAlertToRateAppListener;)V");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showAlertToRateApp_Ljava_lang_String_Lcom_telmeria_HSAlertToRateAppListener_, new JValue (native_p0), new JValue (p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showConversation", "(Landroid/app/Activity;)V", "")]
+		public static void showConversation (global::Android.App.Activity p0)
+		{
+			if (id_showConversation_Landroid_app_Activity_ == IntPtr.Zero)
+				id_showConversation_Landroid_app_Activity_ = JNIEnv.GetStaticMethodID (class_ref, "showConversation", "(Landroid/app/Activity;)V");
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showConversation_Landroid_app_Activity_, new JValue (p0));
+			} finally {
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showConversation", "(Landroid/app/Activity;Ljava/util/HashMap;)V", "")]
+		public static void showConversation (global::Android.App.Activity p0, global::System.Collections.IDictionary p1)
+		{
+			if (id_showConversation_Landroid_app_Activity_Ljava_util_HashMap_ == IntPtr.Zero)
+				id_showConversation_Landroid_app_Activity_Ljava_util_HashMap_ = JNIEnv.GetStaticMethodID (class_ref, "showConversation", "(Landroid/app/Activity;Ljava/util/HashMap;)V");
+			IntPtr native_p1 = global::Android.Runtime.JavaDictionary.ToLocalJniHandle (p1);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showConversation_Landroid_app_Activity_Ljava_util_HashMap_, new JValue (p0), new JValue (native_p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showFAQSection", "(Landroid/app/Activity;Ljava/lang/String;)V", "")]
+		public static void showFAQSection (global::Android.App.Activity p0, string p1)
+		{
+			if (id_showFAQSection_Landroid_app_Activity_Ljava_lang_String_ == IntPtr.Zero)
+				id_showFAQSection_Landroid_app_Activity_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "showFAQSection", "(Landroid/app/Activity;Ljava/lang/String;)V");
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showFAQSection_Landroid_app_Activity_Ljava_lang_String_, new JValue (p0), new JValue (native_p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showFAQSection", "(Landroid/app/Activity;Ljava/lang/String;Ljava/util/HashMap;)V", "")]
+		public static void showFAQSection (global::Android.App.Activity p0, string p1, global::System.Collections.IDictionary p2)
+		{
+			if (id_showFAQSection_Landroid_app_Activity_Ljava_lang_String_Ljava_util_HashMap_ == IntPtr.Zero)
+				id_showFAQSection_Landroid_app_Activity_Ljava_lang_String_Ljava_util_HashMap_ = JNIEnv.GetStaticMethodID (class_ref, "showFAQSection", "(Landroid/app/Activity;Ljava/lang/String;Ljava/util/HashMap;)V");
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			IntPtr native_p2 = global::Android.Runtime.JavaDictionary.ToLocalJniHandle (p2);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showFAQSection_Landroid_app_Activity_Ljava_lang_String_Ljava_util_HashMap_, new JValue (p0), new JValue (native_p1), new JValue (native_p2));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+				JNIEnv.DeleteLocalRef (native_p2);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showFAQs", "(Landroid/app/Activity;)V", "")]
+		public static void showFAQs (global::Android.App.Activity p0)
+		{
+			if (id_showFAQs_Landroid_app_Activity_ == IntPtr.Zero)
+				id_showFAQs_Landroid_app_Activity_ = JNIEnv.GetStaticMethodID (class_ref, "showFAQs", "(Landroid/app/Activity;)V");
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showFAQs_Landroid_app_Activity_, new JValue (p0));
+			} finally {
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showFAQs", "(Landroid/app/Activity;Ljava/util/HashMap;)V", "")]
+		public static void showFAQs (global::Android.App.Activity p0, global::System.Collections.IDictionary p1)
+		{
+			if (id_showFAQs_Landroid_app_Activity_Ljava_util_HashMap_ == IntPtr.Zero)
+				id_showFAQs_Landroid_app_Activity_Ljava_util_HashMap_ = JNIEnv.GetStaticMethodID (class_ref, "showFAQs", "(Landroid/app/Activity;Ljava/util/HashMap;)V");
+			IntPtr native_p1 = global::Android.Runtime.JavaDictionary.ToLocalJniHandle (p1);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showFAQs_Landroid_app_Activity_Ljava_util_HashMap_, new JValue (p0), new JValue (native_p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showSingleFAQ", "(Landroid/app/Activity;Ljava/lang/String;)V", "")]
+		public static void showSingleFAQ (global::Android.App.Activity p0, string p1)
+		{
+			if (id_showSingleFAQ_Landroid_app_Activity_Ljava_lang_String_ == IntPtr.Zero)
+				id_showSingleFAQ_Landroid_app_Activity_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "showSingleFAQ", "(Landroid/app/Activity;Ljava/lang/String;)V");
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showSingleFAQ_Landroid_app_Activity_Ljava_lang_String_, new JValue (p0), new JValue (native_p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+			}
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("showSingleFAQ", "(Landroid/app/Activity;Ljava/lang/String;Ljava/util/HashMap;)V", "")]
+		public static void showSingleFAQ (global::Android.App.Activity p0, string p1, global::System.Collections.IDictionary p2)
+		{
+			if (id_showSingleFAQ_Landroid_app_Activity_Ljava_lang_String_Ljava_util_HashMap_ == IntPtr.Zero)
+				id_showSingleFAQ_Landroid_app_Activity_Ljava_lang_String_Ljava_util_HashMap_ = JNIEnv.GetStaticMethodID (class_ref, "showSingleFAQ", "(Landroid/app/Activity;Ljava/lang/String;Ljava/util/HashMap;)V");
+			IntPtr native_p1 = JNIEnv.NewString (p1);
+			IntPtr native_p2 = global::Android.Runtime.JavaDictionary.ToLocalJniHandle (p2);
+			try {
+				JNIEnv.CallStaticVoidMethod  (class_ref, id_showSingleFAQ_Landroid_app_Activity_Ljava_lang_String_Ljava_util_HashMap_, new JValue (p0), new JValue (native_p1), new JValue (native_p2));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+				JNIEnv.DeleteLocalRef (native_p2);
+			}
+		}
+
+		// Metadata.xml XPath class reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.TelmeriaDelegate']"
+		[global::Android.Runtime.Register ("com/telmeria/Telmeria$TelmeriaDelegate", "", "Com.Telmeria.Telmeria/ITelmeriaDelegateInvoker")]
+		public interface ITelmeriaDelegate : global::Android.Runtime.IJavaObject {
+
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.TelmeriaDelegate']/method[@name='didReceiveNotification' and count(parameter)=1 and parameter[1][@type='int']]"
+			[global::Android.Runtime.Register ("didReceiveNotification", "(I)V", "GetDidReceiveNotification_IHandler:Com.Telmeria.Telmeria/ITelmeriaDelegateInvoker, Telmeria.Android")]
+			void didReceiveNotification (int p0);
+
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.TelmeriaDelegate']/method[@name='displayAttachmentFile' and count(parameter)=1 and parameter[1][@type='java.io.File']]"
+			[global::Android.Runtime.Register ("displayAttachmentFile", "(Ljava/io/File;)V", "GetDisplayAttachmentFile_Ljava_io_File_Handler:Com.Telmeria.Telmeria/ITelmeriaDelegateInvoker, Telmeria.Android")]
+			void displayAttachmentFile (global::Java.IO.File p0);
+
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.TelmeriaDelegate']/method[@name='telmeriaSessionBegan' and count(parameter)=0]"
+			[global::Android.Runtime.Register ("telmeriaSessionBegan", "()V", "GetTelmeriaSessionBeganHandler:Com.Telmeria.Telmeria/ITelmeriaDelegateInvoker, Telmeria.Android")]
+			void telmeriaSessionBegan ();
+
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.TelmeriaDelegate']/method[@name='telmeriaSessionEnded' and count(parameter)=0]"
+			[global::Android.Runtime.Register ("telmeriaSessionEnded", "()V", "GetTelmeriaSessionEndedHandler:Com.Telmeria.Telmeria/ITelmeriaDelegateInvoker, Telmeria.Android")]
+			void telmeriaSessionEnded ();
+
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.TelmeriaDelegate']/method[@name='newConversationStarted' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
+			[global::Android.Runtime.Register ("newConversationStarted", "(Ljava/lang/String;)V", "GetNewConversationStarted_Ljava_lang_String_Handler:Com.Telmeria.Telmeria/ITelmeriaDelegateInvoker, Telmeria.Android")]
+			void newConversationStarted (string p0);
+
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.TelmeriaDelegate']/method[@name='userCompletedCustomerSatisfactionSurvey' and count(parameter)=2 and parameter[1][@type='int'] and parameter[2][@type='java.lang.String']]"
+			[global::Android.Runtime.Register ("userCompletedCustomerSatisfactionSurvey", "(ILjava/lang/String;)V", "GetUserCompletedCustomerSatisfactionSurvey_ILjava_lang_String_Handler:Com.Telmeria.Telmeria/ITelmeriaDelegateInvoker, Telmeria.Android")]
+			void userCompletedCustomerSatisfactionSurvey (int p0, string p1);
+
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.TelmeriaDelegate']/method[@name='userRepliedToConversation' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
+			[global::Android.Runtime.Register ("userRepliedToConversation", "(Ljava/lang/String;)V", "GetUserRepliedToConversation_Ljava_lang_String_Handler:Com.Telmeria.Telmeria/ITelmeriaDelegateInvoker, Telmeria.Android")]
+			void userRepliedToConversation (string p0);
+
+		}
+
+		[global::Android.Runtime.RegisterAttribute ("com/telmeria/Telmeria$TelmeriaDelegate", DoNotGenerateAcw=true)]
+		internal partial class ITelmeriaDelegateInvoker : global::Java.Lang.Object, ITelmeriaDelegate {
+
+			/// <summary>
+			/// Resolved once when the type initializes; Validate compares every incoming handle
+			/// against this interface class.
+			/// </summary>
+			static IntPtr java_class_ref = JNIEnv.FindClass ("com/telmeria/Telmeria$TelmeriaDelegate");
+
+			IntPtr class_ref;
+
+			public static ITelmeriaDelegate GetObject (IntPtr handle, JniHandleOwnership transfer)
+			{
+				return global::Java.Lang.Object.GetObject<ITelmeriaDelegate> (handle, transfer);
+			}
+
+			static IntPtr Validate (IntPtr handle)
+			{
+				if (!JNIEnv.IsInstanceOf (handle, java_class_ref))
+					throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.",
+							JNIEnv.GetClassNameFromInstance (handle), "com.telmeria.Telmeria.TelmeriaDelegate"));
+				return handle;
+			}
+
+			protected override void Dispose (bool disposing)
+			{
+				// The global class reference is released before the base dispose, and zeroing it
+				// afterwards makes a second Dispose call skip the delete instead of freeing the
+				// same reference twice.
+				if (this.class_ref != IntPtr.Zero)
+					JNIEnv.DeleteGlobalRef (this.class_ref);
+				this.class_ref = IntPtr.Zero;
+				base.Dispose (disposing);
+			}
+
+			/// <summary>
+			/// Validate runs inside the base constructor argument, so a handle of the wrong Java
+			/// type throws InvalidCastException before this wrapper takes ownership of it or
+			/// allocates any global reference.
+			/// </summary>
+			public ITelmeriaDelegateInvoker (IntPtr handle, JniHandleOwnership transfer) : base (Validate (handle), transfer)
+			{
+				// The object's runtime class is pinned as a global reference because a local
+				// reference from GetObjectClass dies when the current native frame returns, while
+				// this wrapper can outlive that frame. The local is deleted right after, so each
+				// constructed invoker holds exactly one class reference.
+				IntPtr local_ref = JNIEnv.GetObjectClass (base.Handle);
+				this.class_ref = JNIEnv.NewGlobalRef (local_ref);
+				JNIEnv.DeleteLocalRef (local_ref);
+			}
+
+			/// <summary>
+			/// Uses the instance's own runtime class rather than the interface class, so method IDs
+			/// looked up through class_ref resolve against the concrete Java implementation.
+			/// </summary>
+			protected override IntPtr ThresholdClass {
+				get { return this.class_ref; }
+			}
+
+			protected override global::System.Type ThresholdType {
+				get { return typeof (ITelmeriaDelegateInvoker); }
+			}
+
+			static Delegate cb_didReceiveNotification_I;
+			#pragma warning disable 0169
+			/// <summary>
+			/// The marshalling delegate is built once and cached in a static field, so the same
+			/// callable is handed to the runtime on every registration and stays reachable for as
+			/// long as native code may call it.
+			/// </summary>
+			static Delegate GetDidReceiveNotification_IHandler ()
+			{
+				if (cb_didReceiveNotification_I == null)
+					cb_didReceiveNotification_I = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, int>) n_DidReceiveNotification_I);
+				return cb_didReceiveNotification_I;
+			}
+
+			/// <summary>
+			/// Entry point invoked from Java; the first two parameters are the JNI environment and
+			/// the receiving Java object, and the trailing int arrives unchanged from the Java
+			/// call.
+			/// </summary>
+			static void n_DidReceiveNotification_I (IntPtr jnienv, IntPtr native__this, int p0)
+			{
+				// DoNotTransfer is used because the callback arguments are references owned by the
+				// calling Java frame; taking ownership here would delete a reference the Java side
+				// still uses.
+				ITelmeriaDelegate __this = global::Java.Lang.Object.GetObject<ITelmeriaDelegate> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+				__this.didReceiveNotification (p0);
+			}
+			#pragma warning restore 0169
+
+			IntPtr id_didReceiveNotification_I;
+			public void didReceiveNotification (int p0)
+			{
+				if (id_didReceiveNotification_I == IntPtr.Zero)
+					id_didReceiveNotification_I = JNIEnv.GetMethodID (class_ref, "didReceiveNotification", "(I)V");
+				JNIEnv.CallVoidMethod  (base.Handle, id_didReceiveNotification_I, new JValue (p0));
+			}
+
+			static Delegate cb_displayAttachmentFile_Ljava_io_File_;
+			#pragma warning disable 0169
+			static Delegate GetDisplayAttachmentFile_Ljava_io_File_Handler ()
+			{
+				if (cb_displayAttachmentFile_Ljava_io_File_ == null)
+					cb_displayAttachmentFile_Ljava_io_File_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr>) n_DisplayAttachmentFile_Ljava_io_File_);
+				return cb_displayAttachmentFile_Ljava_io_File_;
+			}
+
+			static void n_DisplayAttachmentFile_Ljava_io_File_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+			{
+				ITelmeriaDelegate __this = global::Java.Lang.Object.GetObject<ITelmeriaDelegate> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+				// The File wrapper borrows the caller's reference; keeping it past this call
+				// depends on the wrapper's own reference handling, not on this callback.
+				global::Java.IO.File p0 = global::Java.Lang.Object.GetObject<global::Java.IO.File> (native_p0, JniHandleOwnership.DoNotTransfer);
+				__this.displayAttachmentFile (p0);
+			}
+			#pragma warning restore 0169
+
+			IntPtr id_displayAttachmentFile_Ljava_io_File_;
+			public void displayAttachmentFile (global::Java.IO.File p0)
+			{
+				if (id_displayAttachmentFile_Ljava_io_File_ == IntPtr.Zero)
+					id_displayAttachmentFile_Ljava_io_File_ = JNIEnv.GetMethodID (class_ref, "displayAttachmentFile", "(Ljava/io/File;)V");
+				JNIEnv.CallVoidMethod  (base.Handle, id_displayAttachmentFile_Ljava_io_File_, new JValue (p0));
+			}
+
+			static Delegate cb_telmeriaSessionBegan;
+			#pragma warning disable 0169
+			static Delegate GetTelmeriaSessionBeganHandler ()
+			{
+				if (cb_telmeriaSessionBegan == null)
+					cb_telmeriaSessionBegan = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr>) n_TelmeriaSessionBegan);
+				return cb_telmeriaSessionBegan;
+			}
+
+			static void n_TelmeriaSessionBegan (IntPtr jnienv, IntPtr native__this)
+			{
+				ITelmeriaDelegate __this = global::Java.Lang.Object.GetObject<ITelmeriaDelegate> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+				__this.telmeriaSessionBegan ();
+			}
+			#pragma warning restore 0169
+
+			IntPtr id_telmeriaSessionBegan;
+			public void telmeriaSessionBegan ()
+			{
+				// The method ID is resolved lazily and cached per instance, because class_ref is
+				// the per-instance concrete class and an ID from one class cannot be assumed valid
+				// for another.
+				if (id_telmeriaSessionBegan == IntPtr.Zero)
+					id_telmeriaSessionBegan = JNIEnv.GetMethodID (class_ref, "telmeriaSessionBegan", "()V");
+				// Invokes the Java implementation, so calling this on a wrapper around a Java
+				// object runs Java code rather than a managed override.
+				JNIEnv.CallVoidMethod  (base.Handle, id_telmeriaSessionBegan);
+			}
+
+			static Delegate cb_telmeriaSessionEnded;
+			#pragma warning disable 0169
+			static Delegate GetTelmeriaSessionEndedHandler ()
+			{
+				if (cb_telmeriaSessionEnded == null)
+					cb_telmeriaSessionEnded = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr>) n_TelmeriaSessionEnded);
+				return cb_telmeriaSessionEnded;
+			}
+
+			static void n_TelmeriaSessionEnded (IntPtr jnienv, IntPtr native__this)
+			{
+				ITelmeriaDelegate __this = global::Java.Lang.Object.GetObject<ITelmeriaDelegate> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+				__this.telmeriaSessionEnded ();
+			}
+			#pragma warning restore 0169
+
+			IntPtr id_telmeriaSessionEnded;
+			public void telmeriaSessionEnded ()
+			{
+				if (id_telmeriaSessionEnded == IntPtr.Zero)
+					id_telmeriaSessionEnded = JNIEnv.GetMethodID (class_ref, "telmeriaSessionEnded", "()V");
+				JNIEnv.CallVoidMethod  (base.Handle, id_telmeriaSessionEnded);
+			}
+
+			static Delegate cb_newConversationStarted_Ljava_lang_String_;
+			#pragma warning disable 0169
+			static Delegate GetNewConversationStarted_Ljava_lang_String_Handler ()
+			{
+				if (cb_newConversationStarted_Ljava_lang_String_ == null)
+					cb_newConversationStarted_Ljava_lang_String_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr>) n_NewConversationStarted_Ljava_lang_String_);
+				return cb_newConversationStarted_Ljava_lang_String_;
+			}
+
+			static void n_NewConversationStarted_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+			{
+				ITelmeriaDelegate __this = global::Java.Lang.Object.GetObject<ITelmeriaDelegate> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+				// The Java string is copied into a managed string without taking ownership, so a
+				// null Java reference reaches the handler as a null string.
+				string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
+				__this.newConversationStarted (p0);
+			}
+			#pragma warning restore 0169
+
+			IntPtr id_newConversationStarted_Ljava_lang_String_;
+			public void newConversationStarted (string p0)
+			{
+				if (id_newConversationStarted_Ljava_lang_String_ == IntPtr.Zero)
+					id_newConversationStarted_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "newConversationStarted", "(Ljava/lang/String;)V");
+				IntPtr native_p0 = JNIEnv.NewString (p0);
+				try {
+					JNIEnv.CallVoidMethod  (base.Handle, id_newConversationStarted_Ljava_lang_String_, new JValue (native_p0));
+				} finally {
+					JNIEnv.DeleteLocalRef (native_p0);
 				}
 			}
 
-			static IntPtr ACTION_BAR_jfieldId;
+			static Delegate cb_userCompletedCustomerSatisfactionSurvey_ILjava_lang_String_;
+			#pragma warning disable 0169
+			static Delegate GetUserCompletedCustomerSatisfactionSurvey_ILjava_lang_String_Handler ()
+			{
+				if (cb_userCompletedCustomerSatisfactionSurvey_ILjava_lang_String_ == null)
+					cb_userCompletedCustomerSatisfactionSurvey_ILjava_lang_String_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, int, IntPtr>) n_UserCompletedCustomerSatisfactionSurvey_ILjava_lang_String_);
+				return cb_userCompletedCustomerSatisfactionSurvey_ILjava_lang_String_;
+			}
 
-			// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='ContactUsFilter.LOCATION']/field[@name='QUESTION_ACTION_BAR']"
-			[Register ("QUESTION_ACTION_BAR")]
-			public static global::Com.Telmeria.ContactUsFilter.LOCATION QuestionActionBar {
-				// This getter works like ActionBar, with its own cached field ID and the same
-				// signature string.
-				get {
-					if (QUESTION_ACTION_BAR_jfieldId == IntPtr.Zero)
-						QUESTION_ACTION_BAR_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "QUESTION_ACTION_BAR", "Lcom/telmeria/ContactUsFilter$LOCATION;");
-					IntPtr __ret = JNIEnv.GetStaticObjectField (class_ref, QUESTION_ACTION_BAR_jfieldId);
-					return global::Java.Lang.Object.GetObject<global::Com.Telmeria.ContactUsFilter.LOCATION> (__ret, JniHandleOwnership.TransferLocalRef);
+			static void n_UserCompletedCustomerSatisfactionSurvey_ILjava_lang_String_ (IntPtr jnienv, IntPtr native__this, int p0, IntPtr native_p1)
+			{
+				ITelmeriaDelegate __this = global::Java.Lang.Object.GetObject<ITelmeriaDelegate> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+				string p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer);
+				__this.userCompletedCustomerSatisfactionSurvey (p0, p1);
+			}
+			#pragma warning restore 0169
+
+			IntPtr id_userCompletedCustomerSatisfactionSurvey_ILjava_lang_String_;
+			public void userCompletedCustomerSatisfactionSurvey (int p0, string p1)
+			{
+				if (id_userCompletedCustomerSatisfactionSurvey_ILjava_lang_String_ == IntPtr.Zero)
+					id_userCompletedCustomerSatisfactionSurvey_ILjava_lang_String_ = JNIEnv.GetMethodID (class_ref, "userCompletedCustomerSatisfactionSurvey", "(ILjava/lang/String;)V");
+				IntPtr native_p1 = JNIEnv.NewString (p1);
+				try {
+					JNIEnv.CallVoidMethod  (base.Handle, id_userCompletedCustomerSatisfactionSurvey_ILjava_lang_String_, new JValue (p0), new JValue (native_p1));
+				} finally {
+					JNIEnv.DeleteLocalRef (native_p1);
 				}
 			}
 
-			static IntPtr QUESTION_ACTION_BAR_jfieldId;
+			static Delegate cb_userRepliedToConversation_Ljava_lang_String_;
+			#pragma warning disable 0169
+			static Delegate GetUserRepliedToConversation_Ljava_lang_String_Handler ()
+			{
+				if (cb_userRepliedToConversation_Ljava_lang_String_ == null)
+					cb_userRepliedToConversation_Ljava_lang_String_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr>) n_UserRepliedToConversation_Ljava_lang_String_);
+				return cb_userRepliedToConversation_Ljava_lang_String_;
+			}
 
-			// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='ContactUsFilter.LOCATION']/field[@name='QUESTION_FOOTER']"
-			[Register ("QUESTION_FOOTER")]
-			public static global::Com.Telmeria.ContactUsFilter.LOCATION QuestionFooter {
-				// This getter works like ActionBar. The field name passed to GetStaticFieldID must
-				// match the Java constant exactly.
-				get {
-					if (QUESTION_FOOTER_jfieldId == IntPtr.Zero)
-						QUESTION_FOOTER_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "QUESTION_FOOTER", "Lcom/telmeria/ContactUsFilter$LOCATION;");
-					IntPtr __ret = JNIEnv.GetStaticObjectField (class_ref, QUESTION_FOOTER_jfieldId);
-					return global::Java.Lang.Object.GetObject<global::Com.Telmeria.ContactUsFilter.LOCATION> (__ret, JniHandleOwnership.TransferLocalRef);
+			static void n_UserRepliedToConversation_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+			{
+				ITelmeriaDelegate __this = global::Java.Lang.Object.GetObject<ITelmeriaDelegate> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+				string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
+				__this.userRepliedToConversation (p0);
+			}
+			#pragma warning restore 0169
+
+			IntPtr id_userRepliedToConversation_Ljava_lang_String_;
+			public void userRepliedToConversation (string p0)
+			{
+				if (id_userRepliedToConversation_Ljava_lang_String_ == IntPtr.Zero)
+					id_userRepliedToConversation_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "userRepliedToConversation", "(Ljava/lang/String;)V");
+				IntPtr native_p0 = JNIEnv.NewString (p0);
+				try {
+					JNIEnv.CallVoidMethod  (base.Handle, id_userRepliedToConversation_Ljava_lang_String_, new JValue (native_p0));
+				} finally {
+					JNIEnv.DeleteLocalRef (native_p0);
 				}
 			}
 
-			static IntPtr QUESTION_FOOTER_jfieldId;
+		}
 
-			// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='ContactUsFilter.LOCATION']/field[@name='SEARCH_FOOTER']"
-			[Register ("SEARCH_FOOTER")]
-			public static global::Com.Telmeria.ContactUsFilter.LOCATION SearchFooter {
-				// This getter works like ActionBar. A misspelt field name here would fail at the
-				// first access, not at build time.
+		[global::Android.Runtime.RegisterAttribute ("HSCustomMetadataKey")]
+		public const string HSCustomMetadataKey = (string) "hs-custom-metadata";
+		[global::Android.Runtime.RegisterAttribute ("HSIssueTagsKey")]
+		public const string HSIssueTagsKey = (string) "hs-tags";
+		[global::Android.Runtime.RegisterAttribute ("HSTagsKey")]
+		public const string HSTagsKey = (string) "hs-tags";
+		[global::Android.Runtime.RegisterAttribute ("HSUserAcceptedTheSolution")]
+		public const string HSUserAcceptedTheSolution = (string) "User accepted the solution";
+		[global::Android.Runtime.RegisterAttribute ("HSUserRejectedTheSolution")]
+		public const string HSUserRejectedTheSolution = (string) "User rejected the solution";
+		[global::Android.Runtime.RegisterAttribute ("HSUserReviewedTheApp")]
+		public const string HSUserReviewedTheApp = (string) "User reviewed the app";
+		[global::Android.Runtime.RegisterAttribute ("HSUserSentScreenShot")]
+		public const string HSUserSentScreenShot = (string) "User sent a screenshot";
+		[global::Android.Runtime.RegisterAttribute ("JSON_PREFS")]
+		public const string JsonPrefs = (string) "HSJsonData";
+		[global::Android.Runtime.RegisterAttribute ("TAG")]
+		public const string Tag = (string) "TelmeRiaDebug";
+		[global::Android.Runtime.RegisterAttribute ("libraryVersion")]
+		public const string LibraryVersion = (string) "3.9.1";
+
+		// Metadata.xml XPath class reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.HS_RATE_ALERT']"
+		[global::Android.Runtime.Register ("com/telmeria/Telmeria$HS_RATE_ALERT", DoNotGenerateAcw=true)]
+		public sealed class HS_RATE_ALERT : global::Java.Lang.Enum
+		{
+
+
+			static IntPtr CLOSE_jfieldId;
+
+			// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.HS_RATE_ALERT']/field[@name='CLOSE']"
+			[global::Android.Runtime.Register ("CLOSE")]
+			public static global::Com.Telmeria.Telmeria.HS_RATE_ALERT Close {
 				get {
-					if (SEARCH_FOOTER_jfieldId == IntPtr.Zero)
-						SEARCH_FOOTER_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "SEARCH_FOOTER", "Lcom/telmeria/ContactUsFilter$LOCATION;");
-					IntPtr __ret = JNIEnv.GetStaticObjectField (class_ref, SEARCH_FOOTER_jfieldId);
-					return global::Java.Lang.Object.GetObject<global::Com.Telmeria.ContactUsFilter.LOCATION> (__ret, JniHandleOwnership.TransferLocalRef);
+					// The field ID is cached after the first lookup; it is bound to the enum class
+					// resolved through class_ref.
+					if (CLOSE_jfieldId == IntPtr.Zero)
+						CLOSE_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "CLOSE", "Lcom/telmeria/Telmeria$HS_RATE_ALERT;");
+					// The static field is reread on each access; the wrapper takes the returned
+					// local reference and the runtime maps it to a managed peer.
+					IntPtr __ret = JNIEnv.GetStaticObjectField (class_ref, CLOSE_jfieldId);
+					return global::Java.Lang.Object.GetObject<global::Com.Telmeria.Telmeria.HS_RATE_ALERT> (__ret, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
-			static IntPtr SEARCH_FOOTER_jfieldId;
+			static IntPtr FAIL_jfieldId;
 
-			internal static IntPtr java_class_handle;
+			// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.HS_RATE_ALERT']/field[@name='FAIL']"
+			[global::Android.Runtime.Register ("FAIL")]
+			public static global::Com.Telmeria.Telmeria.HS_RATE_ALERT Fail {
+				get {
+					if (FAIL_jfieldId == IntPtr.Zero)
+						FAIL_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "FAIL", "Lcom/telmeria/Telmeria$HS_RATE_ALERT;");
+					IntPtr __ret = JNIEnv.GetStaticObjectField (class_ref, FAIL_jfieldId);
+					return global::Java.Lang.Object.GetObject<global::Com.Telmeria.Telmeria.HS_RATE_ALERT> (__ret, JniHandleOwnership.TransferLocalRef);
+				}
+			}
+
+			static IntPtr FEEDBACK_jfieldId;
+
+			// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.HS_RATE_ALERT']/field[@name='FEEDBACK']"
+			[global::Android.Runtime.Register ("FEEDBACK")]
+			public static global::Com.Telmeria.Telmeria.HS_RATE_ALERT Feedback {
+				get {
+					if (FEEDBACK_jfieldId == IntPtr.Zero)
+						FEEDBACK_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "FEEDBACK", "Lcom/telmeria/Telmeria$HS_RATE_ALERT;");
+					IntPtr __ret = JNIEnv.GetStaticObjectField (class_ref, FEEDBACK_jfieldId);
+					return global::Java.Lang.Object.GetObject<global::Com.Telmeria.Telmeria.HS_RATE_ALERT> (__ret, JniHandleOwnership.TransferLocalRef);
+				}
+			}
+
+			static IntPtr SUCCESS_jfieldId;
+
+			// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.HS_RATE_ALERT']/field[@name='SUCCESS']"
+			[global::Android.Runtime.Register ("SUCCESS")]
+			public static global::Com.Telmeria.Telmeria.HS_RATE_ALERT Success {
+				get {
+					if (SUCCESS_jfieldId == IntPtr.Zero)
+						SUCCESS_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "SUCCESS", "Lcom/telmeria/Telmeria$HS_RATE_ALERT;");
+					IntPtr __ret = JNIEnv.GetStaticObjectField (class_ref, SUCCESS_jfieldId);
+					return global::Java.Lang.Object.GetObject<global::Com.Telmeria.Telmeria.HS_RATE_ALERT> (__ret, JniHandleOwnership.TransferLocalRef);
+				}
+			}
+
+			/// <summary>
+			/// Declared with new to hide the base enum class handle, so this type caches its own
+			/// Java class and not the base one.
+			/// </summary>
+			internal static new IntPtr java_class_handle;
 			internal static IntPtr class_ref {
 				get {
-					return JNIEnv.FindClass ("com/telmeria/ContactUsFilter$LOCATION", ref java_class_handle);
+					return JNIEnv.FindClass ("com/telmeria/Telmeria$HS_RATE_ALERT", ref java_class_handle);
 				}
 			}
 
@@ -290,429 +812,121 @@ namespace Com.Telmeria {
 			}
 
 			protected override global::System.Type ThresholdType {
-				get { return typeof (LOCATION); }
+				get { return typeof (HS_RATE_ALERT); }
 			}
 
-			/// <summary>
-			/// Instances come only from the Java enum constants, wrapped through this constructor.
-			/// Managed code cannot create a new LOCATION value.
-			/// </summary>
-			internal LOCATION (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
-			{
-			}
-
+			static IntPtr id_valueOf_Ljava_lang_String_;
 			static IntPtr id_values;
 
-			// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria']/class[@name='ContactUsFilter.LOCATION']/method[@name='values' and count(parameter)=0]"
-			[Register ("values", "()[Lcom/telmeria/ContactUsFilter$LOCATION;", "")]
-			public static global::Com.Telmeria.ContactUsFilter.LOCATION[] Values ()
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.HS_RATE_ALERT']/method[@name='values' and count(parameter)=0]"
+			[global::Android.Runtime.Register ("values", "()[Lcom/telmeria/Telmeria$HS_RATE_ALERT;", "")]
+			public static unsafe global::Com.Telmeria.Telmeria.HS_RATE_ALERT[] Values ()
 			{
 				if (id_values == IntPtr.Zero)
-					id_values = JNIEnv.GetStaticMethodID (class_ref, "values", "()[Lcom/telmeria/ContactUsFilter$LOCATION;");
+					id_values = JNIEnv.GetStaticMethodID (class_ref, "values", "()[Lcom/telmeria/Telmeria$HS_RATE_ALERT;");
 				try {
-					// Java's values() returns a fresh array, and GetArray copies it into a new
-					// managed array and releases the local reference. Editing the returned array
-					// leaves the enum unchanged.
-					return (global::Com.Telmeria.ContactUsFilter.LOCATION[]) global::Android.Runtime.JNIEnv.GetArray (global::Android.Runtime.JNIEnv.CallStaticObjectMethod  (class_ref, id_values), JniHandleOwnership.TransferLocalRef, typeof (global::Com.Telmeria.ContactUsFilter.LOCATION));
+					// values() returns a fresh Java array each time; GetArray copies its elements
+					// into a new managed array, and the local array reference is released through
+					// TransferLocalRef.
+					return (global::Com.Telmeria.Telmeria.HS_RATE_ALERT[]) JNIEnv.GetArray (JNIEnv.CallStaticObjectMethod  (class_ref, id_values), JniHandleOwnership.TransferLocalRef, typeof (global::Com.Telmeria.Telmeria.HS_RATE_ALERT));
 				} finally {
 				}
 			}
 
-			static IntPtr id_valueOf_Ljava_lang_String_;
+			/// <summary>
+			/// Instances come only from the Java enum constants through the runtime; there is no
+			/// public constructor, so comparisons should use the constants returned by the static
+			/// properties.
+			/// </summary>
+			internal HS_RATE_ALERT (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
 		}
 
-	}
-}
 
-namespace Com.Telmeria.Constants {
-	// Metadata.xml XPath class reference: path="/api/package[@name='com.telmeria.constants']/class[@name='FaqsColumns']"
-	[global::Android.Runtime.Register ("com/telmeria/constants/FaqsColumns", DoNotGenerateAcw=true)]
-	public class FaqsColumns : global::Java.Lang.Object {
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='FaqsColumns']/field[@name='BODY']"
-		[Register ("BODY")]
-		public const string Body = "body";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='FaqsColumns']/field[@name='HELPFUL']"
-		[Register ("HELPFUL")]
-		public const string Helpful = "helpful";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='FaqsColumns']/field[@name='PUBLISH_ID']"
-		[Register ("PUBLISH_ID")]
-		public const string PublishId = "publish_id";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='FaqsColumns']/field[@name='QUESTION_ID']"
-		[Register ("QUESTION_ID")]
-		public const string QuestionId = "question_id";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='FaqsColumns']/field[@name='RTL']"
-		[Register ("RTL")]
-		public const string Rtl = "rtl";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='FaqsColumns']/field[@name='SECTION_ID']"
-		[Register ("SECTION_ID")]
-		public const string SectionId = "section_id";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='FaqsColumns']/field[@name='TAGS']"
-		[Register ("TAGS")]
-		public const string Tags = "tags";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='FaqsColumns']/field[@name='TITLE']"
-		[Register ("TITLE")]
-		public const string Title = "title";
-
-		/// <summary>
-		/// Unlike the column-name consts, UI_COLUMNS is an array, which cannot be a compile-time
-		/// constant, so it is read from Java on every access.
-		/// </summary>
-		[Register ("UI_COLUMNS")]
-		public static global::System.Collections.Generic.IList<string> UiColumns {
-			get {
-				if (UI_COLUMNS_jfieldId == IntPtr.Zero)
-					UI_COLUMNS_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "UI_COLUMNS", "[Ljava/lang/String;");
-				// The "[Ljava/lang/String;" signature must match the Java field's array type. Each
-				// call reads the field again instead of keeping a managed copy.
-				return global::Android.Runtime.JavaArray<string>.FromJniHandle (JNIEnv.GetStaticObjectField (class_ref, UI_COLUMNS_jfieldId), JniHandleOwnership.TransferLocalRef);
-			}
-		}
-
-		static IntPtr UI_COLUMNS_jfieldId;
-
-		internal static IntPtr java_class_handle;
-		internal static IntPtr class_ref {
-			get {
-				return JNIEnv.FindClass ("com/telmeria/constants/FaqsColumns", ref java_class_handle);
-			}
-		}
-
-		protected override IntPtr ThresholdClass {
-			get { return class_ref; }
-		}
-
-		protected override global::System.Type ThresholdType {
-			get { return typeof (FaqsColumns); }
-		}
-
-		/// <summary>
-		/// This is the only constructor, and it wraps an existing Java reference. With no public
-		/// constructor, FaqsColumns is used only through its static members.
-		/// </summary>
-		protected FaqsColumns (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		// Metadata.xml XPath class reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.ENABLE_CONTACT_US']"
+		[global::Android.Runtime.Register ("com/telmeria/Telmeria$ENABLE_CONTACT_US", DoNotGenerateAcw=true)]
+		public sealed class ENABLE_CONTACT_US : global::Java.Lang.Enum
 		{
-		}
-	}
-}
 
-namespace Com.Telmeria.Constants {
-	// Metadata.xml XPath class reference: path="/api/package[@name='com.telmeria.constants']/class[@name='IssueColumns']"
-	[global::Android.Runtime.Register ("com/telmeria/constants/IssueColumns", DoNotGenerateAcw=true)]
-	public class IssueColumns : global::Java.Lang.Object {
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='IssueColumns']/field[@name='BODY']"
-		[Register ("BODY")]
-		public const string Body = "body";
 
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='IssueColumns']/field[@name='CREATED_AT']"
-		[Register ("CREATED_AT")]
-		public const string CreatedAt = "created_at";
+			static IntPtr AFTER_VIEWING_FAQS_jfieldId;
 
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='IssueColumns']/field[@name='ISSUE_ID']"
-		[Register ("ISSUE_ID")]
-		public const string IssueId = "issue_id";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='IssueColumns']/field[@name='NEW_MESSAGE_COUNT']"
-		[Register ("NEW_MESSAGE_COUNT")]
-		public const string NewMessageCount = "new_message_count";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='IssueColumns']/field[@name='PROFILE_ID']"
-		[Register ("PROFILE_ID")]
-		public const string ProfileId = "profile_id";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='IssueColumns']/field[@name='SHOW_AGENT_NAME']"
-		[Register ("SHOW_AGENT_NAME")]
-		public const string ShowAgentName = "show_agent_name";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='IssueColumns']/field[@name='STATUS']"
-		[Register ("STATUS")]
-		public const string Status = "status";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='IssueColumns']/field[@name='TITLE']"
-		[Register ("TITLE")]
-		public const string Title = "title";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='IssueColumns']/field[@name='UPDATED_AT']"
-		[Register ("UPDATED_AT")]
-		public const string UpdatedAt = "updated_at";
-
-		/// <summary>
-		/// Body, CreatedAt, Title and IssueId carry the same strings as members of other column
-		/// classes. A query that touches two tables needs table-qualified names, for example
-		/// "issues.issue_id" and "messages.issue_id", built from Tables.Issues and Tables.Messages.
-		/// </summary>
-		internal static IntPtr java_class_handle;
-		internal static IntPtr class_ref {
-			get {
-				return JNIEnv.FindClass ("com/telmeria/constants/IssueColumns", ref java_class_handle);
-			}
-		}
-
-		protected override IntPtr ThresholdClass {
-			get { return class_ref; }
-		}
-
-		protected override global::System.Type ThresholdType {
-			get { return typeof (IssueColumns); }
-		}
-
-		protected IssueColumns (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
-		{
-		}
-	}
-}
-
-namespace Com.Telmeria.Constants {
-	// Metadata.xml XPath class reference: path="/api/package[@name='com.telmeria.constants']/class[@name='IssueStatuses']"
-	[global::Android.Runtime.Register ("com/telmeria/constants/IssueStatuses", DoNotGenerateAcw=true)]
-	public class IssueStatuses : global::Java.Lang.Object {
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='IssueStatuses']/field[@name='IN_PROGRESS']"
-		[Register ("IN_PROGRESS")]
-		public const int InProgress = (int) 1;
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='IssueStatuses']/field[@name='NEW']"
-		[Register ("NEW")]
-		public const int New = (int) 0;
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='IssueStatuses']/field[@name='REJECTED']"
-		[Register ("REJECTED")]
-		public const int Rejected = (int) 3;
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='IssueStatuses']/field[@name='RESOLVED']"
-		[Register ("RESOLVED")]
-		public const int Resolved = (int) 2;
-
-		/// <summary>
-		/// The status codes run from 0 to 3: NEW 0, IN_PROGRESS 1, RESOLVED 2, REJECTED 3. They are
-		/// declared alphabetically, not in numeric order. As consts they are copied into every
-		/// calling assembly at build time, so a changed Java value reaches callers only after they
-		/// are rebuilt.
-		/// </summary>
-		internal static IntPtr java_class_handle;
-		internal static IntPtr class_ref {
-			get {
-				return JNIEnv.FindClass ("com/telmeria/constants/IssueStatuses", ref java_class_handle);
-			}
-		}
-
-		protected override IntPtr ThresholdClass {
-			get { return class_ref; }
-		}
-
-		protected override global::System.Type ThresholdType {
-			get { return typeof (IssueStatuses); }
-		}
-
-		static IntPtr id_ctor;
-
-		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.telmeria.constants']/class[@name='IssueStatuses']/constructor[@name='IssueStatuses' and count(parameter)=0]"
-		[Register (".ctor", "()V", "")]
-		public IssueStatuses () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
-		{
-			if (Handle != IntPtr.Zero)
-				return;
-
-			try {
-				// Only a managed subclass takes this branch. Its Java object is created through
-				// the subclass's own Java class, found from GetType(), so the Java object matches
-				// the subclass instead of IssueStatuses.
-				if (GetType () != typeof (IssueStatuses)) {
-					SetHandle (JNIEnv.StartCreateInstance (GetType (), "()V"), JniHandleOwnership.TransferLocalRef);
-					JNIEnv.FinishCreateInstance (Handle, "()V");
-					return;
+			// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.ENABLE_CONTACT_US']/field[@name='AFTER_VIEWING_FAQS']"
+			[global::Android.Runtime.Register ("AFTER_VIEWING_FAQS")]
+			public static global::Com.Telmeria.Telmeria.ENABLE_CONTACT_US AfterViewingFaqs {
+				get {
+					if (AFTER_VIEWING_FAQS_jfieldId == IntPtr.Zero)
+						AFTER_VIEWING_FAQS_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "AFTER_VIEWING_FAQS", "Lcom/telmeria/Telmeria$ENABLE_CONTACT_US;");
+					IntPtr __ret = JNIEnv.GetStaticObjectField (class_ref, AFTER_VIEWING_FAQS_jfieldId);
+					return global::Java.Lang.Object.GetObject<global::Com.Telmeria.Telmeria.ENABLE_CONTACT_US> (__ret, JniHandleOwnership.TransferLocalRef);
 				}
-
-				// The cached constructor ID follows the same rule as the other lazily filled IDs:
-				// IntPtr.Zero means it has not been looked up yet.
-				if (id_ctor == IntPtr.Zero)
-					id_ctor = JNIEnv.GetMethodID (class_ref, "<init>", "()V");
-				SetHandle (JNIEnv.StartCreateInstance (class_ref, id_ctor), JniHandleOwnership.TransferLocalRef);
-				JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor);
-			} finally {
 			}
-		}
 
-		/// <summary>
-		/// This constructor wraps an existing Java reference, for example one the runtime surfaces,
-		/// and transfer states who owns it.
-		/// </summary>
-		protected IssueStatuses (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
-		{
-		}
-	}
-}
+			static IntPtr ALWAYS_jfieldId;
 
-namespace Com.Telmeria.Constants {
-	// Metadata.xml XPath class reference: path="/api/package[@name='com.telmeria.constants']/class[@name='MessageColumns']"
-	[global::Android.Runtime.Register ("com/telmeria/constants/MessageColumns", DoNotGenerateAcw=true)]
-	public class MessageColumns : global::Java.Lang.Object {
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='MessageColumns']/field[@name='AUTHOR']"
-		[Register ("AUTHOR")]
-		public const string Author = "author";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='MessageColumns']/field[@name='BODY']"
-		[Register ("BODY")]
-		public const string Body = "body";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='MessageColumns']/field[@name='CREATED_AT']"
-		[Register ("CREATED_AT")]
-		public const string CreatedAt = "created_at";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='MessageColumns']/field[@name='INVISIBLE']"
-		[Register ("INVISIBLE")]
-		public const string Invisible = "invisible";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='MessageColumns']/field[@name='IN_PROGRESS']"
-		[Register ("IN_PROGRESS")]
-		public const string InProgress = "in_progress";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='MessageColumns']/field[@name='ISSUE_ID']"
-		[Register ("ISSUE_ID")]
-		public const string IssueId = "issue_id";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='MessageColumns']/field[@name='MESSAGE_ID']"
-		[Register ("MESSAGE_ID")]
-		public const string MessageId = "message_id";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='MessageColumns']/field[@name='MESSAGE_SEEN']"
-		[Register ("MESSAGE_SEEN")]
-		public const string MessageSeen = "message_seen";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='MessageColumns']/field[@name='META']"
-		[Register ("META")]
-		public const string Meta = "meta";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='MessageColumns']/field[@name='ORIGIN']"
-		[Register ("ORIGIN")]
-		public const string Origin = "origin";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='MessageColumns']/field[@name='SCREENSHOT']"
-		[Register ("SCREENSHOT")]
-		public const string Screenshot = "screenshot";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='MessageColumns']/field[@name='TYPE']"
-		[Register ("TYPE")]
-		public const string Type = "type";
-
-		/// <summary>
-		/// MessageColumns.InProgress is the column name "in_progress", while
-		/// IssueStatuses.InProgress is the status code 1. The two are not interchangeable despite
-		/// sharing a name.
-		/// </summary>
-		internal static IntPtr java_class_handle;
-		internal static IntPtr class_ref {
-			get {
-				return JNIEnv.FindClass ("com/telmeria/constants/MessageColumns", ref java_class_handle);
+			// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.ENABLE_CONTACT_US']/field[@name='ALWAYS']"
+			[global::Android.Runtime.Register ("ALWAYS")]
+			public static global::Com.Telmeria.Telmeria.ENABLE_CONTACT_US Always {
+				get {
+					if (ALWAYS_jfieldId == IntPtr.Zero)
+						ALWAYS_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "ALWAYS", "Lcom/telmeria/Telmeria$ENABLE_CONTACT_US;");
+					IntPtr __ret = JNIEnv.GetStaticObjectField (class_ref, ALWAYS_jfieldId);
+					return global::Java.Lang.Object.GetObject<global::Com.Telmeria.Telmeria.ENABLE_CONTACT_US> (__ret, JniHandleOwnership.TransferLocalRef);
+				}
 			}
-		}
 
-		protected override IntPtr ThresholdClass {
-			get { return class_ref; }
-		}
+			static IntPtr NEVER_jfieldId;
 
-		protected override global::System.Type ThresholdType {
-			get { return typeof (MessageColumns); }
-		}
-
-		protected MessageColumns (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
-		{
-		}
-	}
-}
-
-namespace Com.Telmeria.Constants {
-	// Metadata.xml XPath class reference: path="/api/package[@name='com.telmeria.constants']/class[@name='SectionsColumns']"
-	[global::Android.Runtime.Register ("com/telmeria/constants/SectionsColumns", DoNotGenerateAcw=true)]
-	public class SectionsColumns : global::Java.Lang.Object {
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='SectionsColumns']/field[@name='PUBLISH_ID']"
-		[Register ("PUBLISH_ID")]
-		public const string PublishId = "publish_id";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='SectionsColumns']/field[@name='SECTION_ID']"
-		[Register ("SECTION_ID")]
-		public const string SectionId = "section_id";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='SectionsColumns']/field[@name='TITLE']"
-		[Register ("TITLE")]
-		public const string Title = "title";
-
-		/// <summary>
-		/// SectionsColumns repeats the "publish_id", "section_id" and "title" strings of
-		/// FaqsColumns, so a query over both the faqs and sections tables must qualify those names.
-		/// </summary>
-		internal static IntPtr java_class_handle;
-		internal static IntPtr class_ref {
-			get {
-				return JNIEnv.FindClass ("com/telmeria/constants/SectionsColumns", ref java_class_handle);
+			// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.ENABLE_CONTACT_US']/field[@name='NEVER']"
+			[global::Android.Runtime.Register ("NEVER")]
+			public static global::Com.Telmeria.Telmeria.ENABLE_CONTACT_US Never {
+				get {
+					if (NEVER_jfieldId == IntPtr.Zero)
+						NEVER_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "NEVER", "Lcom/telmeria/Telmeria$ENABLE_CONTACT_US;");
+					IntPtr __ret = JNIEnv.GetStaticObjectField (class_ref, NEVER_jfieldId);
+					return global::Java.Lang.Object.GetObject<global::Com.Telmeria.Telmeria.ENABLE_CONTACT_US> (__ret, JniHandleOwnership.TransferLocalRef);
+				}
 			}
-		}
 
-		protected override IntPtr ThresholdClass {
-			get { return class_ref; }
-		}
-
-		protected override global::System.Type ThresholdType {
-			get { return typeof (SectionsColumns); }
-		}
-
-		protected SectionsColumns (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
-		{
-		}
-	}
-}
-
-namespace Com.Telmeria.Constants {
-	// Metadata.xml XPath class reference: path="/api/package[@name='com.telmeria.constants']/class[@name='Tables']"
-	[global::Android.Runtime.Register ("com/telmeria/constants/Tables", DoNotGenerateAcw=true)]
-	public class Tables : global::Java.Lang.Object {
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='Tables']/field[@name='FAQS']"
-		[Register ("FAQS")]
-		public const string Faqs = "faqs";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='Tables']/field[@name='ISSUES']"
-		[Register ("ISSUES")]
-		public const string Issues = "issues";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='Tables']/field[@name='MESSAGES']"
-		[Register ("MESSAGES")]
-		public const string Messages = "messages";
-
-		// Metadata.xml XPath field reference: path="/api/package[@name='com.telmeria.constants']/class[@name='Tables']/field[@name='SECTIONS']"
-		[Register ("SECTIONS")]
-		public const string Sections = "sections";
-
-		/// <summary>
-		/// The table names "faqs", "issues", "messages" and "sections" are consts embedded into
-		/// callers at build time. A renamed table in the Java store is seen only once these values
-		/// and every caller are rebuilt.
-		/// </summary>
-		internal static IntPtr java_class_handle;
-		internal static IntPtr class_ref {
-			get {
-				return JNIEnv.FindClass ("com/telmeria/constants/Tables", ref java_class_handle);
+			/// <summary>
+			/// Hides the inherited handle so the ENABLE_CONTACT_US lookup is cached separately from
+			/// the HS_RATE_ALERT one and from the base enum.
+			/// </summary>
+			internal static new IntPtr java_class_handle;
+			internal static IntPtr class_ref {
+				get {
+					return JNIEnv.FindClass ("com/telmeria/Telmeria$ENABLE_CONTACT_US", ref java_class_handle);
+				}
 			}
-		}
 
-		protected override IntPtr ThresholdClass {
-			get { return class_ref; }
-		}
+			protected override IntPtr ThresholdClass {
+				get { return class_ref; }
+			}
 
-		protected override global::System.Type ThresholdType {
-			get { return typeof (Tables); }
-		}
+			protected override global::System.Type ThresholdType {
+				get { return typeof (ENABLE_CONTACT_US); }
+			}
 
-		/// <summary>
-		/// There is no public constructor, so Tables serves only as a holder for its name
-		/// constants.
-		/// </summary>
-		protected Tables (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
-		{
+			static IntPtr id_valueOf_Ljava_lang_String_;
+			static IntPtr id_values;
+
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.telmeria']/class[@name='Telmeria.ENABLE_CONTACT_US']/method[@name='values' and count(parameter)=0]"
+			[global::Android.Runtime.Register ("values", "()[Lcom/telmeria/Telmeria$ENABLE_CONTACT_US;", "")]
+			public static unsafe global::Com.Telmeria.Telmeria.ENABLE_CONTACT_US[] Values ()
+			{
+				if (id_values == IntPtr.Zero)
+					id_values = JNIEnv.GetStaticMethodID (class_ref, "values", "()[Lcom/telmeria/Telmeria$ENABLE_CONTACT_US;");
+				try {
+					// Element order follows the Java declaration order of the enum constants.
+					return (global::Com.Telmeria.Telmeria.ENABLE_CONTACT_US[]) JNIEnv.GetArray (JNIEnv.CallStaticObjectMethod  (class_ref, id_values), JniHandleOwnership.TransferLocalRef, typeof (global::Com.Telmeria.Telmeria.ENABLE_CONTACT_US));
+				} finally {
+				}
+			}
+
+			/// <summary>
+			/// Created only by the runtime from an existing Java reference; the transfer flag sets
+			/// whether this wrapper deletes that reference.
+			/// </summary>
+			internal ENABLE_CONTACT_US (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
 		}
 	}
 }
