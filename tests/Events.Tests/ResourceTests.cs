@@ -34,7 +34,7 @@ namespace Events.Tests
 			Device.AppAssembly = Droid.Assembly;
 		}
 
-		static readonly string Sources = Path.GetFullPath (Path.Combine (AppContext.BaseDirectory, "../../../../../001_EventsAndroid"));
+		static readonly string Sources = Path.GetFullPath (Path.Combine (AppContext.BaseDirectory, "../../../../../Events.Android"));
 
 		/// <summary>
 		/// Layout -> what the app's classes look up in the view it gives. A dotted word is a class: its [InjectView]
