@@ -128,8 +128,7 @@ namespace Events.ViewModels
 			// when the conference-local day changes. A session with an empty LocationList counts
 			// as having no lowest-position location.
 			result.ShouldDisplayLocation = previous == null ||
-			                               !Equals(current.LocationList.OrderBy(l => l.Position).Select(l => (object)l.Position).FirstOrDefault(),
-			                                       previous.LocationList.OrderBy(l => l.Position).Select(l => (object)l.Position).FirstOrDefault()) ||
+			                               current.LocationList.Min(l => (int?)l.Position) != previous.LocationList.Min(l => (int?)l.Position) ||
 			                               current.RealStartTimeUtc.ToConferenceTimeZone().Date !=
 			                               previous.RealStartTimeUtc.ToConferenceTimeZone().Date;
 

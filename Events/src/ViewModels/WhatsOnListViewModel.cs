@@ -122,8 +122,7 @@ namespace Events.ViewModels
 			// conference-local day differs from the previous item, so consecutive rows in one room
 			// on one day show it once; a session with no locations has no lowest position.
 			result.ShouldDisplayLocation = previous == null 
-				|| !Equals(current.LocationList.OrderBy(l => l.Position).Select(l => (object)l.Position).FirstOrDefault(),
-				           previous.LocationList.OrderBy(l => l.Position).Select(l => (object)l.Position).FirstOrDefault())
+				|| current.LocationList.Min(l => (int?)l.Position) != previous.LocationList.Min(l => (int?)l.Position)
 				|| current.RealStartTimeUtc.ToConferenceTimeZone().Date != previous.RealStartTimeUtc.ToConferenceTimeZone().Date;
 
 			return result;

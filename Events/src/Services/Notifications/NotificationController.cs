@@ -10,6 +10,7 @@ using MvvmCross.Platform;
 using MvvmCross.Platform.Core;
 using MvvmCross.Platform.IoC;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace Events.Services.Notifications
@@ -125,16 +126,13 @@ namespace Events.Services.Notifications
 				_logger.Debug ("Switch favorites notifications to {0}", value);
 				Mvx.Resolve<IPreferences> ().PutPreference (_prefKeyIsFavoritesNotificationsEnabled, value);
 				if (_appSettings.ApplicationKind != ApplicationKind.Preview) {
-					// Reschedules for the current conference directly, since no event args
-					// carrying its ConferenceId are available here.
+					// Reschedules for the current conference, whose id the args carry.
 					if (_conferenceManager.CurrentConference != null) {
-						int conferenceId = _conferenceManager.CurrentConference.Id;
-						StopConferenceNotifications (conferenceId);
-						StopReportNotifications (conferenceId);
-						ScheduleConferenceNotifications (conferenceId);
-						if (value) {
-							ScheduleReportNotifications (conferenceId);
-						}
+						NotificationsUpdated (this, new NotificationEventArgs {
+							UserInfo = new Dictionary<StandartNotificationKeys, object> {
+								{ StandartNotificationKeys.ConferenceId, _conferenceManager.CurrentConference.Id }
+							}
+						});
 					}
 				}
 			}
