@@ -29,7 +29,7 @@ namespace Events.Android
 
 		protected override async void HandleResumeCalled(object sender, EventArgs e)
 		{
-			base.HandlePauseCalled(sender, e);
+			base.HandleResumeCalled(sender, e);
 
 			// A non-null token means the fragment is already subscribed, so a second resume does
 			// not add another subscription or apply the update again.
@@ -49,7 +49,7 @@ namespace Events.Android
 
 		protected override void HandlePauseCalled(object sender, EventArgs e)
 		{
-			base.HandleResumeCalled(sender, e);
+			base.HandlePauseCalled(sender, e);
 
 			if (_updateDownloadedSubscription == null)
 				return;

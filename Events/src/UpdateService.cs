@@ -62,7 +62,7 @@ namespace Events
             _networkIndicator = networkIndicator;
             _conferenceAccessor = conferenceAccessor;
 
-            _updateFinishedEvent = new AsyncManualResetEvent();
+            _updateFinishedEvent = new AsyncManualResetEvent(true);
 
             SubscribeToCultureChangedEvent();
         }

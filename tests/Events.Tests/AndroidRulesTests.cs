@@ -123,8 +123,9 @@ namespace Events.Tests
 
 		/// <summary>
 		/// NotificationsScheduler: a favourite's alarm is at its time plus the offset, request code (13*17+id)*17+conference;
-		/// a second and a third favourite at the same time replace them with one "what's on" (id 3) five minutes
-		/// before, counting all of them.
+		/// a second and a third favourite at the same time replace them with one "what's on" five minutes before,
+		/// counting all of them, whose id (minus the minutes since 1970) no favourite has; two at another time get a
+		/// summary of their own beside it.
 		/// </summary>
 		[Fact]
 		public void Favourites_at_one_time_are_grouped_into_one_whats_on_five_minutes_before ()
@@ -135,10 +136,15 @@ namespace Events.Tests
 			Assert.Equal (new [] { "4461 08:50 FavoriteNotification 41 7" }, AlarmsBefore (time));
 
 			Droid.Call (scheduler, "ScheduleFavoriteNotification", Notification ("FavoriteNotification", 42, 7, time), TimeSpan.FromMinutes (-10));
-			Assert.Equal (new [] { "3815 08:55 WhatsOnNotification 3 7 2" }, AlarmsBefore (time));
+			Assert.Equal (new [] { "-548479816 08:55 WhatsOnNotification -32263740 7 2" }, AlarmsBefore (time));
 
 			Droid.Call (scheduler, "ScheduleFavoriteNotification", Notification ("FavoriteNotification", 43, 7, time), TimeSpan.FromMinutes (-10));
-			Assert.Equal (new [] { "3815 08:55 WhatsOnNotification 3 7 3" }, AlarmsBefore (time));
+			Assert.Equal (new [] { "-548479816 08:55 WhatsOnNotification -32263740 7 3" }, AlarmsBefore (time));
+
+			foreach (var id in new [] { 44, 45 })
+				Droid.Call (scheduler, "ScheduleFavoriteNotification", Notification ("FavoriteNotification", id, 7, time.AddHours (1)), TimeSpan.FromMinutes (-10));
+			Assert.Equal (new [] { "-548479816 08:55 WhatsOnNotification -32263740 7 3" }, AlarmsBefore (time));
+			Assert.Equal (new [] { "-548480836 09:55 WhatsOnNotification -32263800 7 2" }, AlarmsBefore (time.AddHours (1)));
 		}
 
 		/// <summary>

@@ -127,6 +127,26 @@ namespace Events.Tests
 			}
 		}
 
+		/// <summary>
+		/// A page's exit through the bridge goes back as the back button does: the menu's page leaves the conference.
+		/// </summary>
+		[Fact]
+		public void A_web_page_s_exit_goes_back ()
+		{
+			var backend = Path.Combine (Path.GetTempPath (), "events-backend-" + Guid.NewGuid ().ToString ("N"));
+			try {
+				ScheduleJobsTests.Copy (Path.Combine (AppContext.BaseDirectory, "data"), backend);
+				var page = Path.Combine (backend, "pages", "register.html");
+				File.WriteAllText (page, File.ReadAllText (page).Replace ("</body>", "<!-- bridge: BravodorSDKImpl.exit() -->\n</body>"));
+				var screens = DeviceRun.RunChecked (backend, null, Drawer.Concat (new [] { "tap Meetings", "type pin 6933", "tap Sign in", "menu",
+					"tap Workshop info" }).ToArray ());
+				Assert.StartsWith ("tap Workshop info", screens [9]);
+				Assert.Contains ("== (no activity) ==", screens [9]);
+			} finally {
+				Directory.Delete (backend, true);
+			}
+		}
+
 		static int Scalar (string data, string database, string sql)
 		{
 			using (var db = new SQLiteConnection (Path.Combine (data, "databases", database)))
@@ -135,7 +155,7 @@ namespace Events.Tests
 
 		/// <summary>
 		/// News opened without network shows the app's message, and so does a pull; pulled down once the network is
-		/// back it shows the account's timeline from the server with mentions as links and tags coloured; pulled down
+		/// back it shows the account's timeline from the server with mentions and web links as links and tags coloured; pulled down
 		/// when full, the list (not a row) takes the pull; the tag's tab shows the search for the tag (other users'
 		/// posts too); a mention opens its profile outside the app. With 40 more tweets than a page, the list scrolls by the
 		/// finger to its end, where a pull up brings the older ones; a tweet the server gets while the app runs comes with a
@@ -154,7 +174,7 @@ namespace Events.Tests
 			Assert.Contains ("TweetFormatedTextView \"Keynote by @anna_berg on offline-first apps starts now in Hall A #devdays25 #offline\" links: \"@anna_berg\" coloured: \"#devdays25\" \"#offline\"", screens [6]);
 			Assert.DoesNotContain ("\"Slides of my keynote", screens [6]);
 			Assert.Contains (Offline, screens [8]);
-			Assert.Contains ("TweetFormatedTextView \"Slides of my keynote: https://example.org/slides/offline-first #devdays25\"", screens [11]);
+			Assert.Contains ("TweetFormatedTextView \"Slides of my keynote: https://example.org/slides/offline-first #devdays25\" links: \"https://example.org/slides/offline-first\" coloured: \"#devdays25\"", screens [11]);
 			Assert.Contains ("left the app: android.intent.action.VIEW https://twitter.com/@anna_berg", screens [12]);
 
 			var backend = Path.Combine (Path.GetTempPath (), "events-backend-" + Guid.NewGuid ().ToString ("N"));

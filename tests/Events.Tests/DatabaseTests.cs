@@ -108,7 +108,8 @@ namespace Events.Tests
 		}
 
 		/// <summary>
-		/// The merger makes the table hold the new data: new rows added, changed rows replaced, missing rows gone.
+		/// The merger makes the table hold the new data: new rows added, changed rows replaced, missing rows gone; rows
+		/// that get their key from the database (a track's hosts) are all kept.
 		/// </summary>
 		[Fact]
 		public void Merger_applies_new_changed_and_deleted_rows ()
@@ -129,6 +130,15 @@ namespace Events.Tests
 			using (var session = repositories.NewUnitOfWork (context, false))
 			using (var documents = repositories.NewRepository<DocumentEntity> (session))
 				Assert.Equal (new [] { "1a2", "3c", "4d" }, documents.All.OrderBy (d => d.Id).Select (d => d.Id + d.Name));
+
+			using (var session = repositories.NewUnitOfWork (context)) {
+				Mvx.Resolve<IMergerFactory> ().NewMerger<TrackToSpeakerRelation> ().Merge (session,
+					new [] { new TrackToSpeakerRelation { TrackId = 1, SpeakerId = 1 }, new TrackToSpeakerRelation { TrackId = 1, SpeakerId = 2 } });
+				session.Save ();
+			}
+			using (var session = repositories.NewUnitOfWork (context, false))
+			using (var hosts = repositories.NewRepository<TrackToSpeakerRelation> (session))
+				Assert.Equal (new [] { 1, 2 }, hosts.All.Select (h => h.SpeakerId).OrderBy (id => id));
 		}
 
 		/// <summary>

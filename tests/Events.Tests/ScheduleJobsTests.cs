@@ -133,6 +133,31 @@ namespace Events.Tests
 		}
 
 		/// <summary>
+		/// Each conference keeps its own favourites: a session starred in one is not starred in another where a session
+		/// has the same id (the second sample conference's first talk given the id of the first one's "Opening").
+		/// </summary>
+		[Fact]
+		public void Favourites_of_one_conference_are_not_another_s ()
+		{
+			var backend = Path.Combine (Path.GetTempPath (), "events-backend-" + Guid.NewGuid ().ToString ("N"));
+			try {
+				Copy (Path.Combine (AppContext.BaseDirectory, "data"), backend);
+				var content = Path.Combine (backend, "conferences", "102", "content", "en", "UpdatedContent.json");
+				const string Talk = "\"id\": 102, \"style\": \"Report\", \"title\": \"Remote care that works\"";
+				Assert.Contains (Talk, File.ReadAllText (content));
+				File.WriteAllText (content, File.ReadAllText (content).Replace (Talk, Talk.Replace ("102", "2")));
+
+				var screens = Run (backend, Open.Concat (new [] { "tap image_star", "menu", "tap Exit", "tap Northern Health Summit", "tap Open" }).ToArray ());
+
+				InOrder (screens [4], "icon_filled_star", "\"Opening\"");
+				InOrder (screens [8], "\"Remote care that works\"");
+				Assert.DoesNotContain ("icon_filled_star", screens [8]);
+			} finally {
+				Directory.Delete (backend, true);
+			}
+		}
+
+		/// <summary>
 		/// With one session running and two starting soon (the backend's sample data moved to now): what's on lists them
 		/// under Now and Soon. Both soon ones starred, their reminders at the same time come as one notice that opens the
 		/// list from the notification.

@@ -13,6 +13,7 @@ using Events.Services.Login;
 using Events.Services.MobileServiceSync;
 using Events.Services.Schedule;
 using Events.Services.Update;
+using Events.Utils.Messaging;
 using Events.ViewModels;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.Messenger;
@@ -43,6 +44,8 @@ namespace Events.Tests
 		[Fact]
 		public void An_update_check_downloads_what_the_server_changed_and_applying_it_notifies ()
 		{
+			// Before any run, waiting for the running one (as a culture change does before its check) ends at once.
+			Assert.True (Mvx.IocConstruct<UpdateService> ().CancelUpdatesIfNeededAsync ().Wait (TimeSpan.FromSeconds (5)));
 			_app.Open (101);
 			File.SetLastWriteTimeUtc (Path.Combine (TestApp.DataDir, "conferences", "101", "content", "en", "Places.json"), DateTime.UtcNow);
 			var updates = Mvx.Resolve<IUpdateService> ();
@@ -116,7 +119,8 @@ namespace Events.Tests
 
 		/// <summary>
 		/// The login stores the user of a conference (from the networking additional info, or from a name) with its
-		/// permissions, and the schedule shows the sessions of those permissions; logout clears it.
+		/// permissions, and the schedule shows the sessions of those permissions; new additional info is announced with
+		/// the user before and after it; logout clears it.
 		/// </summary>
 		[Fact]
 		public void Login_stores_the_user_and_logout_clears_it ()
@@ -136,6 +140,11 @@ namespace Events.Tests
 				Assert.True (WorkshopShown ());
 				var named = login.UserInfo (102);
 				Assert.Equal (new object [] { "Anna Maria", "Berg", null, UserPermissions.Initial }, new object [] { named.FirstName, named.LastName, named.Pincode, named.Permissions });
+
+				UserInfoChangedMessage changed = null;
+				using (Mvx.Resolve<IMvxMessenger> ().Subscribe<UserInfoChangedMessage> (m => changed = m, MvxReference.Strong))
+					login.SetUserAdditionalInfo (101, JObject.Parse ("{id: 'clara.hoffmann', firstName: 'Klara', lastName: 'Hoffmann', acl: {permissions: [1, 2]}}"));
+				Assert.Equal (new [] { "Clara", "Klara" }, new [] { changed.UserInfoBefore.FirstName, changed.UserInfoAfter.FirstName });
 			} finally {
 				login.Logout (101);
 				login.Logout (102);

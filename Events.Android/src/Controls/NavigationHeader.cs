@@ -460,14 +460,13 @@ namespace Events.Android.Controls
 					titleString.Text = TitleText;
 					return titleString;
 
+				case ActionType.Segmented:
 				case ActionType.Tabbed:
 					var tabView = TabView.Create( Context );
 					tabView.LayoutParameters = layoutParams;
 					return tabView;
 
 				default:
-					// Segmented has no view here, so a Segmented header fails in Initialize with
-					// this exception even though BuilderForType accepts it.
 					throw new ArgumentException( "type" );
 			}
 		}

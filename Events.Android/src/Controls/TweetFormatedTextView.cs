@@ -27,7 +27,7 @@ namespace Events.Android.Controls
         private const string TweetUserPattern = @"(?:(?<=\s)|^)@(\w*[A-Za-z_]+\w*)";
         private const string HashTagLinkTemplate = "https://twitter.com/search?q=%23{0}&src=hash";
         private const string TweetUserLinkTemplate = "https://twitter.com/{0}";
-        private const string UrlPattern = @"\b(?:http://|www\.)\S+\b";
+        private const string UrlPattern = @"\b(?:https?://|www\.)\S+\b";
         /// <summary>
         /// The colours are read from application resources once, when the class is first used.
         /// </summary>

@@ -39,12 +39,9 @@ namespace Events.Android.PlatformBridge
         {
             string key = dir ?? string.Empty;
             List<string> assets = null;
-            if (_assetsByFolder.ContainsKey(key))
+            lock (_assetsByFolder)
             {
-                lock (_assetsByFolder)
-                {
-                    _assetsByFolder.TryGetValue(key, out assets);
-                }
+                _assetsByFolder.TryGetValue(key, out assets);
             }
 
             if (assets == null)

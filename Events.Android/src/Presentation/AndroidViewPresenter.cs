@@ -152,6 +152,13 @@ namespace Events.Android.Presentation
 		/// </summary>
 		public sealed override void Show(MvxViewModelRequest request)
 		{
+			// A pop request (BackNavigation) names no screen: it goes back as the back button does.
+			if (request.RequestedBy?.Type == MvxRequestedByType.PopNavigation)
+			{
+				Activity?.OnBackPressed();
+				return;
+			}
+
 			if (_fragmentHostRegistrationSettings.IsTypeRegisteredAsFragment(request.ViewModelType))
 			{
 				ShowFragment(request);

@@ -73,6 +73,8 @@ namespace Events.Android.Views
             this._switcher.ClearItems();
             this._switcher.AddItems(floorNames);
             this._switcher.NotifyCollectionChanged();
+            // Removed first, so a resume after a pause does not attach the handler twice.
+            this._switcher.ItemClicked -= this.OnSwitcherItemClick;
             this._switcher.ItemClicked += this.OnSwitcherItemClick;
 
             // With fewer than two floors there is nothing to switch. Invisible keeps the
@@ -116,6 +118,8 @@ namespace Events.Android.Views
             this._cancellationSource.Cancel();
             this._cancellationSource.Dispose();
             this._cancellationSource = new CancellationTokenSource();
+            // This call's own token: the field is replaced when another floor is chosen.
+            var cancellationToken = this._cancellationSource.Token;
 
             var resource = EVResources.CurrentConferenceResources.GetResource(floor.ImageName);
             // The spinner appears only when the image has to be waited for. An existing resource
@@ -128,11 +132,12 @@ namespace Events.Android.Views
             try
             {
                 // Clears the current image on the UI thread before the new floor loads. A
-                // cancellation here only means another floor was chosen meanwhile.
-                await SetImageBitmapAsync(null, this._cancellationSource.Token).ConfigureAwait(false);
+                // cancellation here means another floor was chosen meanwhile, so this call stops.
+                await SetImageBitmapAsync(null, cancellationToken).ConfigureAwait(false);
             }
             catch (TaskCanceledException)
             {
+                return;
             }
 
             // Checked after the await because the fragment's view may have been destroyed while
@@ -152,16 +157,16 @@ namespace Events.Android.Views
                                                            {
                                                                try
                                                                {
-                                                                   await SetImageAsync(resource, this._cancellationSource.Token);
+                                                                   await SetImageAsync(resource, cancellationToken);
                                                                    this._progressView.Visibility = ViewStates.Gone;
                                                                }
-                                                               catch (TaskCanceledException)
+                                                               catch (OperationCanceledException)
                                                                {
                                                                }
                                                            }),
                                                            TimeSpan.FromSeconds(0),
                                                            TimeSpan.FromMilliseconds(500),
-                                                           this._cancellationSource.Token
+                                                           cancellationToken
             );
         }
 

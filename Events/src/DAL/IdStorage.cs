@@ -157,9 +157,9 @@ namespace Events.DAL
 
         private void ReadKey(IdStorageKeys key)
         {
-            var prefences = Mvx.Resolve<IPreferences>();
-            // Preference keys are the enum names, shared by all conferences; they are not per
+            // The conference's own preferences: the keys are the enum names, kept apart per
             // conference.
+            var prefences = Conference.Conference.GetById(_conferenceId).PreferencesStore;
             var pref = prefences.GetPreference(key.ToString());
             _logger.Debug("Read '{0}': {1}", key, pref.Value);
             if (pref.Value != null)
@@ -170,7 +170,7 @@ namespace Events.DAL
 
         private void WriteKey(IdStorageKeys key)
         {
-            var prefences = Mvx.Resolve<IPreferences>();
+            var prefences = Conference.Conference.GetById(_conferenceId).PreferencesStore;
             var dataToWrite = Serialize(_storage[key]);
             _logger.Debug("Write '{0}': {1}", key, dataToWrite);
             prefences.PutPreference(key.ToString(), dataToWrite);

@@ -3,8 +3,7 @@ using MvvmCross.Core.ViewModels;
 namespace Events.Navigation
 {
 	/// <summary>
-	/// Navigation action that shows its own type again as a pop request, so the presenter goes back
-	/// to it.
+	/// Navigation action that sends a pop request, so the presenter goes back one step.
 	/// </summary>
 	public class BackNavigation : MvxNavigatingObject, INavigationAction
 	{

@@ -1,3 +1,4 @@
+using System.Threading;
 using Events.IOC;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.Network.Rest;
@@ -17,10 +18,10 @@ namespace Events.Net
         /// <summary>
         /// Blocks until the response headers arrive; a status outside 2xx throws WebException.
         /// </summary>
-        public IObservableRestResponse FetchObservable(string url)
+        public IObservableRestResponse FetchObservable(string url, CancellationToken cancellationToken = default(CancellationToken))
         {
             return Mvx.Resolve<IMvxRestClient>()
-                .ObservableResponse(new MvxRestRequest(url))
+                .ObservableResponse(new MvxRestRequest(url), cancellationToken)
                 .GetAwaiter()
                 .GetResult();
         }

@@ -233,7 +233,7 @@ namespace Events.Utils
         /// <summary>
         /// Opens the stored copy unless forceUpdate is set; otherwise, or when that fails,
         /// downloads and opens it. With a description, a new entity is built from the bundle.
-        /// Without one, the stored entity is used and may be null.
+        /// Without one, the stored entity is used, or one is built from the bundle alone.
         /// </summary>
         public async Task<ConferenceEntity> OpenConference(
             ConferenceStartupBundle startupBundle,
@@ -243,7 +243,7 @@ namespace Events.Utils
         {
             var conferenceEntity = description != null
                 ? CreateConferenceEntity(startupBundle, description)
-                : _conferenceAccessor.GetById(startupBundle.ConferenceId);
+                : _conferenceAccessor.GetById(startupBundle.ConferenceId) ?? CreateConferenceEntity(startupBundle, null);
             
             var opened = forceUpdate ? false : await OpenDownloadedConference(startupBundle).ConfigureAwait(false);
 

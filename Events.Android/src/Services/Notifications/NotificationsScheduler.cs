@@ -86,9 +86,13 @@ namespace Events.Android.Services.Notifications
             }
         }
 
+        /// <summary>
+        /// Negative (minutes since 1970), so it is never a favourite's id, and one per time, so a
+        /// summary at another time keeps its own alarm.
+        /// </summary>
         private static int WhatsOnRequestCode(WhatsOnNotification notification)
         {
-            return 3;
+            return -(int)(notification.TimeUtc.ToUnixTimestampSeconds() / 60);
         }
 
         private void ScheduleWhatsOnNotification(int conferenceId, DateTime time)

@@ -15,11 +15,10 @@ namespace Events.Domain.Entities
         }
 
         /// <summary>
-        /// This hides Entity.Id rather than overriding it, so code typed as Entity reads a
-        /// different, unset Id.
+        /// The database assigns the key, so rows from the feed need no id of their own.
         /// </summary>
         [JsonProperty("id"), PrimaryKey, AutoIncrement]
-        public int Id { get; set; }
+        public override int Id { get; set; }
         public int TrackId { get; set; }
         public int SpeakerId { get; set; }
 

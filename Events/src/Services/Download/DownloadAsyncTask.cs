@@ -22,8 +22,7 @@ namespace Events.Services.Download
         private long _fileSize;
         private long _downloadedSize;
         /// <summary>
-        /// This token is cancelled by CancelAsync but is never passed to the fetch, so the download
-        /// itself keeps running.
+        /// Cancelled by CancelAsync; the fetch takes its token, so a cancel stops the request.
         /// </summary>
         private readonly CancellationTokenSource _cancellation = new CancellationTokenSource();
         /// <summary>
@@ -52,7 +51,7 @@ namespace Events.Services.Download
             {
                 string fileToSave = _localFilePath;
                 // The response is resolved from the container on each load.
-                IObservableRestResponse response = Mvx.Resolve<IRestClient>().FetchObservable(_url);
+                IObservableRestResponse response = Mvx.Resolve<IRestClient>().FetchObservable(_url, _cancellation.Token);
 
                 using (var fileStore = new DownloadFileWriter(fileToSave, response))
                 using (response.Subscribe(fileStore))

@@ -163,13 +163,12 @@ namespace Events.Services.Login
                 return;
             }
 
+            // Read before the update, so it keeps the previous data.
+            var oldUserInfo = UserInfo(conferenceId);
             UpdateUserAdditionalInfo(existingUserInfo, additionalInfo);
             _usersAccessor.AddOrUpdateUserInfo(conferenceId, existingUserInfo);
 
-            // Read after the update is saved, so it may hold the new data rather than the previous
-            // data.
-            var oldUserInfo = UserInfo(conferenceId);
-            _messenger.Publish(new UserInfoChangedMessage(this, existingUserInfo, oldUserInfo));
+            _messenger.Publish(new UserInfoChangedMessage(this, oldUserInfo, existingUserInfo));
         }
 
         public string DeviceId

@@ -192,9 +192,9 @@ namespace Events.Services.TimeCurvature
         {
             try
             {
-                // SingleOrDefault throws when two keys contain the time, such as a zero-length gap
-                // at a boundary; the catch then returns default(DateTime).
-                var found = this._curveByTimeIntervalMap.Where(kv => kv.Key.Contains(time)).Select(kv => kv.Key).SingleOrDefault();
+                // Where keys overlap, the first matching key in insertion order wins, as in
+                // CurvatureForTime.
+                var found = this._curveByTimeIntervalMap.Where(kv => kv.Key.Contains(time)).Select(kv => kv.Key).FirstOrDefault();
 
                 if (found != null)
                 {
