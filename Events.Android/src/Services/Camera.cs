@@ -25,7 +25,7 @@ namespace Events.Android.Services
         /// Photos go under the app's private files directory, so the camera app can write there
         /// only through the content URI granted below.
         /// </summary>
-        private File TemporaryFile()
+        internal File TemporaryFile()
         {
             using (var cameraFolder = new File(_context.FilesDir, CameraFolderName))
             {
@@ -37,12 +37,12 @@ namespace Events.Android.Services
             }
         }
 
-        private Uri ContentUri(File file)
+        internal Uri ContentUri(File file)
         {
             return FileProvider.GetUriForFile(_context, LocalFileProvider.Authority, file);
         }
 
-        private Intent CameraIntent(Uri outputUri)
+        internal Intent CameraIntent(Uri outputUri)
         {
             var intent = new Intent(MediaStore.ActionImageCapture);
             // Without the write grant the external camera app cannot write to the FileProvider

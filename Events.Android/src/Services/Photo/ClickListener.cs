@@ -11,7 +11,6 @@ using Java.IO;
 using Android.Media;
 using Android.Provider;
 using Android.Graphics;
-using Events.Android.App.ContentProviders;
 using Events.Android.App.Permissions;
 using Events.Android.Permissions;
 using static Events.Android.Permissions.Permissions;
@@ -171,19 +170,14 @@ namespace Events.Android.Services.Photo
 
 				if (photoGranted)
 				{
-					// In the folder LocalFileProvider shares (camera_file_provider.xml), as Camera does.
-					var cameraFolder = new Java.IO.File(_context.FilesDir, "camera_files");
-					cameraFolder.Mkdirs();
-					var photo = Java.IO.File.CreateTempFile("photo", ".jpg", cameraFolder);
+					// In the folder LocalFileProvider shares, handed over as Camera does.
+					var camera = new Camera(_context);
+					var photo = camera.TemporaryFile();
 					try
 					{
 						// The camera app writes straight into photo through ExtraOutput, by the
 						// content URI it is granted to write, so its result intent is not used.
-						await LaunchActivityForResult(() => new Intent(MediaStore.ActionImageCapture).With(i => 
-						{
-							i.AddFlags(ActivityFlags.GrantWriteUriPermission);
-							i.PutExtra(MediaStore.ExtraOutput, global::Android.Support.V4.Content.FileProvider.GetUriForFile(_context, LocalFileProvider.Authority, photo));
-						}));
+						await LaunchActivityForResult(() => camera.CameraIntent(camera.ContentUri(photo)));
 						var origBitmap = await BitmapFactory.DecodeFileAsync(photo.AbsolutePath);
 						var origExif = new ExifInterface(photo.AbsolutePath);
 						await CompressAsync(origBitmap, origExif).ConfigureAwait(false);
